@@ -1,0 +1,15 @@
+using Entitas;
+using Entitas.CodeGenerator;
+
+namespace BrataRen.ALDATIA
+{
+    /// <summary>
+    /// At most one backside hero unit exists in the pool at a time.
+    /// </summary>
+    [Game]
+    [SingleEntity]
+    public class BacksideHeroUnit : IComponent
+    {
+        public HeroUnitData value;
+    }
+}

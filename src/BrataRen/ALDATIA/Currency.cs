@@ -1,0 +1,13 @@
+namespace BrataRen.ALDATIA
+{
+    /// <summary>
+    /// Soft is 0, so an unset Currency field reads as Soft.
+    /// </summary>
+    public enum Currency
+    {
+        Soft,
+        Hard,
+        Real,
+		Star
+    }
+}

@@ -1,0 +1,14 @@
+namespace BrataRen.ALDATIA
+{
+	/// <summary>
+	/// Default is last (value 3), not 0. An unset field reads as Easy.
+	/// </summary>
+	public enum EnemyDataType
+	{
+		Easy,
+		Normal,
+		Hard,
+
+		Default,
+	}
+}

@@ -1,0 +1,15 @@
+using Entitas;
+using Entitas.CodeGenerator;
+
+namespace BrataRen.ALDATIA
+{
+    /// <summary>
+    /// At most one frontline hero unit exists in the pool at a time.
+    /// </summary>
+    [Game]
+    [SingleEntity]
+    public class FrontlineHeroUnit : IComponent
+    {
+        public HeroUnitData value;
+    }
+}

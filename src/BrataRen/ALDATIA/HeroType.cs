@@ -1,0 +1,15 @@
+namespace BrataRen.ALDATIA
+{
+	/// <summary>
+	/// Juggernaut is 0, so an unset HeroType reads as Juggernaut.
+	/// </summary>
+	public enum HeroType
+	{
+		Juggernaut,
+		Kamikaze,
+		Ninja,
+		PoisonIvy,
+		Hotshot,
+		Stormcaller,
+	}
+}

@@ -1,0 +1,13 @@
+using Entitas;
+
+namespace BrataRen.ALDATIA
+{
+    /// <summary>
+    /// Carries the hero unit data held by an entity.
+    /// </summary>
+    [Game]
+    public class HeroUnitComponent : IComponent
+    {
+        public HeroUnitData data;
+    }
+}

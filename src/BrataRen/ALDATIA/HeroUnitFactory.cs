@@ -1,0 +1,34 @@
+using UnityEngine;
+using Newtonsoft.Json;
+
+namespace BrataRen.ALDATIA {
+	public static class HeroUnitFactory
+	{
+		
+		public static HeroUnitData[] CreateDefault()
+		{
+			TextAsset heroUnitAsset = Resources.Load<TextAsset>("Data/herounits");
+			HeroUnitData[] data = JsonConvert.DeserializeObject<HeroUnitData[]>(heroUnitAsset.text);
+			
+			return data;
+			
+		}
+		/// <summary>
+		/// Defaults set the unit list and the saved data supplies only levels. Single throws if a
+		/// default id is missing from the save or appears there twice.
+		/// </summary>
+		public static HeroUnitData[] LoadFromSavedData(string json)
+		{
+			HeroUnitData[] defaultHeroUnits = CreateDefault ();
+			HeroUnitData[] savedHeroUnits = JsonConvert.DeserializeObject<HeroUnitData[]>(json);
+			
+			for (int i = 0 ; i < defaultHeroUnits.Length ; i ++) {
+				defaultHeroUnits [i].level =  System.Linq.Enumerable.Single<HeroUnitData>(savedHeroUnits, hu => hu.id == defaultHeroUnits [i].id).level;
+			}
+			
+			
+			return defaultHeroUnits;
+			
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace BrataRen.ALDATIA
+{
+	/// <summary>
+	/// Same members in the same order as UnitType, so an int cast between the two keeps its
+	/// meaning.
+	/// </summary>
+	public enum HeroUnitType
+	{
+		Frontline,
+		Backside,
+	}
+}

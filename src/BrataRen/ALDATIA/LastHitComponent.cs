@@ -1,0 +1,15 @@
+using Entitas;
+using Entitas.CodeGenerator;
+
+namespace BrataRen.ALDATIA
+{
+    /// <summary>
+    /// Seconds left in the player's attack window.
+    /// </summary>
+    [Game]
+    [SingleEntity]
+    public class LastHitComponent : IComponent
+    {
+        public float time;
+    }
+}

@@ -1,0 +1,14 @@
+using Entitas;
+using Entitas.CodeGenerator;
+
+namespace BrataRen.ALDATIA
+{
+    /// <summary>
+    /// Marks a request for the lightning strike; the system destroys it once it starts.
+    /// </summary>
+    [Game]
+    public class LightningStrikePowerUpComponent : IComponent
+    {
+
+    }
+}

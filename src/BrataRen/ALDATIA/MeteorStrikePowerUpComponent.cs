@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGenerator;
+
+namespace BrataRen.ALDATIA
+{
+    [Game]
+    public class MeteorStrikePowerUpComponent : IComponent
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+namespace BrataRen.ALDATIA
+{
+    /// <summary>
+    /// UnitPack is 0, so an unset PackType reads as UnitPack.
+    /// </summary>
+    public enum PackType
+    {
+        UnitPack,
+        GoldPack,
+        DiamondPack
+    }
+
+
+}

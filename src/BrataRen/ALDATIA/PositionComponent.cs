@@ -1,0 +1,11 @@
+using UnityEngine;
+using Entitas;
+
+namespace BrataRen.ALDATIA
+{
+    [Game]
+    public class PositionComponent : IComponent
+    {
+        public Vector3 value;
+    }
+}

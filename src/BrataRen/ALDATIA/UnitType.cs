@@ -1,0 +1,12 @@
+namespace BrataRen.ALDATIA
+{
+    /// <summary>
+    /// Same members in the same order as HeroUnitType, so an int cast between the two keeps its
+    /// meaning.
+    /// </summary>
+    public enum UnitType
+    {
+        Frontline,
+        Backside
+    }
+}
