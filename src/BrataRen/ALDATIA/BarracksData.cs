@@ -1,4 +1,4 @@
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {	
 	/// <summary>
 	/// Struct holding Modifier arrays, so copies share the same unlockXPModifiers and

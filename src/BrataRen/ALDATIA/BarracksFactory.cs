@@ -1,7 +1,7 @@
 using UnityEngine;
 using Newtonsoft.Json;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     /// <summary>
     /// Builds barracks from bundled JSON and always starts at tier 1.

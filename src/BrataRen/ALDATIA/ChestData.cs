@@ -1,4 +1,4 @@
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
 	/// <summary>
 	/// Chest reward, with the stage it was earned on and both currencies.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
 	/// <summary>
 	/// Struct copies duplicate level and experience but share units and experienceModifiers, so

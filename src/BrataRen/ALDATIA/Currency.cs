@@ -1,4 +1,4 @@
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     /// <summary>
     /// Soft is 0, so an unset Currency field reads as Soft.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
 	/// <summary>
 	/// Struct copies share healthModifiers, healthOverrides and currencyModifiers, so a change made

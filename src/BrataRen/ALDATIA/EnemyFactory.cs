@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Newtonsoft.Json;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     public static class EnemyFactory
     {

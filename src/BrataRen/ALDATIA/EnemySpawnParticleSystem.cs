@@ -3,7 +3,7 @@ using Entitas;
 using BrataRen.Framework.SceneAttach;
 using System.Collections.Generic;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     /// <summary>
     /// Plays a spawn particle under each enemy that gains a view, enemy and node, and returns it to

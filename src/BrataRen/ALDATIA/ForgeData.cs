@@ -1,4 +1,4 @@
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {	
 	/// <summary>
 	/// Each per-level gain sits beside the base value it grows.

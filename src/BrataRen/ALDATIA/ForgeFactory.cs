@@ -1,7 +1,7 @@
 using UnityEngine;
 using Newtonsoft.Json;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     public static class ForgeFactory
     {

@@ -1,7 +1,7 @@
 using Entitas;
 using Entitas.CodeGenerator;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     /// <summary>
     /// At most one frontline hero unit exists in the pool at a time.

@@ -1,4 +1,4 @@
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
 	/// <summary>
 	/// AddedFrontline is 0, so an unset HeroEvent reads as AddedFrontline.

@@ -1,6 +1,6 @@
 using Entitas;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     /// <summary>
     /// Carries the hero unit data held by an entity.

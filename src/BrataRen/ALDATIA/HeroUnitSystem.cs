@@ -3,7 +3,7 @@ using UnityEngine;
 using Entitas;
 using BrataRen.Framework.Bridge;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     /// <summary>
     /// Whenever the game status is set to ENEMIES_ADVANCING, picks a random unlocked frontline and

@@ -1,4 +1,4 @@
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
 	/// <summary>
 	/// Same members in the same order as UnitType, so an int cast between the two keeps its

@@ -5,7 +5,7 @@ using Entitas;
 using BrataRen.Framework.Context;
 using BrataRen.Framework.Menu;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     /// <summary>
     /// Turns power-up highlighting on when any grid entity is within three rows of the bottom, and

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Entitas;
 using BrataRen.Framework.Context;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     /// <summary>
     /// Creates the match's singleton entities before any other system reads them.

@@ -1,7 +1,7 @@
 using Entitas;
 using Entitas.CodeGenerator;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     /// <summary>
     /// Seconds left in the player's attack window.

@@ -1,6 +1,6 @@
 using Entitas;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     /// <summary>
     /// Counts down the attack window in steps of at least 0.1 s and shows the end-attack control

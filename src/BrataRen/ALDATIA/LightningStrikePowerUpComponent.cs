@@ -1,7 +1,7 @@
 using Entitas;
 using Entitas.CodeGenerator;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     /// <summary>
     /// Marks a request for the lightning strike; the system destroys it once it starts.

@@ -1,4 +1,4 @@
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {	
 	/// <summary>
 	/// Unlock depends on a commander level, kept apart from the price fields.

@@ -1,7 +1,7 @@
 using Entitas;
 using Entitas.CodeGenerator;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     [Game]
     public class MeteorStrikePowerUpComponent : IComponent

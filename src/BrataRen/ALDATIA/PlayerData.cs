@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
 	/// <summary>
 	/// Struct copies share tutorials, chests and the commander's units list, so changes through one

@@ -2,7 +2,7 @@ using UnityEngine;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 
-namespace BrataRen.ALDATIA {
+namespace BrataRen.Bounzy {
 	public static class PlayerFactory {
 		/// <summary>
 		/// Fresh player: stage 1, no experience, starting units from the commander's initial

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Entitas;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     [Game]
     public class PositionComponent : IComponent

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Entitas;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     /// <summary>
     /// Copies an entity's position to its view when both components are present; it only runs on

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Newtonsoft.Json;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     [CreateAssetMenu]
     public class PowerUpFactory : ScriptableObject

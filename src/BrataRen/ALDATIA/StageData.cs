@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {	
 	/// <summary>
 	/// Struct copies share the waves array, every list and every dictionary, so changes through one

@@ -8,7 +8,7 @@ using BrataRen.Framework.Bridge;
 using UnityEngine.SceneManagement;
 using UnityEngine.Events;
 using UnityEngine.UI;
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
     /// <summary>
     /// Each frame, turns every entity flagged StormcallerHero into the start of a lightning chain

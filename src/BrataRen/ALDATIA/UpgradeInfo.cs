@@ -1,4 +1,4 @@
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {
 	/// <summary>
 	/// Values are set from 0 to 5. AVAILABLE is 0 and so is the default.

@@ -1,4 +1,4 @@
-namespace BrataRen.ALDATIA
+namespace BrataRen.Bounzy
 {	
 	/// <summary>
 	/// Each per-level gain sits beside the base health and price it grows.
