@@ -28,7 +28,26 @@ namespace MenuSystem
 		RevisitPopup,
 		RateUsPopup,
         GoldRushIntroPopup,
-        GoldRushResultsPopup
+        GoldRushResultsPopup,
+		Main,
+		InGame,
+		Pause,
+		Wall,
+		Barracks,
+		MagicWell,
+		MagicWellLock,
+		ChestPopUp,
+		LimitedTimeOfferPopup,
+		HatSelectPopup,
+		RestorePurchasesPopup,
+		LanguagePopUp,
+		StageCompleted,
+		StagePassed,
+		StageFailed,
+		StageFailedChestGained,
+		TryAgain,
+		Share,
+		TournamentInfoPopup
     }
 	
 	public abstract class Menu : MonoBehaviour

@@ -1,0 +1,146 @@
+// Stands in for the engine's assets: Resources loading from the Resources folder, text assets, sprites, textures, materials, audio clips, WWW.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+
+namespace UnityEngine {
+	public static class Resources {
+		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+		static readonly string[] textExtensions = { ".json", ".txt", ".bytes" };
+
+		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+
+		public static Object Load(string path, Type type) {
+			string key = type.FullName + ":" + path;
+			if (cache.TryGetValue(key, out Object hit) && hit != null) return hit;
+			Object loaded = Create(path, type);
+			if (loaded != null) cache[key] = loaded;
+			return loaded;
+		}
+
+		public static T[] LoadAll<T>(string path) where T : Object {
+			var found = new List<T>();
+			string dir = Path.Combine(Engine.ResourcesPath, path);
+			if (!Directory.Exists(dir)) return found.ToArray();
+			var names = new SortedSet<string>();
+			foreach (string file in Directory.GetFiles(dir)) names.Add(Path.GetFileNameWithoutExtension(file));
+			foreach (string name in names) {
+				T asset = Load<T>(path.TrimEnd('/') + "/" + name);
+				if (asset != null) found.Add(asset);
+			}
+			return found.ToArray();
+		}
+
+		static string FindText(string path) {
+			foreach (string ext in textExtensions) {
+				string file = Path.Combine(Engine.ResourcesPath, path + ext);
+				if (File.Exists(file)) return File.ReadAllText(file);
+			}
+			return null;
+		}
+
+		static Object Create(string path, Type type) {
+			string name = Path.GetFileName(path);
+			if (type.IsAssignableFrom(typeof(TextAsset))) {
+				string text = FindText(path);
+				if (text != null) return new TextAsset(text) { name = name };
+				if (type == typeof(TextAsset)) return null;
+			}
+			if (typeof(ScriptableObject).IsAssignableFrom(type)) {
+				ScriptableObject so = ScriptableObject.CreateInstance(type);
+				so.name = name;
+				string json = FindText(path);
+				if (json != null) JsonConvert.PopulateObject(json, so, new JsonSerializerSettings { ContractResolver = new SerializedFieldsResolver() });
+				Placeholders.Fill(so, null);
+				return so;
+			}
+			if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) {
+				var prefab = new GameObject(name, true) { placeholder = true };
+				return typeof(Component).IsAssignableFrom(type) ? Placeholders.Blank(prefab, type) : prefab;
+			}
+			var asset = (Object)Activator.CreateInstance(type, true);
+			asset.name = name;
+			return asset;
+		}
+
+		internal static void Clear() { cache.Clear(); }
+
+		// The fields the engine serializes: public ones and [SerializeField] ones, engine references left to the placeholders.
+		class SerializedFieldsResolver : DefaultContractResolver {
+			protected override List<MemberInfo> GetSerializableMembers(Type objectType) {
+				var members = new List<MemberInfo>();
+				foreach (FieldInfo f in Placeholders.SerializedFields(objectType)) {
+					if (!Placeholders.IsEngineObject(f.FieldType)) members.Add(f);
+				}
+				return members;
+			}
+
+			protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization) {
+				JsonProperty p = base.CreateProperty(member, memberSerialization);
+				p.Readable = true;
+				p.Writable = true;
+				return p;
+			}
+		}
+	}
+
+	public class TextAsset : Object {
+		readonly string _text;
+
+		public TextAsset() : this("") { }
+		public TextAsset(string text) { _text = text; }
+
+		public string text { get { return _text; } }
+	}
+
+	public class AudioClip : Object { }
+
+	public class Sprite : Object {
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = texture != null ? texture.name : "" }; }
+	}
+
+	public class Material : Object {
+		public Vector2 mainTextureOffset { get; set; }
+		public Vector2 mainTextureScale { get; set; } = Vector2.one;
+	}
+
+	public class Texture : Object {
+		internal int _width;
+		internal int _height;
+
+		public int width { get { return _width; } }
+		public int height { get { return _height; } }
+	}
+
+	public enum TextureFormat { RGB24 = 3 }
+
+	public class Texture2D : Texture {
+		internal Texture2D() { }
+		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) { _width = width; _height = height; }
+
+		// Nothing is drawn in the stand-in: the pixels stay blank.
+		public void ReadPixels(Rect source, int destX, int destY) { }
+		public void Apply() { }
+	}
+
+	public class RenderTexture : Texture {
+		public RenderTexture(int width, int height, int depth) { _width = width; _height = height; }
+
+		public static RenderTexture active { get; set; }
+
+		public bool Create() { return true; }
+	}
+
+	// No network in the stand-in: every request ends at once with an error.
+	public class WWW : IDisposable {
+		public WWW(string url) { }
+
+		public string error { get { return "no network in the engine stand-in"; } }
+		public Texture2D texture { get { return null; } }
+
+		public void Dispose() { }
+	}
+}
