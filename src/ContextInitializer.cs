@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using BrataRen.Bounzy;
 using BrataRen.Framework.Context;
-using BrataRen.Framework.Services.ABTest;
+using BrataRen.Framework.Services.ABTesting;
 
 /// <summary>
 /// Registers configuration for each service before those services read it. Call this once at

@@ -6,7 +6,7 @@ using BrataRen.Framework.Services;
 /// Tournament contract. Each of the three leaderboards has a matching rank getter, and
 /// GetPlayerLastWeek pairs with GetLastWeekLeaderBoard.
 /// </summary>
-public interface ITournamentService : IProvider {
+public interface ITournamentService : IProvider, IService {
 #region Methods
 
 	bool IsTournamentAvailable();

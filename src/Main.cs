@@ -636,6 +636,7 @@ public class Main : MonoBehaviour
         ObjectPool.GetInstance().RegisterObject("Prefab/Particles/star", "Star", 1);
 
         ObjectPool.GetInstance().RegisterObject("Prefab/Orb", "Orb", 1);
+        ObjectPool.GetInstance().RegisterObject("Prefab/TournamentUserInfo", "TournamentUserInfo", 10);
     }
 
     /// <summary>

@@ -10,6 +10,7 @@ using BrataRen.Framework.Services.StoreSystem;
 using BrataRen.Framework.Context;
 using BrataRen.DataBinding.Core;
 using BrataRen.Bounzy;
+using Context = BrataRen.Framework.Context.Context;
 
 public class MainMenu : Menu
 {

@@ -45,7 +45,7 @@ public class StoreManager : IProvider, IService
         hasRemoveAds = true;
         GameServices.GetDB().SetBool(REMOVE_ADS_KEY, true, true);
         // Removing ads also switches the ads setting off.
-        GameServices.GetDB().SetBool(SettingsType.ADS_ENABLED, false, true);
+        GameServices.GetDB().SetBool(SettingsType.ADS_ENABLED.ToString(), false, true);
 
         OnStoreUpdate?.Invoke(this, EventArgs.Empty);
     }

@@ -63,11 +63,11 @@ namespace UnityEngine {
 	public enum RuntimePlatform { Android = 11 }
 
 	public static class Application {
-		public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "bounzy-standin");
+		public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "game-standin");
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static string identifier { get; set; } = "local.brataren.bounzy";
-		public static string productName { get; set; } = "Bounzy";
+		public static string identifier { get; set; } = "local.game";
+		public static string productName { get; set; } = "Game";
 		public static string version { get; set; } = "1.0";
 
 		public static void Quit() {

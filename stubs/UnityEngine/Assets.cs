@@ -55,10 +55,14 @@ namespace UnityEngine {
 				string json = FindText(path);
 				if (json != null) JsonConvert.PopulateObject(json, so, new JsonSerializerSettings { ContractResolver = new SerializedFieldsResolver() });
 				Placeholders.Fill(so, null);
+				// The engine sends OnEnable to a ScriptableObject once it is loaded.
+				so.GetType().GetMethod("OnEnable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.Invoke(so, null);
 				return so;
 			}
 			if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) {
 				var prefab = new GameObject(name, true) { placeholder = true };
+				string data = FindText(path);
+				if (data != null) Describe(prefab, Newtonsoft.Json.Linq.JObject.Parse(data));
 				return typeof(Component).IsAssignableFrom(type) ? Placeholders.Blank(prefab, type) : prefab;
 			}
 			var asset = (Object)Activator.CreateInstance(type, true);
@@ -67,6 +71,17 @@ namespace UnityEngine {
 		}
 
 		internal static void Clear() { cache.Clear(); }
+
+		// What a prefab holds that the code relies on, from <path>.json: {"layer": "Unit", "components": {"CircleCollider2D": {"radius": 0.4}}}.
+		static void Describe(GameObject prefab, Newtonsoft.Json.Linq.JObject data) {
+			if (data["layer"] != null) prefab.layer = LayerMask.NameToLayer((string)data["layer"]);
+			if (data["components"] == null) return;
+			foreach (Newtonsoft.Json.Linq.JProperty p in data["components"].Children<Newtonsoft.Json.Linq.JProperty>()) {
+				Type type = null;
+				foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) type = type ?? a.GetType(p.Name);
+				JsonConvert.PopulateObject(p.Value.ToString(), prefab.AddComponent(type));
+			}
+		}
 
 		// The fields the engine serializes: public ones and [SerializeField] ones, engine references left to the placeholders.
 		class SerializedFieldsResolver : DefaultContractResolver {

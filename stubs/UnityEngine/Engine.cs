@@ -100,9 +100,11 @@ namespace UnityEngine {
 
 		internal static GameObject Find(string name) {
 			if (name.Contains("/")) {
+				// A path: from a root object when it starts with '/', else from any object of that name.
+				bool fromRoot = name.StartsWith("/");
 				string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-				foreach (GameObject go in objects) {
-					if (go._transform._parent == null && go.name == parts[0] && !go.destroyed) {
+				foreach (GameObject go in objects.ToArray()) {
+					if ((!fromRoot || go._transform._parent == null) && go.name == parts[0] && !go.destroyed) {
 						Transform t = parts.Length == 1 ? go.transform : go.transform.Find(parts[1]);
 						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 					}

@@ -36,7 +36,10 @@ namespace UnityEngine {
 			foreach (FieldInfo f in SerializedFields(target.GetType())) {
 				Type ft = f.FieldType;
 				object value = f.GetValue(target);
-				if (IsEngineObject(ft)) {
+				if (ft == typeof(string)) {
+					// The engine deserializes an unset string field as empty.
+					if (value == null) f.SetValue(target, "");
+				} else if (IsEngineObject(ft)) {
 					if (value as Object == null) f.SetValue(target, Make(ft, f.Name, owner));
 				} else if (ft.IsArray && IsEngineObject(ft.GetElementType())) {
 					if (value == null || ((Array)value).Length == 0) {
@@ -54,13 +57,15 @@ namespace UnityEngine {
 					foreach (object item in items) if (IsPlainData(item)) Fill(item, owner);
 				} else if (IsPlainData(value)) {
 					Fill(value, owner);
+					// A struct is filled as a boxed copy, which goes back into the field.
+					if (ft.IsValueType) f.SetValue(target, value);
 				}
 			}
 		}
 
-		// A [Serializable] class of the game's, whose engine references the engine serializes too.
+		// A [Serializable] class or struct of the game's, whose engine references the engine serializes too.
 		static bool IsPlainData(object v) {
-			return v != null && !(v is Object) && !(v is string) && v.GetType().IsClass && v.GetType().IsDefined(typeof(SerializableAttribute), false);
+			return v != null && !(v is Object) && !(v is string) && (v.GetType().IsClass || !v.GetType().IsPrimitive && !v.GetType().IsEnum && v.GetType().Namespace != "UnityEngine") && v.GetType().IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		static int Depth(GameObject go) {

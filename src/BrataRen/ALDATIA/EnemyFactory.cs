@@ -100,12 +100,11 @@ namespace BrataRen.Bounzy
         {
             
 
-            // Builds the cache once, for Easy through Hard in enum order. A type outside that
-            // range throws KeyNotFoundException.
+            // Builds the cache once, for Easy through Default in enum order.
             if (enemiesByTypeBig == null)
             {
                 enemiesByTypeBig = new Dictionary<EnemyDataType, Dictionary<string, EnemyData>>();
-                for (EnemyDataType edType = EnemyDataType.Easy; edType <= EnemyDataType.Hard; edType++)
+                for (EnemyDataType edType = EnemyDataType.Easy; edType <= EnemyDataType.Default; edType++)
                 {
                     if (!enemiesByTypeBig.ContainsKey(edType))
                     {
@@ -153,6 +152,14 @@ namespace BrataRen.Bounzy
                 Array.Sort(enemy.healthModifiers, (x, y) => x.fromLevel.CompareTo(y.fromLevel));
             }
             return enemies;
+        }
+
+        // The stage layouts of Data/stages: the hand-made stages in order, then one layout for
+        // every later stage.
+        public static StageData CreateStage(int stageLevel)
+        {
+            StageData[] stages = JsonConvert.DeserializeObject<StageData[]>(Resources.Load<TextAsset>("Data/stages").text);
+            return stages[Mathf.Min(stageLevel, stages.Length) - 1];
         }
 
         /// <summary>

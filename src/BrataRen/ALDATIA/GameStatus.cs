@@ -18,5 +18,6 @@ namespace BrataRen.Bounzy
 		PAUSED,
 		POWERUP,
 		STAGE_ENDED,
+		GAME_OVER,
 	}
 }

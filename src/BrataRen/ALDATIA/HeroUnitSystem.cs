@@ -35,7 +35,7 @@ namespace BrataRen.Bounzy
                     Entity entity = pool.ReplaceFrontlineHeroUnit(frontlineHeroUnits[UnityEngine.Random.Range(0, frontlineHeroUnits.Length)]);
 
                     //Publish event
-                    EventBridge<HeroEvent>.PublishEvent(HeroEvent.AddedFrontline, new Dictionary<string, object>() { { "entity", entity } });
+                    EventBridge.PublishEvent(HeroEvent.AddedFrontline, new Dictionary<string, object>() { { "entity", entity } });
                 }
                 // If no unit of a kind is unlocked, that slot keeps whatever it held and no event
                 // is published for it.
@@ -44,7 +44,7 @@ namespace BrataRen.Bounzy
                     Entity entity2 = pool.ReplaceBacksideHeroUnit(backsideHeroUnits[UnityEngine.Random.Range(0, backsideHeroUnits.Length)]);
 
                     //Publish event
-                    EventBridge<HeroEvent>.PublishEvent(HeroEvent.AddedBackside, new Dictionary<string, object>() { { "entity", entity2 } });
+                    EventBridge.PublishEvent(HeroEvent.AddedBackside, new Dictionary<string, object>() { { "entity", entity2 } });
                 }
             }
         }

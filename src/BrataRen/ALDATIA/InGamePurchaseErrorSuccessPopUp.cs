@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using MenuSystem;
+using BrataRen.Bounzy;
 using BrataRen.ALDATIA;
 using BrataRen.Framework.Services.AudioService;
 

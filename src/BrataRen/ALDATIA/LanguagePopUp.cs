@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using BrataRen.Framework.Bridge;
 using BrataRen.Framework.Services.AudioService;
 using MenuSystem;
+using BrataRen.Bounzy;
 
 namespace BrataRen.ALDATIA
 {

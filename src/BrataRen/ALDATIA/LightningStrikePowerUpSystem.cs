@@ -44,7 +44,7 @@ namespace BrataRen.Bounzy
             game = (GameData)Context.GetInstance().GetData("game_context", "game_data");
             heroAnim = GameObject.FindGameObjectWithTag("Hero").GetComponent<Animator>();
 
-            EventBridge<GameEvent>.AddListener(GameEvent.END, OnEndGame);
+            EventBridge.AddListener(GameEvent.END, OnEndGame);
         }
 
         public void SetPool(Pool pool)
@@ -209,7 +209,7 @@ namespace BrataRen.Bounzy
         /// <summary>
         /// On game end, stops and pools every bolt and flash made since the last strike began.
         /// </summary>
-        public void OnEndGame(Dictionary<string, object> data)
+        public void OnEndGame(string eventType, Dictionary<string, object> data)
         {
             cancelDelayedCalls = true;
             if (lightnings != null)
@@ -225,7 +225,7 @@ namespace BrataRen.Bounzy
 
         public void TearDown()
         {
-            EventBridge<GameEvent>.RemoveListener(GameEvent.END, OnEndGame);
+            EventBridge.RemoveListener(GameEvent.END, OnEndGame);
         }
     }
 }

@@ -48,7 +48,7 @@ namespace BrataRen.Bounzy
             game = (GameData)Context.GetInstance().GetData("game_context", "game_data");
             heroAnim = GameObject.FindGameObjectWithTag("Hero").GetComponent<Animator>();
 
-            EventBridge<GameEvent>.AddListener(GameEvent.END, OnEndGame);
+            EventBridge.AddListener(GameEvent.END, OnEndGame);
 
             meteorPrefab = Resources.Load<GameObject>("Prefab/Particles/Meteor3");
         }
@@ -273,7 +273,7 @@ namespace BrataRen.Bounzy
         /// <summary>
         /// Cancels pending launches and moves and destroys every meteor still in flight.
         /// </summary>
-        public void OnEndGame(Dictionary<string, object> data)
+        public void OnEndGame(string eventType, Dictionary<string, object> data)
         {
             cancelDelayedCalls = true;
             if (tweens != null)
@@ -298,7 +298,7 @@ namespace BrataRen.Bounzy
 
         public void TearDown()
         {
-            EventBridge<GameEvent>.RemoveListener(GameEvent.END, OnEndGame);
+            EventBridge.RemoveListener(GameEvent.END, OnEndGame);
         }
     }
 }

@@ -3,6 +3,7 @@ using BrataRen.Framework.Services.AudioService;
 using BrataRen.ALDATIA;
 using I2.Loc;
 using MenuSystem;
+using BrataRen.Bounzy;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;

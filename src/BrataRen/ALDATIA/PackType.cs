@@ -7,7 +7,9 @@ namespace BrataRen.Bounzy
     {
         UnitPack,
         GoldPack,
-        DiamondPack
+        DiamondPack,
+        RemoveAds,
+        SkipRV
     }
 
 

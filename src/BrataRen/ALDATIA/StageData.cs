@@ -60,6 +60,7 @@ namespace BrataRen.Bounzy
 		//NOTE: Not saved
 		public ChestData? chest;
 		public Dictionary<string, int> powerUpCounts;
+		public Dictionary<string, int> enemyDamages;
 
 		public Dictionary<string, HeroUsageData> heroUsage;
 	}

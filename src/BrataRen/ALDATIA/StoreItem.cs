@@ -1,6 +1,5 @@
-using Facebook.Unity;
 using BrataRen.Framework.Services;
-using BrataRen.ALDATIA.Systems.Helpers;
+using BrataRen.Bounzy;
 using I2.Loc;
 using UnityEngine;
 

@@ -1,6 +1,6 @@
 using System;
-using Facebook.Unity;
 using BrataRen.Framework.Services;
+using BrataRen.Bounzy;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,7 +4,6 @@ using UnityEngine;
 using BrataRen.Framework.Core;
 using BrataRen.Framework.Components;
 using BrataRen.Framework.Services;
-using Facebook.Unity;
 
 namespace BrataRen.ALDATIA
 {

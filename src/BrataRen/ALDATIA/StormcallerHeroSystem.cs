@@ -43,13 +43,14 @@ namespace BrataRen.Bounzy
             TempNeighbours.Clear();
             HitList.Clear();
 
-            // Shared across all flagged entities in one frame, so a second chain in the same frame
-            // starts at the halved value the first chain left behind.
+            // Each chain starts again from half the hero's damage and from its own struck enemy.
             float multiplier = 0.5f;
 
             //From hit enemy to consecutive neighbors
             foreach (Entity entity in entities)
             {
+                multiplier = 0.5f;
+                HitList.Clear();
                 // The struck enemy goes first so the neighbour search starts from it and never
                 // picks it again.
                 HitList.Add(entity);

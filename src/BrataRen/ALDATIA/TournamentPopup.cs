@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using System;
 
 using MenuSystem;
+using BrataRen.Bounzy;
 namespace BrataRen.ALDATIA
 {
     /// <summary>

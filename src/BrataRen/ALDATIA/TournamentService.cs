@@ -1,13 +1,12 @@
 using System;
 using UnityEngine;
 
-using Facebook.Unity;
-using GameSparks.Api.Requests;
 using BrataRen.Framework.Services;
 using BrataRen.Framework.Services.GameBackend;
 using BrataRen.Framework.Services.GameBackend.Authentication;
 using BrataRen.Framework.Services.GameBackend.SendMessage;
 using BrataRen.Framework.Services.GameBackend.PlayerProfile;
+using BrataRen.Bounzy;
 
 namespace BrataRen.ALDATIA
 {
@@ -411,7 +410,7 @@ namespace BrataRen.ALDATIA
                     PlayerUtils.GetGame().player.currentTournamentBadge = badgeCurrent;
                     PlayerUtils.GetGame().player.userGainedNewBadge = badgeCurrent;
                     int stage = badgeCurrent <= 50 ? 0 : player.stageLevel;
-                    AnalyticsUtils.SendBadgeEarnEvent(TournamentUtils.GetBadgeName(player.currentTournamentBadge), TournamentUtils.GetBadgeName(player.highestBadge), _country, stage);
+                    AnalyticsUtils.SendBadgeEarnEvent(TournamentUtils.GetBadgeName(badgeCurrent), TournamentUtils.GetBadgeName(player.highestBadge), _country, stage);
                 }
             }
             CheckForHighestBadge(badgeCurrent);

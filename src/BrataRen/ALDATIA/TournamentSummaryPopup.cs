@@ -3,6 +3,7 @@ using TMPro;
 using System;
 using UnityEngine.UI;
 using MenuSystem;
+using BrataRen.Bounzy;
 
 namespace BrataRen.ALDATIA
 {

@@ -10,7 +10,8 @@ namespace BrataRen.Bounzy
         INSUFFICENT_CURRENCY = 2,
 		MAX_LEVEL = 3,
         NOT_YET_UNLOCKED = 4,
-        TICKET_PASS = 5
+        TICKET_PASS = 5,
+		MAXED = MAX_LEVEL
 
 
 		

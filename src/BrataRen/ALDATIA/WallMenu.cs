@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using BrataRen.Framework.Services;
 using MenuSystem;
+using BrataRen.Bounzy;
 namespace BrataRen.ALDATIA
 {
     public class WallMenu : Menu

@@ -270,6 +270,29 @@ namespace BrataRen.Bounzy
             SendEvent("language", data);
         }
 
+        public static void SendNameChangeEvent(string name)
+        {
+            Dictionary<string, string> data = new Dictionary<string, string>()
+            {
+                { "name", name }
+            };
+
+            SendEvent("name_change", data);
+        }
+
+        public static void SendBadgeEarnEvent(string badgeName, string highestBadgeName, string country, int stage)
+        {
+            Dictionary<string, string> data = new Dictionary<string, string>()
+            {
+                { "badge", badgeName },
+                { "highest_badge", highestBadgeName },
+                { "country", country },
+                { "level", stage.ToString() }
+            };
+
+            SendEvent("badge_earn", data);
+        }
+
         public static void SendChestGiftEvent(string type, string fbId)
         {
             Dictionary<string, string> data = new Dictionary<string, string>()

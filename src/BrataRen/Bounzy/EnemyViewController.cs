@@ -112,6 +112,7 @@ namespace BrataRen.Bounzy
             if (chestFx != null)
             {
                 ObjectPool.GetInstance().ReturnObject(chestFx);
+                chestFx = null;
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CommonMark.Syntax;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;

@@ -220,9 +220,9 @@ namespace BrataRen.Bounzy
 					float enemyTypeWeight = (game.world.stage.enemyCounts["standard"].min + 
 						game.world.stage.enemyCounts["standard"].max) * 0.5f;
 					
-					int reward1 = EnemyFactory.GetEnemySet(EnemyDifficulty.Default)["standard"].currencyReward;
-					int reward2 = EnemyFactory.GetEnemySet(EnemyDifficulty.Default)["shielded"].currencyReward;
-					int reward3 = EnemyFactory.GetEnemySet(EnemyDifficulty.Default)["boss_shielded"].currencyReward;
+					int reward1 = EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["standard"].currencyReward;
+					int reward2 = EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["shielded"].currencyReward;
+					int reward3 = EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["boss_shielded"].currencyReward;
 
 					// Each remaining wave is weighted as 75% standard and 25% shielded rewards,
 					// and one shielded boss reward is added once. For example, 5 waves × 4 enemies
@@ -240,15 +240,15 @@ namespace BrataRen.Bounzy
 							switch (game.world.stage.waves[w, i])
 							{
 								case 1:
-									possibleGold += EnemyFactory.GetEnemySet(EnemyDifficulty.Default)["standard"]
+									possibleGold += EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["standard"]
 										.currencyReward;
 									break;
 								case 2:
-									possibleGold += EnemyFactory.GetEnemySet(EnemyDifficulty.Default)["strong"]
+									possibleGold += EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["strong"]
 										.currencyReward;
 									break;
 								case 3:
-									possibleGold += EnemyFactory.GetEnemySet(EnemyDifficulty.Default)["boss_strong"]
+									possibleGold += EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["boss_strong"]
 										.currencyReward;
 									break;
 							}
@@ -273,19 +273,19 @@ namespace BrataRen.Bounzy
 						{
 							// Super-strong spawn waves take priority over strong waves when a wave
 							// is listed in both.
-							possibleGold += EnemyFactory.GetEnemySet(EnemyDifficulty.Default)["superstrong"].currencyReward * 
+							possibleGold += EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["superstrong"].currencyReward * 
 								((game.world.stage.enemyCounts["superstrong"].max + 
 								game.world.stage.enemyCounts["superstrong"].min) * 0.5f);
 						}
 						else if(game.world.stage.strongEnemySpawnWaves.Contains(w))
 						{
-							possibleGold += EnemyFactory.GetEnemySet(EnemyDifficulty.Default)["strong"].currencyReward * 
+							possibleGold += EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["strong"].currencyReward * 
 								((game.world.stage.enemyCounts["strong"].max + 
 								game.world.stage.enemyCounts["strong"].min) * 0.5f);
 						}
 						else
 						{
-							possibleGold += EnemyFactory.GetEnemySet(EnemyDifficulty.Default)["standard"].currencyReward * 
+							possibleGold += EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["standard"].currencyReward * 
 								((game.world.stage.enemyCounts["standard"].max + 
 								game.world.stage.enemyCounts["standard"].min) * 0.5f);
 						}
@@ -300,15 +300,15 @@ namespace BrataRen.Bounzy
 							switch (game.world.stage.waves[w, i])
 							{
 								case 1:
-									possibleGold += EnemyFactory.GetEnemySet(EnemyDifficulty.Default)["standard"]
+									possibleGold += EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["standard"]
 										.currencyReward;
 									break;
 								case 2:
-									possibleGold += EnemyFactory.GetEnemySet(EnemyDifficulty.Default)["strong"]
+									possibleGold += EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["strong"]
 										.currencyReward;
 									break;
 								case 3:
-									possibleGold += EnemyFactory.GetEnemySet(EnemyDifficulty.Default)["superstrong"]
+									possibleGold += EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["superstrong"]
 										.currencyReward;
 									break;
 							}

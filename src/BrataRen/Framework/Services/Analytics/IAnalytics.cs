@@ -26,5 +26,6 @@ namespace BrataRen.Framework.Services.Analytics
 		object CreateServerRevenueEvent(string i_implementation, int i_amount, Dictionary<string, string> i_parameters = null);
 		void TrackRevenue(int amount, Dictionary<string, string> parameters = null);
 		void TrackEvent(string eventName, Dictionary<string, string> eventData = null);
+		void DestroyAnalyticsData();
 	}
 }

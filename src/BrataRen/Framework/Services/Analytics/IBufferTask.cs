@@ -1,3 +1,5 @@
+using GGAnalytics.SDK;
+
 namespace BrataRen.Framework.Services.Analytics
 {
 	/// <summary>

@@ -252,7 +252,8 @@ namespace BrataRen.Framework.Services.StoreSystem
 
 		public override void RestorePurchases(Action<bool, Product[]> callback)
 		{
-			Debug.LogWarning ("[AndroidStoreAdapter] Warning: Restore purchases not available/necessary on Android. Ignoring.");
+			List<Product> restored = new List<Product>();
+			FetchStoreItem((success) => callback(success, restored.ToArray()), (id) => restored.Add(config.GetProductWithID(id).Value));
 		}
 
 		public override void PurchaseProductWithType(int productType, Func<Product, bool> confirmCallback, Action<StoreError> failureCallback)
@@ -475,7 +476,7 @@ namespace BrataRen.Framework.Services.StoreSystem
 				Debug.Log ("Item is non-consumable");
 				if (callback != null)
 				{
-					callback(true, true);
+					callback(true, false);
 				}
 				return;
 			}
@@ -485,7 +486,7 @@ namespace BrataRen.Framework.Services.StoreSystem
 					Debug.Log ("Consume is finished");
 					if (callback != null)
 					{
-						callback(success, false);
+						callback(success, true);
 					}
 				});
 
@@ -540,6 +541,7 @@ namespace BrataRen.Framework.Services.StoreSystem
 					GameServices.GetAnalytics().TrackRevenue(Mathf.RoundToInt(product.defaultPrice * 100), eventDataMap);
 				} else
 				{
+					AddPendingVerification(new PendingVerification(receiptDict, eventDataMap, Mathf.RoundToInt(product.defaultPrice * 100), 0));
 					Debug.LogError($"{error.type} {error.message}");
 				}
 			}, signatureBody);

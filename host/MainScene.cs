@@ -1,0 +1,110 @@
+// Stands in for the main scene, which is not in the tree: builds its root objects as the scene would set them.
+using System;
+using System.Linq;
+using System.Reflection;
+using BrataRen.Bounzy;
+using MenuSystem;
+using UnityEngine;
+
+public static class MainScene
+{
+	// Each menu the code presents, with the type the scene gives it; popups are overlays.
+	static readonly (Type type, MenuType menuType, bool overlay)[] Menus = {
+		(typeof(MainMenu), MenuType.Main, false),
+		(typeof(InGameMenu), MenuType.InGame, false),
+		(typeof(PauseMenu), MenuType.Pause, true),
+		(typeof(StoreMenu), MenuType.Store, false),
+		(typeof(LimitedTimeOfferPopup), MenuType.LimitedTimeOfferPopup, true),
+		(typeof(StageCompletedMenu), MenuType.StageCompleted, false),
+		(typeof(StagePassedMenu), MenuType.StagePassed, false),
+		(typeof(StageFailedMenu), MenuType.StageFailed, false),
+		(typeof(StageFailedChestGainedMenu), MenuType.StageFailedChestGained, false),
+		(typeof(TryAgainPopUp), MenuType.TryAgain, true),
+		(typeof(WallMenu), MenuType.Wall, false),
+		(typeof(MagicWellLockPopUp), MenuType.MagicWellLock, true),
+		(typeof(LanguagePopUp), MenuType.LanguagePopUp, true),
+		(typeof(NameChangePopup), MenuType.NameChangePopup, true),
+		(typeof(NoConnectionPopup), MenuType.NoConnectionPopup, true),
+		(typeof(BarracksMenu), MenuType.Barracks, false),
+		(typeof(MagicWellMenu), MenuType.MagicWell, false),
+		(typeof(ChestPopUp), MenuType.ChestPopUp, true),
+		(typeof(HatSelectPopup), MenuType.HatSelectPopup, true),
+		(typeof(RestorePurchasesPopup), MenuType.RestorePurchasesPopup, true),
+		(typeof(CreditsMenu), MenuType.Credits, true),
+		(typeof(ShareMenu), MenuType.Share, false),
+	};
+
+	public static Main Build()
+	{
+		Engine.BeginScene();
+		MenuManager menuManager = new GameObject("MenuManager").AddComponent<MenuManager>();
+		foreach (var menu in Menus) {
+			GameObject go = new GameObject(menu.type.Name);
+			go.transform.SetParent(menuManager.transform);
+			go.SetActive(false);
+			go.AddComponent<CanvasGroup>();
+			Component component = go.AddComponent(menu.type);
+			SetField(component, "_type", menu.menuType);
+			SetField(component, "_isOverlay", menu.overlay);
+			if (menu.menuType == MenuType.Main) {
+				SetField(menuManager, "_rootMenu", component);
+			}
+		}
+		Main main = new GameObject("Main").AddComponent<Main>();
+		main.menuManager = menuManager;
+		main.inputController = new GameObject("InputController").AddComponent<InputController>();
+		main.inputControllerGO = main.inputController.gameObject;
+		// The village and the backgrounds are objects of their own in the scene, not under Main.
+		main.background = new GameObject("background");
+		main.EntranceImage = new GameObject("EntranceImage");
+		main.backgroundContainer = new GameObject("backgroundContainer");
+		main.backgroundContainerSaga = new GameObject("backgroundContainerSaga");
+		main.village = new GameObject("village");
+		main.StoreBuilding = new GameObject("StoreBuilding");
+		main.gameLogo = new GameObject("gameLogo");
+		main.iphoneXObjects = new GameObject("iphoneXObjects");
+		main.iphoneXObjects.SetActive(false);
+		new GameObject("CloudsController").AddComponent<CloudsController>();
+		new GameObject("ArmyManager").AddComponent<ArmyManager>();
+		// The mage, which the spells find by its tag.
+		GameObject mage = new GameObject("Mage");
+		mage.tag = "Hero";
+		mage.AddComponent<MageController>().animator = mage.AddComponent<Animator>();
+		// The playfield's walls, which the balls bounce off.
+		AddWall("LeftWall", new Vector2(-6.5f, 0f), new Vector2(1f, 30f));
+		AddWall("RightWall", new Vector2(6.5f, 0f), new Vector2(1f, 30f));
+		AddWall("TopWall", new Vector2(0f, 13f), new Vector2(14f, 1f));
+		Engine.EndScene();
+
+		StoreMenu store = menuManager.gameObject.GetComponentInChildren<StoreMenu>(true);
+		store.ConnectionErrorPopUp.SetActive(false);
+		store.TransactionInProgress.gameObject.SetActive(false);
+		store.AccessingStore.gameObject.SetActive(false);
+		menuManager.gameObject.GetComponentInChildren<LimitedTimeOfferPopup>(true).ConnectionErrorPopUp.SetActive(false);
+		LanguagePopUp language = menuManager.gameObject.GetComponentInChildren<LanguagePopUp>(true);
+		language.languageList = I2.Loc.LocalizationManager.GetAllLanguages().ToArray();
+		foreach (string name in language.languageList) {
+			new GameObject(name).transform.SetParent(language.scrollSnap._container);
+		}
+		return main;
+	}
+
+	static void AddWall(string name, Vector2 position, Vector2 size)
+	{
+		GameObject wall = new GameObject(name);
+		wall.layer = LayerMask.NameToLayer("Wall");
+		wall.transform.position = position;
+		wall.AddComponent<BoxCollider2D>().size = size;
+	}
+
+	static void SetField(object target, string name, object value)
+	{
+		for (Type t = target.GetType(); t != null; t = t.BaseType) {
+			FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+			if (field != null) {
+				field.SetValue(target, value);
+				return;
+			}
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using Entitas;
+
+namespace BrataRen.Bounzy
+{
+    [Game]
+    public class CommanderComponent : IComponent
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Entitas;
+
+namespace BrataRen.Bounzy
+{
+    [Meta]
+    public class GoldComponent : IComponent
+    {
+        public int value;
+    }
+}

@@ -1,0 +1,10 @@
+using Entitas;
+
+namespace BrataRen.Bounzy
+{
+    [Game]
+    public class ViewComponent : IComponent
+    {
+        public ViewController controller;
+    }
+}

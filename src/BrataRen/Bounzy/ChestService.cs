@@ -1,0 +1,59 @@
+using System;
+using System.Collections;
+using BrataRen.DataBinding.Core;
+using BrataRen.Framework.SceneAttach;
+using BrataRen.Framework.Services;
+using BrataRen.Framework.Services.Database;
+using UnityEngine;
+
+namespace BrataRen.Bounzy
+{
+	// The chest timer: the player's first chest unlocks Constants.CHEST_DURATION seconds after its
+	// unlocking starts. The start is kept in the DB, so the time runs on while the app is closed.
+	public class ChestService : IService
+	{
+		// A new timer or a kill makes the running one stop at its next tick.
+		private int timer;
+
+		public void CheckChestState()
+		{
+			KillCoroutine();
+			IPersistencyService db = GameServices.GetDB();
+			bool hasChest = PlayerUtils.GetChestCount() > 0;
+			UiUtils.UpdateNoChestContainerContext(!hasChest);
+			if (!hasChest)
+			{
+				db.SetBool(Constants.HAS_ACTIVE_CHEST_KEY, false);
+				return;
+			}
+			if (!db.GetBool(Constants.HAS_ACTIVE_CHEST_KEY, false))
+			{
+				db.SetBool(Constants.HAS_ACTIVE_CHEST_KEY, true);
+				db.SetString(Constants.CHEST_UNLOCK_START_KEY, GameServices.GetServerTime().GetTimestamp().ToString());
+			}
+			SceneAttachment.AttachCoroutine(Countdown(timer));
+		}
+
+		public void KillCoroutine()
+		{
+			timer++;
+		}
+
+		private IEnumerator Countdown(int id)
+		{
+			long end = long.Parse(GameServices.GetDB().GetString(Constants.CHEST_UNLOCK_START_KEY, "0")) + Constants.CHEST_DURATION;
+			BrataRen.DataBinding.Core.Context ui = ContextManager.Inst["ui"];
+			while (id == timer)
+			{
+				long left = Math.Max(0, end - GameServices.GetServerTime().GetTimestamp());
+				ui.SetValue("chest.timeLeft", string.Format("{0:00}:{1:00}:{2:00}", left / 3600, left / 60 % 60, left % 60));
+				ui.SetValue("chest.unlocked", left == 0);
+				if (left == 0)
+				{
+					yield break;
+				}
+				yield return new WaitForSecondsRealtime(1f);
+			}
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace BrataRen.Bounzy
+{
+	public struct Range
+	{
+		public int min;
+		public int max;
+	}
+}

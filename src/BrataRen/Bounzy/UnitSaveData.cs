@@ -1,0 +1,8 @@
+namespace BrataRen.Bounzy
+{
+	public class UnitSaveData
+	{
+		public UnitType type;
+		public string id;
+	}
+}

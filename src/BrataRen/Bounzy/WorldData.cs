@@ -1,0 +1,7 @@
+namespace BrataRen.Bounzy
+{
+	public class WorldData
+	{
+		public StageData stage;
+	}
+}

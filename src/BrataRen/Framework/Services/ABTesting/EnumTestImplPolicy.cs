@@ -1,0 +1,7 @@
+namespace BrataRen.Framework.Services.ABTesting
+{
+	public enum EnumTestImplPolicy
+	{
+		WEAK
+	}
+}

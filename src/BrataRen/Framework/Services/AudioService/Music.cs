@@ -1,0 +1,5 @@
+public enum Music
+{
+	Menu,
+	InGame
+}

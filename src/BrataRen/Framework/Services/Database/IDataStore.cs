@@ -1,0 +1,6 @@
+namespace BrataRen.Framework.Services.Database
+{
+	public interface IDataStore
+	{
+	}
+}

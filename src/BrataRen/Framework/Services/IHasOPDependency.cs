@@ -1,0 +1,6 @@
+namespace BrataRen.Framework.Services
+{
+	public interface IHasOPDependency<T>
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace BrataRen.Framework.Services
+{
+	// What ServiceLocator hands out.
+	public interface IService
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace BrataRen.Framework.Services.InstrumentsSDK
+{
+	public interface IInstrumentsSDKService : IService
+	{
+	}
+}

@@ -1,0 +1,6 @@
+using BrataRen.Framework.Services;
+
+public interface INotification : IService
+{
+	void Init();
+}

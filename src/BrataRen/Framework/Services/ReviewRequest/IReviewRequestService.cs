@@ -1,0 +1,7 @@
+using BrataRen.Framework.Services;
+
+public interface IReviewRequestService : IService
+{
+	bool ShouldAskForReview();
+	void AskForReview();
+}

@@ -1,0 +1,8 @@
+namespace BrataRen.Framework.Services.StoreSystem
+{
+	public interface IStoreRequest
+	{
+		void Execute();
+		void Destroy();
+	}
+}

@@ -1,0 +1,4 @@
+namespace BrataRen.Framework.Services.StoreSystem
+{
+	public delegate void OnPurchaseProductHandler(Product product);
+}

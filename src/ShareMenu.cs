@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using BrataRen.Bounzy;
+using MenuSystem;
+using UnityEngine;
+using UnityEngine.UI;
+
+// The share screen: one of ShareImageFactory's stage-complete pictures whose conditions hold,
+// rendered off-screen into the share content, with its text. The platform share sheet is not part
+// of this build: sharing logs what it would hand over.
+public class ShareMenu : Menu
+{
+	public Button ShareButton;
+	public Button CloseButton;
+	public ShareContent shareContent;
+
+	GameObjectRenderer _renderer;
+
+	void Start()
+	{
+		ShareButton.onClick.AddListener(OnShareButtonClicked);
+		CloseButton.onClick.AddListener(OnCloseButtonClicked);
+	}
+
+	internal override void OnMenuWillAppear()
+	{
+		base.OnMenuWillAppear();
+		List<ShareImage> templates = ShareImageFactory.Instance.Get<StageCompleteShareImage>();
+		ShareImage image = Instantiate(templates[UnityEngine.Random.Range(0, templates.Count)]);
+		image.Setup(new Dictionary<string, object>());
+		shareContent.SetText(image.GetShareText());
+		if (_renderer == null)
+		{
+			_renderer = new GameObjectRenderer();
+		}
+		RenderConf conf = new RenderConf(image.gameObject, 1200, 627, shareContent.SetTexture);
+		conf.CloneMainObject = false;
+		conf.CleanUpMainObject = true;
+		_renderer.AddRenderToQueue(conf);
+	}
+
+	void OnShareButtonClicked()
+	{
+		GameServices.GetAudioService().PlayEffect("uitap");
+		AnalyticsUtils.SendUIEvent("share", "share");
+		Debug.Log("Share: " + shareContent.GetText());
+	}
+
+	void OnCloseButtonClicked()
+	{
+		GameServices.GetAudioService().PlayEffect("uitap");
+		_menuManager.Pop();
+	}
+
+	internal override void Present(Action onComplete)
+	{
+		onComplete();
+	}
+
+	internal override void OnBackButtonClicked()
+	{
+		OnCloseButtonClicked();
+	}
+}
