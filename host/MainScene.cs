@@ -81,12 +81,25 @@ public static class MainScene
 		store.TransactionInProgress.gameObject.SetActive(false);
 		store.AccessingStore.gameObject.SetActive(false);
 		menuManager.gameObject.GetComponentInChildren<LimitedTimeOfferPopup>(true).ConnectionErrorPopUp.SetActive(false);
+		// The HUD's spell rows, which the power-up manager holds.
+		PowerUpManager powerUps = menuManager.gameObject.GetComponentInChildren<InGameMenu>(true).powerUpManager;
+		AddPowerUpRow(powerUps, 0, "meteor");
+		AddPowerUpRow(powerUps, 1, "lightning");
 		LanguagePopUp language = menuManager.gameObject.GetComponentInChildren<LanguagePopUp>(true);
 		language.languageList = I2.Loc.LocalizationManager.GetAllLanguages().ToArray();
 		foreach (string name in language.languageList) {
 			new GameObject(name).transform.SetParent(language.scrollSnap._container);
 		}
 		return main;
+	}
+
+	static void AddPowerUpRow(PowerUpManager manager, int id, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(manager.transform);
+		OptimizedPowerUpRow row = go.AddComponent<OptimizedPowerUpRow>();
+		row.powerUpIdInt = id;
+		row.powerUp = name;
 	}
 
 	static void AddWall(string name, Vector2 position, Vector2 size)

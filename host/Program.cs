@@ -98,6 +98,19 @@ public static class Program
 				PrintScreen(child.gameObject);
 			}
 		}
+		// The playfield of a match: each view where it stands, with its texts (an enemy's health).
+		GameObject views = GameObject.Find("Game Views");
+		if (views != null) {
+			foreach (Transform view in views.transform) {
+				if (!view.gameObject.activeSelf) continue;
+				string texts = "";
+				foreach (TMP_Text text in view.GetComponentsInChildren<TMP_Text>()) {
+					if (!string.IsNullOrEmpty(text.text)) texts += " " + text.name + "=" + text.text;
+				}
+				Vector3 p = view.position;
+				Console.WriteLine("  field " + view.name + " at (" + p.x.ToString("0.#", CultureInfo.InvariantCulture) + ", " + p.y.ToString("0.#", CultureInfo.InvariantCulture) + ")" + texts);
+			}
+		}
 	}
 
 	static void PrintScreen(GameObject screen)

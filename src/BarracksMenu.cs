@@ -6,9 +6,8 @@ using UnityEngine.UI;
 
 // The army screen: one UnitRow per unit type, bound to "army.<type>". A row's Buy adds a unit of
 // its type, Sell takes one away, Upgrade raises the forge, which every unit follows.
-public class BarracksMenu : Menu
+public class BarracksMenu : PopupMenu
 {
-	public Button CloseButton;
 	// A row: a UnitRow, its list-item binding, and Buy, Sell and Upgrade buttons.
 	public GameObject unitRowPrefab;
 
@@ -26,9 +25,9 @@ public class BarracksMenu : Menu
 		UnitRow.OnUpgrade -= OnUpgrade;
 	}
 
-	void Start()
+	protected override void Start()
 	{
-		CloseButton.onClick.AddListener(OnCloseButtonClicked);
+		base.Start();
 		foreach (UnitType type in Enum.GetValues(typeof(UnitType)))
 		{
 			GameObject row = Instantiate(unitRowPrefab, transform, false);
@@ -61,25 +60,9 @@ public class BarracksMenu : Menu
 		GameServices.GetAudioService().PlayEffect(success ? "purchasesuccessful" : "purchasefailed");
 	}
 
-	void OnCloseButtonClicked()
-	{
-		GameServices.GetAudioService().PlayEffect("uitap");
-		_menuManager.Pop();
-	}
-
 	internal override void OnMenuWillAppear()
 	{
 		base.OnMenuWillAppear();
 		PlayerUtils.UpdateContext();
-	}
-
-	internal override void Present(Action onComplete)
-	{
-		onComplete();
-	}
-
-	internal override void OnBackButtonClicked()
-	{
-		OnCloseButtonClicked();
 	}
 }

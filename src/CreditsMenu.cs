@@ -1,31 +1,4 @@
-using System;
-using BrataRen.Bounzy;
-using MenuSystem;
-using UnityEngine.UI;
-
 // The About screen: the credits, closed by its button or back.
-public class CreditsMenu : Menu
+public class CreditsMenu : PopupMenu
 {
-	public Button CloseButton;
-
-	void Start()
-	{
-		CloseButton.onClick.AddListener(OnCloseButtonClicked);
-	}
-
-	void OnCloseButtonClicked()
-	{
-		GameServices.GetAudioService().PlayEffect("uitap");
-		_menuManager.Pop();
-	}
-
-	internal override void Present(Action onComplete)
-	{
-		onComplete();
-	}
-
-	internal override void OnBackButtonClicked()
-	{
-		OnCloseButtonClicked();
-	}
 }

@@ -5,14 +5,13 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // Hat choice: one button per hat; an unlocked hat tapped becomes the player's and the popup closes.
-public class HatSelectPopup : Menu
+public class HatSelectPopup : PopupMenu
 {
-	public Button CloseButton;
 	public GameObject hatButtonPrefab;
 
-	void Start()
+	protected override void Start()
 	{
-		CloseButton.onClick.AddListener(OnCloseButtonClicked);
+		base.Start();
 		foreach (string hatId in HatFactory.Instance.GetHats())
 		{
 			GameObject button = Instantiate(hatButtonPrefab, transform, false);
@@ -30,22 +29,6 @@ public class HatSelectPopup : Menu
 		}
 		HatFactory.Instance.SelectHat(hatId);
 		AnalyticsUtils.SendHatSelectionEvent(hatId);
-		OnCloseButtonClicked();
-	}
-
-	void OnCloseButtonClicked()
-	{
-		GameServices.GetAudioService().PlayEffect("uitap");
-		_menuManager.Pop();
-	}
-
-	internal override void Present(Action onComplete)
-	{
-		onComplete();
-	}
-
-	internal override void OnBackButtonClicked()
-	{
 		OnCloseButtonClicked();
 	}
 }

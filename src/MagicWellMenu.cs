@@ -6,16 +6,15 @@ using UnityEngine.UI;
 
 // The magic well: its own upgrade, and one button per hero that levels the hero up (a hero can go
 // up to the well's level).
-public class MagicWellMenu : Menu
+public class MagicWellMenu : PopupMenu
 {
-	public Button CloseButton;
 	public Button UpgradeButton;
 	// A hero's upgrade button.
 	public GameObject heroButtonPrefab;
 
-	void Start()
+	protected override void Start()
 	{
-		CloseButton.onClick.AddListener(OnCloseButtonClicked);
+		base.Start();
 		UpgradeButton.onClick.AddListener(() => PlayResult(PlayerUtils.UpgradeMagicWell()));
 		foreach (HeroUnitData hero in PlayerUtils.GetGame().heroUnits)
 		{
@@ -31,25 +30,9 @@ public class MagicWellMenu : Menu
 		GameServices.GetAudioService().PlayEffect(success ? "purchasesuccessful" : "purchasefailed");
 	}
 
-	void OnCloseButtonClicked()
-	{
-		GameServices.GetAudioService().PlayEffect("uitap");
-		_menuManager.Pop();
-	}
-
 	internal override void OnMenuWillAppear()
 	{
 		base.OnMenuWillAppear();
 		PlayerUtils.UpdateContext();
-	}
-
-	internal override void Present(Action onComplete)
-	{
-		onComplete();
-	}
-
-	internal override void OnBackButtonClicked()
-	{
-		OnCloseButtonClicked();
 	}
 }

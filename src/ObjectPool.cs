@@ -53,8 +53,13 @@ public class ObjectPool
         return obj;
     }
 
+    // Callers hand back what they were given, which may be nothing.
     public void ReturnObject(GameObject obj)
     {
+        if (obj == null)
+        {
+            return;
+        }
         obj.SetActive(false);
         obj.transform.SetParent(parent, false);
         free[obj.name].Add(obj);

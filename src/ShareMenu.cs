@@ -8,18 +8,17 @@ using UnityEngine.UI;
 // The share screen: one of ShareImageFactory's stage-complete pictures whose conditions hold,
 // rendered off-screen into the share content, with its text. The platform share sheet is not part
 // of this build: sharing logs what it would hand over.
-public class ShareMenu : Menu
+public class ShareMenu : PopupMenu
 {
 	public Button ShareButton;
-	public Button CloseButton;
 	public ShareContent shareContent;
 
 	GameObjectRenderer _renderer;
 
-	void Start()
+	protected override void Start()
 	{
+		base.Start();
 		ShareButton.onClick.AddListener(OnShareButtonClicked);
-		CloseButton.onClick.AddListener(OnCloseButtonClicked);
 	}
 
 	internal override void OnMenuWillAppear()
@@ -44,21 +43,5 @@ public class ShareMenu : Menu
 		GameServices.GetAudioService().PlayEffect("uitap");
 		AnalyticsUtils.SendUIEvent("share", "share");
 		Debug.Log("Share: " + shareContent.GetText());
-	}
-
-	void OnCloseButtonClicked()
-	{
-		GameServices.GetAudioService().PlayEffect("uitap");
-		_menuManager.Pop();
-	}
-
-	internal override void Present(Action onComplete)
-	{
-		onComplete();
-	}
-
-	internal override void OnBackButtonClicked()
-	{
-		OnCloseButtonClicked();
 	}
 }

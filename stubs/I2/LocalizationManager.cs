@@ -14,12 +14,22 @@ namespace I2.Loc
 		}
 
 		private static Source source;
-		private static string currentLanguage;
+		// The plug-in keeps the player's choice of language in PlayerPrefs.
+		private const string LANGUAGE_KEY = "I2 Language";
 
 		public static string CurrentLanguage
 		{
-			get { Load(); return currentLanguage; }
-			set { Load(); currentLanguage = value; }
+			get
+			{
+				Load();
+				string language = PlayerPrefs.GetString(LANGUAGE_KEY, "");
+				return source.languages.Contains(language) ? language : source.languages.Count > 0 ? source.languages[0] : null;
+			}
+			set
+			{
+				PlayerPrefs.SetString(LANGUAGE_KEY, value);
+				PlayerPrefs.Save();
+			}
 		}
 
 		public static List<string> GetAllLanguages()
@@ -33,7 +43,7 @@ namespace I2.Loc
 			Load();
 			Dictionary<string, string> translations;
 			string text;
-			if (term != null && source.terms.TryGetValue(term, out translations) && currentLanguage != null && translations.TryGetValue(currentLanguage, out text))
+			if (term != null && source.terms.TryGetValue(term, out translations) && CurrentLanguage != null && translations.TryGetValue(CurrentLanguage, out text))
 			{
 				return text;
 			}
@@ -49,7 +59,6 @@ namespace I2.Loc
 			}
 			TextAsset asset = Resources.Load<TextAsset>("I2Languages");
 			source = (asset != null ? JsonConvert.DeserializeObject<Source>(asset.text) : null) ?? new Source();
-			currentLanguage = source.languages.Count > 0 ? source.languages[0] : null;
 		}
 	}
 

@@ -53,7 +53,7 @@ namespace UnityEngine {
 				ScriptableObject so = ScriptableObject.CreateInstance(type);
 				so.name = name;
 				string json = FindText(path);
-				if (json != null) JsonConvert.PopulateObject(json, so, new JsonSerializerSettings { ContractResolver = new SerializedFieldsResolver() });
+				if (json != null) JsonConvert.PopulateObject(json, so, new JsonSerializerSettings { ContractResolver = new SerializedFieldsResolver(), Converters = { new AssetReference() } });
 				Placeholders.Fill(so, null);
 				// The engine sends OnEnable to a ScriptableObject once it is loaded.
 				so.GetType().GetMethod("OnEnable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.Invoke(so, null);
@@ -63,7 +63,9 @@ namespace UnityEngine {
 				var prefab = new GameObject(name, true) { placeholder = true };
 				string data = FindText(path);
 				if (data != null) Describe(prefab, Newtonsoft.Json.Linq.JObject.Parse(data));
-				return typeof(Component).IsAssignableFrom(type) ? Placeholders.Blank(prefab, type) : prefab;
+				if (!typeof(Component).IsAssignableFrom(type)) return prefab;
+				foreach (Component c in prefab.components) if (type.IsInstanceOfType(c)) return c;
+				return Placeholders.Blank(prefab, type);
 			}
 			var asset = (Object)Activator.CreateInstance(type, true);
 			asset.name = name;
@@ -72,6 +74,28 @@ namespace UnityEngine {
 
 		internal static void Clear() { cache.Clear(); }
 
+		// A component's own members and its serialized fields.
+		class PrefabResolver : DefaultContractResolver {
+			protected override List<MemberInfo> GetSerializableMembers(Type objectType) {
+				var members = base.GetSerializableMembers(objectType);
+				foreach (FieldInfo f in Placeholders.SerializedFields(objectType)) if (!members.Exists(m => m.Name == f.Name)) members.Add(f);
+				return members;
+			}
+
+			protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization) {
+				JsonProperty p = base.CreateProperty(member, memberSerialization);
+				p.Writable = true;
+				return p;
+			}
+		}
+
+		// An asset's reference to another asset, written as that asset's Resources path.
+		class AssetReference : JsonConverter {
+			public override bool CanConvert(Type objectType) { return Placeholders.IsEngineObject(objectType); }
+			public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) { return Load((string)reader.Value, objectType); }
+			public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) { throw new NotSupportedException(); }
+		}
+
 		// What a prefab holds that the code relies on, from <path>.json: {"layer": "Unit", "components": {"CircleCollider2D": {"radius": 0.4}}}.
 		static void Describe(GameObject prefab, Newtonsoft.Json.Linq.JObject data) {
 			if (data["layer"] != null) prefab.layer = LayerMask.NameToLayer((string)data["layer"]);
@@ -79,18 +103,14 @@ namespace UnityEngine {
 			foreach (Newtonsoft.Json.Linq.JProperty p in data["components"].Children<Newtonsoft.Json.Linq.JProperty>()) {
 				Type type = null;
 				foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) type = type ?? a.GetType(p.Name);
-				JsonConvert.PopulateObject(p.Value.ToString(), prefab.AddComponent(type));
+				JsonConvert.PopulateObject(p.Value.ToString(), prefab.AddComponent(type), new JsonSerializerSettings { ContractResolver = new PrefabResolver() });
 			}
 		}
 
 		// The fields the engine serializes: public ones and [SerializeField] ones, engine references left to the placeholders.
 		class SerializedFieldsResolver : DefaultContractResolver {
 			protected override List<MemberInfo> GetSerializableMembers(Type objectType) {
-				var members = new List<MemberInfo>();
-				foreach (FieldInfo f in Placeholders.SerializedFields(objectType)) {
-					if (!Placeholders.IsEngineObject(f.FieldType)) members.Add(f);
-				}
-				return members;
+				return new List<MemberInfo>(Placeholders.SerializedFields(objectType));
 			}
 
 			protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization) {

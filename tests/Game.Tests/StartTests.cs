@@ -1,5 +1,7 @@
 using BrataRen.Bounzy;
+using BrataRen.Framework.Core.EventSystem;
 using BrataRen.Framework.Services.AudioService;
+using BrataRen.Framework.Services.DataPolicy;
 using Entitas;
 using UnityEngine;
 using Xunit;
@@ -128,5 +130,65 @@ public class StartTests
 		Boot();
 		Assert.NotEqual(music, GameServices.GetAudioService().IsMusicMuted());
 		Assert.True(GameServices.GetAudioService().IsMuted());
+	}
+
+	[Fact]
+	public void TheConsentEventMovesTheConsentToWhatItCarries()
+	{
+		World.Fresh();
+		Boot();
+		var payload = new System.Collections.Generic.Dictionary<string, object>();
+		payload["gdpr-boot-complete-payload-concent-status"] = ConsentStatus.DENY;
+		EventDispatcher.DispatchEvent("gdpr-boot-complete", payload);
+		Assert.Equal(ConsentStatus.DENY, Main.gdprManager.ConsentStatus);
+
+		payload["gdpr-boot-complete-payload-concent-status"] = ConsentStatus.ACCEPT;
+		EventDispatcher.DispatchEvent("gdpr-boot-complete", payload);
+		Assert.Equal(ConsentStatus.ACCEPT, Main.gdprManager.ConsentStatus);
+	}
+
+	[Fact]
+	public void AnAppPauseInAMatchSavesThePlayer()
+	{
+		StartMatchAt(4);
+		PlayerUtils.EarnCurrency(55, Currency.Soft);
+		Engine.SendApplicationPause(true);
+
+		Engine.Reset();
+		Boot();
+		Assert.Equal(355, PlayerUtils.GetCurrency(Currency.Soft));
+	}
+
+	[Fact]
+	public void TheMainMenuAsksForAReviewOnceFromItsStage()
+	{
+		StartAt(Constants.REVIEW_REQUEST_LEVEL - 1);
+		Assert.True(GameServices.GetReviewRequestService().ShouldAskForReview() == false);
+		Assert.False(GameServices.GetDB().GetBool("review_requested", false));
+
+		StartAt(Constants.REVIEW_REQUEST_LEVEL);
+		Assert.True(GameServices.GetDB().GetBool("review_requested", false));
+		Assert.False(GameServices.GetReviewRequestService().ShouldAskForReview());
+	}
+
+	[Fact]
+	public void TheBannerShowsInAMatchAndARestartShowsAnInterstitial()
+	{
+		StartAt(4);
+		var log = new System.IO.StringWriter();
+		System.IO.TextWriter console = System.Console.Out;
+		System.Console.SetOut(log);
+		try {
+			Program.Tap("MainMenu/PlayButton");
+			Engine.Step(120);
+			Program.Tap("InGameMenu/PauseButton");
+			Engine.Step(2);
+			Program.Tap("PauseMenu/restartButton");
+			Engine.Step(10);
+		} finally {
+			System.Console.SetOut(console);
+		}
+		Assert.Contains("[AdService] Banner shown", log.ToString());
+		Assert.Contains("[AdService] Interstitial shown", log.ToString());
 	}
 }

@@ -94,7 +94,7 @@ namespace BrataRen.Bounzy {
 			player.commander.wall.health = playerSaveData.wallHealth;
 			player.commander.wall.price += (playerSaveData.wallTier - 1) * player.commander.wall.priceGainPerLevel;
 			player.commander.magicWell.currentTier = playerSaveData.magicWellTier;
-			player.commander.magicWell.price += (playerSaveData.magicWellTier - 1) * player.commander.magicWell.priceGainPerLevel;
+			player.commander.magicWell.price += Mathf.Max(playerSaveData.magicWellTier - 1, 0) * player.commander.magicWell.priceGainPerLevel;
 			player.commander.units = new List<UnitData>();
 			player.chests = new List<ChestData> ();
 			for(int i = 0; i < playerSaveData.units.Length; i++) 

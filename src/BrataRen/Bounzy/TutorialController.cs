@@ -14,6 +14,8 @@ namespace BrataRen.Bounzy
 
 		private readonly TutorialData[] tutorials;
 		private GameData game;
+		// A match's tutorials are those of the stage it plays, even once the player has gone up a stage.
+		private int? matchStage;
 		private TutorialPanel panel;
 		private float wait;
 		private int step;
@@ -39,6 +41,7 @@ namespace BrataRen.Bounzy
 		public void InitializeGameStartTutorials(GameData game)
 		{
 			this.game = game;
+			matchStage = game.player.stageLevel;
 			context.AddTrigger("game_start");
 		}
 
@@ -51,7 +54,7 @@ namespace BrataRen.Bounzy
 		{
 			if (ActiveTutorial == null)
 			{
-				ActiveTutorial = Array.Find(tutorials, t => !t.isCompleted && context.HasTrigger(t.trigger) && (t.stage == 0 || t.stage == game.player.stageLevel));
+				ActiveTutorial = Array.Find(tutorials, t => !t.isCompleted && context.HasTrigger(t.trigger) && (t.stage == 0 || t.stage == (matchStage ?? game.player.stageLevel)));
 				if (ActiveTutorial == null)
 				{
 					return;

@@ -1,0 +1,331 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BrataRen.Bounzy;
+using Entitas;
+using UnityEngine;
+using Xunit;
+
+// A match as GameController runs it, in the host's scene, played with the player's finger.
+public class MatchTests
+{
+	static Pool Game => Pools.sharedInstance.game;
+	static GameStatus Status => Game.gameStatus.value;
+	static StageData Stage => PlayerUtils.GetGame().world.stage;
+	static Entity[] Enemies => Game.GetGroup(GameMatcher.Enemy).GetEntities();
+	static Entity[] Balls => Game.GetGroup(Matcher.AnyOf(GameMatcher.Unit, GameMatcher.HeroUnit)).GetEntities();
+	static Entity Commander => Game.GetGroup(GameMatcher.Commander).GetSingleEntity();
+	static List<UnitData> Army => PlayerUtils.GetGame().player.commander.units;
+
+	static Entity EnemyAt(int column, int row) => Enemies.Single(e => e.node.origin == new Vector2(column, row));
+
+	static List<GameStatus> Record()
+	{
+		var seen = new List<GameStatus>();
+		Game.GetGroup(GameMatcher.GameStatus).OnEntityAdded += (g, e, i, c) => seen.Add(((GameStatusComponent)c).value);
+		return seen;
+	}
+
+	static void StepUntil(Func<bool> done, int frames = 1500)
+	{
+		for (int i = 0; !done(); i++) {
+			Assert.True(i < frames, "timed out");
+			Engine.Step();
+		}
+	}
+
+	// A drag from the mage, let go on the line to the field point (x, y); returns once the attack is under way.
+	static void Shoot(float x, float y)
+	{
+		Vector3 mage = Pools.sharedInstance.common.magePosition.position;
+		float t = (-5f - mage.y) / (y - mage.y);
+		Program.Drag(new Vector2(0f, -11f), new Vector2(mage.x + (x - mage.x) * t, -5f));
+		StepUntil(() => Status == GameStatus.PLAYER_ATTACKING, 5);
+	}
+
+	static void NextTurn() => StepUntil(() => Status == GameStatus.WAITING_INPUT);
+
+	static void CancelledTurn(Main main)
+	{
+		Shoot(3, 11);
+		((InGameMenu)main.menuManager.activeMenu).CancelAttack();
+		NextTurn();
+	}
+
+	// What a ball's hits do to an enemy, enough to kill it.
+	static void Kill(Entity enemy) => enemy.health.ApplyDamage(new Damage(enemy.health.value));
+
+	// The rest of the waves come in; the last shot kills whatever is left.
+	static void ClearTheStage(Main main)
+	{
+		while (StageUtils.GetLastWavePlayed() < Stage.waveCount) {
+			CancelledTurn(main);
+		}
+		Shoot(3, 11);
+		Array.ForEach(Enemies, Kill);
+		Engine.Step(300);
+	}
+
+	[Fact]
+	public void AStageSpawnsItsFirstWaveThenWaitsForTheShot()
+	{
+		StartTests.StartAt(4);
+		List<GameStatus> seen = Record();
+		Assert.True(Program.Tap("MainMenu/PlayButton"));
+		Engine.Step(120);
+
+		Assert.Equal(new[] { GameStatus.ENEMIES_SPAWNING, GameStatus.WAITING_INPUT }, seen);
+		Assert.Equal(1, Stage.currentWaveIndex);
+		Assert.Equal(Enumerable.Range(0, 6).Count(x => Stage.waves[0, x] > 0), Enemies.Length);
+		foreach (Entity e in Enemies) {
+			int column = (int)e.node.origin.x;
+			Assert.Equal(new[] { "standard", "strong", "superstrong" }[Stage.waves[0, column] - 1], e.enemy.data.type);
+			Assert.Equal(EnemyFactory.CreateForStage(4, e.enemy.data.type).health, e.health.value);
+			Assert.Equal(1, e.speed.value);
+			Assert.True(e.hasEnemyVisual);
+			Assert.Equal("Game Views", e.view.controller.transform.parent.name);
+			Assert.Equal(new Vector2(-5 + 2 * column, 11), (Vector2)e.view.controller.position);
+		}
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AfterTheBallsAreBackTheEnemiesAdvanceARowAndTheNextWaveComes()
+	{
+		StartTests.StartMatchAt(4);
+		Entity[] first = Enemies;
+		List<GameStatus> seen = Record();
+		Shoot(3, 11);
+		NextTurn();
+
+		Assert.Equal(new[] { GameStatus.PLAYER_START_ATTACK, GameStatus.PLAYER_ATTACKING, GameStatus.PLAYER_ATTACK_OVER,
+			GameStatus.ENEMIES_ADVANCING, GameStatus.ENEMIES_ATTACKING, GameStatus.ENEMIES_ATTACK_OVER,
+			GameStatus.ENEMIES_SPAWNING, GameStatus.WAITING_INPUT }, seen);
+		Assert.Empty(Balls);
+		Assert.All(first, e => Assert.Equal(9, e.view.controller.position.y));
+		Assert.Equal(2, Stage.currentWaveIndex);
+		Assert.Equal(Enumerable.Range(0, 6).Count(x => Stage.waves[1, x] > 0), Enemies.Count(e => e.node.origin.y == 0));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The leftmost enemy is put on the last row; the shot goes right, and the enemies' turn takes it to the wall.
+	static Entity ToTheWallNextTurn()
+	{
+		Entity e = Enemies.OrderBy(x => x.node.origin.x).First();
+		e.ReplaceNode(new Vector2(e.node.origin.x, 9));
+		Shoot(3, 11);
+		return e;
+	}
+
+	[Fact]
+	public void AnEnemyAtTheWallHurtsTheCommanderAndAFallenWallLosesTheStage()
+	{
+		Main main = StartTests.StartMatchAt(4);
+		int wall = Commander.health.value;
+		Entity enemy = ToTheWallNextTurn();
+		int damage = enemy.enemy.data.damage;
+		NextTurn();
+		Assert.DoesNotContain(enemy, Enemies);
+		Assert.Equal(wall - damage, Commander.health.value);
+		Assert.Equal(damage, StageUtils.GetDamageTaken());
+
+		Commander.ReplaceHealth(damage, new List<Damage>());
+		ToTheWallNextTurn();
+		Engine.Step(300);
+		Assert.IsType<StageFailedMenu>(main.menuManager.activeMenu);
+		Assert.Null(GameObject.Find("Game"));
+
+		// Stage 1, after its tutorial.
+		World.Fresh();
+		main = StartTests.Boot();
+		while (Program.Tap("MenuManager/TutorialPanel/continueButton")) {
+			Engine.Step(60);
+		}
+		Commander.ReplaceHealth(damage, new List<Damage>());
+		ToTheWallNextTurn();
+		Engine.Step(300);
+		Assert.IsType<TryAgainPopUp>(main.menuManager.activeMenu);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ADragFromTheMageLaunchesEachUnitAlongTheAimedLine()
+	{
+		StartTests.StartMatchAt(4);
+		Shoot(3, 11);
+		Engine.Step(8);
+
+		Vector2 mage = (Vector3)Pools.sharedInstance.common.magePosition.position;
+		Vector2 aim = new Vector2(3, 11) - mage;
+		Assert.Equal(Army.Select(u => u.damage).OrderBy(d => d), Balls.Select(b => b.damage.value).OrderBy(d => d));
+		foreach (Entity ball in Balls) {
+			Assert.True(Vector3.Angle(aim, ball.view.controller.GetComponent<Rigidbody2D>().velocity) < 1f);
+			Assert.True(Vector3.Angle(aim, (Vector2)ball.view.controller.position - mage) < 1f);
+		}
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void BallsHurtAnEnemyUnlessItsShieldFacesThemAndADeadEnemyPaysItsReward()
+	{
+		StartTests.StartMatchAt(4);
+		Entity target = EnemyAt(4, 0);
+		int health = target.health.value;
+		target.IsShield(true);
+		Shoot(3, 11);
+		NextTurn();
+		Assert.Equal(health, target.health.value);
+
+		target.IsShield(false);
+		Shoot(3, 9);
+		NextTurn();
+		Assert.Equal(health - Army.Sum(u => u.damage), target.health.value);
+		Assert.Equal(0, StageUtils.GetGoldEarned());
+
+		EnemyData data = target.enemy.data;
+		Shoot(3, 7);
+		NextTurn();
+		Assert.DoesNotContain(target, Enemies);
+		Assert.DoesNotContain(target, Game.grid.nodes.Cast<Entity>());
+		Assert.Equal(1, StageUtils.GetEnemyKilled());
+		Assert.Equal(data.currencyReward, StageUtils.GetGoldEarned());
+		Assert.Equal(data.xpReward, StageUtils.GetXpEarned());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// A volley that does not come back: the balls fly through everything and off the field.
+	static void ShootAway()
+	{
+		Shoot(3, 11);
+		foreach (Entity ball in Balls) {
+			ball.view.controller.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+		}
+	}
+
+	[Fact]
+	public void AnAttackThatDragsOnEndsOnEndAttackOrByItself()
+	{
+		StartTests.StartMatchAt(4);
+		ShootAway();
+		Engine.Step(200);
+		Assert.False(Program.Tap("InGameMenu/EndAttackButton"));
+		Engine.Step(60);
+		Assert.True(Program.Tap("InGameMenu/EndAttackButton"));
+		Assert.All(Balls, b => Assert.True(b.hasBringDownBalls));
+		NextTurn();
+		Assert.Equal(2, StageUtils.GetLastWavePlayed());
+
+		ShootAway();
+		Engine.Step(390);
+		Assert.Equal(GameStatus.PLAYER_ATTACKING, Status);
+		Assert.DoesNotContain(Balls, b => b.hasBringDownBalls);
+		Assert.True(Game.enableFastForward);
+		Engine.Step(60);
+		Assert.NotEmpty(Balls);
+		Assert.All(Balls, b => Assert.True(b.hasBringDownBalls));
+		Assert.False(Game.enableFastForward);
+		NextTurn();
+		Assert.Equal(3, StageUtils.GetLastWavePlayed());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AHeroPickedWhenTheEnemiesAdvanceFliesFirstWithItsOwnDamage()
+	{
+		Main main = StartTests.StartAt(4);
+		HeroUnitData hero = HeroUnitUtils.GetHeroUnitOfType(HeroType.Juggernaut);
+		hero.level = 1;
+		Assert.True(Program.Tap("MainMenu/PlayButton"));
+		Engine.Step(120);
+		Assert.False(Game.hasFrontlineHeroUnit);
+		CancelledTurn(main);
+		Assert.Same(hero, Game.frontlineHeroUnit.value);
+
+		Entity target = EnemyAt(4, 1);
+		int health = target.health.value;
+		Shoot(3, 9);
+		Assert.Equal(HeroType.Juggernaut, Balls.Single(b => b.hasHeroUnit).heroUnit.data.heroType);
+		StepUntil(() => target.health.value != health, 60);
+		Assert.Equal(health - hero.Damage, target.health.value);
+		Assert.Equal(hero.Damage, StageUtils.GetUsedHeroes()[hero.id].damage);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// A row of the HUD's power-ups, which the scene holds under the PowerUpManager.
+	// A new process has no tutorial tickets; World.Fresh leaves those of earlier tests.
+	static void NoTicket(string name)
+	{
+		while (TutorialController.HasTicket(name)) {
+			TutorialController.RemoveTicket(name);
+		}
+	}
+
+	static void Cast(string name)
+	{
+		Assert.True(Program.Tap("InGameMenu/powerUpManager/" + name + "/buy"));
+		StepUntil(() => Status == GameStatus.POWERUP, 5);
+		NextTurn();
+	}
+
+	[Fact]
+	public void SpellsBoughtWithDiamondsStrikeTheEnemiesAndWithoutThemTheStoreOpens()
+	{
+		Main main = StartTests.StartMatchAt(6);
+		NoTicket("meteor");
+		NoTicket("lightning");
+		CancelledTurn(main);
+		PlayerUtils.EarnCurrency(5, Currency.Hard);
+		Dictionary<Entity, int> health = Enemies.ToDictionary(e => e, e => e.health.value);
+		Entity[] first = Enumerable.Range(0, 6).Select(x => GridUtils.GetFirstEnemy(Game, x)).ToArray();
+
+		Cast("meteor");
+		Assert.Equal(15, PlayerUtils.GetCurrency(Currency.Hard));
+		Assert.All(health, e => Assert.Equal(e.Value - (first.Contains(e.Key) ? StageUtils.GetMeteorStrikeDamage() : 0), e.Key.health.value));
+
+		health = Enemies.ToDictionary(e => e, e => e.health.value);
+		Cast("lightning");
+		Assert.Equal(0, PlayerUtils.GetCurrency(Currency.Hard));
+		Assert.All(health, e => Assert.Equal(e.Value - StageUtils.GetLightningStrikeDamage(), e.Key.health.value));
+
+		Assert.True(Program.Tap("InGameMenu/powerUpManager/meteor/buy"));
+		Engine.Step(5);
+		Assert.IsType<StoreMenu>(main.menuManager.activeMenu);
+		Assert.Equal(1, StageUtils.GetUsedPowerUps()["meteor"]);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void KillingTheChestCarrierDropsAChestAndClearingTheLastWaveWinsTheStage()
+	{
+		Main main = StartTests.StartMatchAt(4);
+		while (StageUtils.GetLastWavePlayed() < StageUtils.GetChestWave()) {
+			Assert.DoesNotContain(Enemies, e => e.isChest);
+			CancelledTurn(main);
+		}
+		Entity carrier = Enemies.Single(e => e.isChest);
+		Assert.False(StageUtils.IsChestDropped());
+		Kill(carrier);
+		Engine.Step();
+		Assert.DoesNotContain(carrier, Enemies);
+		Assert.True(StageUtils.IsChestDropped());
+		int gold = PlayerUtils.GetCurrency(Currency.Soft), chestGold = Stage.chest.Value.softCurrency;
+		Assert.True(chestGold >= Enemies.Sum(e => e.enemy.data.currencyReward));
+
+		ClearTheStage(main);
+		Assert.IsType<StageCompletedMenu>(main.menuManager.activeMenu);
+		Assert.Null(GameObject.Find("Game"));
+		Assert.Equal(5, PlayerUtils.GetCurrentStage());
+		// The StageCompleted menu opens the stage's chest at once.
+		Assert.Equal(gold + chestGold, PlayerUtils.GetCurrency(Currency.Soft));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void WinningAStageGrantsNoTicketOfTheNextStage()
+	{
+		Main main = StartTests.StartMatchAt(4);
+		NoTicket("lightning");
+		ClearTheStage(main);
+		Assert.False(TutorialController.HasTicket("lightning"));
+	}
+}
