@@ -50,6 +50,17 @@ public static class MainScene
 				SetField(menuManager, "_rootMenu", component);
 			}
 		}
+		// What Main reaches while it wakes up is awake before it.
+		new GameObject("CloudsController").AddComponent<CloudsController>();
+		new GameObject("ArmyManager").AddComponent<ArmyManager>();
+		// The mage, which the spells find by its tag.
+		GameObject mage = new GameObject("Mage");
+		mage.tag = "Hero";
+		mage.AddComponent<MageController>().animator = mage.AddComponent<Animator>();
+		// The playfield's walls, which the balls bounce off.
+		AddWall("LeftWall", new Vector2(-6.5f, 0f), new Vector2(1f, 30f));
+		AddWall("RightWall", new Vector2(6.5f, 0f), new Vector2(1f, 30f));
+		AddWall("TopWall", new Vector2(0f, 13f), new Vector2(14f, 1f));
 		Main main = new GameObject("Main").AddComponent<Main>();
 		main.menuManager = menuManager;
 		main.inputController = new GameObject("InputController").AddComponent<InputController>();
@@ -64,16 +75,6 @@ public static class MainScene
 		main.gameLogo = new GameObject("gameLogo");
 		main.iphoneXObjects = new GameObject("iphoneXObjects");
 		main.iphoneXObjects.SetActive(false);
-		new GameObject("CloudsController").AddComponent<CloudsController>();
-		new GameObject("ArmyManager").AddComponent<ArmyManager>();
-		// The mage, which the spells find by its tag.
-		GameObject mage = new GameObject("Mage");
-		mage.tag = "Hero";
-		mage.AddComponent<MageController>().animator = mage.AddComponent<Animator>();
-		// The playfield's walls, which the balls bounce off.
-		AddWall("LeftWall", new Vector2(-6.5f, 0f), new Vector2(1f, 30f));
-		AddWall("RightWall", new Vector2(6.5f, 0f), new Vector2(1f, 30f));
-		AddWall("TopWall", new Vector2(0f, 13f), new Vector2(14f, 1f));
 		Engine.EndScene();
 
 		StoreMenu store = menuManager.gameObject.GetComponentInChildren<StoreMenu>(true);

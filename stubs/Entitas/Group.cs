@@ -30,10 +30,6 @@ namespace Entitas {
 			return _entities.Count == 1 ? _entities[0] : null;
 		}
 
-		public bool ContainsEntity(Entity entity) {
-			return _entitySet.Contains(entity);
-		}
-
 		internal void HandleEntitySilently(Entity entity) {
 			if (matcher.Matches(entity) && _entitySet.Add(entity)) {
 				_entities.Add(entity);

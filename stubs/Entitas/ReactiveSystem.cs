@@ -4,8 +4,7 @@ using System.Collections.Generic;
 namespace Entitas {
 	public enum GroupEventType {
 		OnEntityAdded,
-		OnEntityRemoved,
-		OnEntityAddedOrRemoved
+		OnEntityRemoved
 	}
 
 	public struct TriggerOnEvent {
@@ -25,10 +24,6 @@ namespace Entitas {
 
 		public static TriggerOnEvent OnEntityRemoved(this IMatcher matcher) {
 			return new TriggerOnEvent(matcher, GroupEventType.OnEntityRemoved);
-		}
-
-		public static TriggerOnEvent OnEntityAddedOrRemoved(this IMatcher matcher) {
-			return new TriggerOnEvent(matcher, GroupEventType.OnEntityAddedOrRemoved);
 		}
 	}
 

@@ -60,27 +60,16 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum RuntimePlatform { Android = 11 }
-
 	public static class Application {
 		public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "game-standin");
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static string identifier { get; set; } = "local.game";
 		public static string productName { get; set; } = "Game";
 		public static string version { get; set; } = "1.0";
-
-		public static void Quit() {
-			Debug.Log("Application.Quit");
-			PlayerPrefs.Save();
-		}
-
-		public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 	}
 
 	public static class Debug {
 		public static void Log(object message) { Console.WriteLine(message ?? "Null"); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + (message ?? "Null")); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + (message ?? "Null")); }
 		public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
@@ -115,13 +104,9 @@ namespace UnityEngine {
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) { return Store.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Store.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return Store.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static void SetInt(string key, int value) { Store[key] = value; }
-		public static void SetFloat(string key, float value) { Store[key] = value; }
 		public static void SetString(string key, string value) { Store[key] = value ?? ""; }
-		public static bool HasKey(string key) { return Store.ContainsKey(key); }
-		public static void DeleteKey(string key) { Store.Remove(key); }
 		public static void DeleteAll() { Store.Clear(); }
 
 		public static void Save() {

@@ -20,7 +20,6 @@ namespace UnityEngine {
 
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
-		internal IEnumerator root;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal float due;
@@ -37,7 +36,7 @@ namespace UnityEngine {
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, root = routine };
+			var co = new Coroutine { owner = owner };
 			co.stack.Push(routine);
 			running.Add(co);
 			Advance(co);
@@ -98,12 +97,6 @@ namespace UnityEngine {
 				if (Ready(co, endOfFrame)) Advance(co);
 			}
 			running.RemoveAll(c => c.done);
-		}
-
-		internal static void Stop(Coroutine co) { if (co != null) co.done = true; }
-
-		internal static void Stop(MonoBehaviour owner, IEnumerator routine) {
-			foreach (Coroutine co in running) if (co.owner == owner && co.root == routine) co.done = true;
 		}
 
 		internal static void StopAll(MonoBehaviour owner) {

@@ -66,9 +66,6 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine); }
-		public void StopCoroutine(Coroutine routine) { Coroutines.Stop(routine); }
-		public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, routine); }
-		public void StopAllCoroutines() { Coroutines.StopAll(this); }
 	}
 
 	public class ScriptableObject : Object {

@@ -21,13 +21,10 @@ namespace UnityEngine {
 	public class Rigidbody2D : Component {
 		public Vector2 velocity { get; set; }
 		public RigidbodyType2D bodyType { get; set; }
-		public bool simulated { get; set; } = true;
-		public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
 		public Vector2 position { get { return transform.position; } set { transform.position = new Vector3(value.x, value.y, transform.position.z); } }
 
 		// Mass 1: a force changes the velocity by force * time step.
 		public void AddForce(Vector2 force) { velocity += force * Time.deltaTime; }
-		public void MovePosition(Vector2 position) { this.position = position; }
 	}
 
 	public class Collider2D : Behaviour {
@@ -57,10 +54,8 @@ namespace UnityEngine {
 
 	public class Collision2D {
 		public Collider2D collider { get; internal set; }
-		public Collider2D otherCollider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public ContactPoint2D[] contacts { get; internal set; }
-		public Vector2 relativeVelocity { get; internal set; }
 	}
 
 	public static class Physics2D {
@@ -90,7 +85,7 @@ namespace UnityEngine {
 			foreach (GameObject go in Engine.objects.ToArray()) {
 				if (go.destroyed || !go.activeInHierarchy) continue;
 				foreach (Component c in go.components) {
-					if (c is Rigidbody2D rb && rb.simulated && rb.bodyType != RigidbodyType2D.Static) rb.transform.position += (Vector3)(rb.velocity * dt);
+					if (c is Rigidbody2D rb && rb.bodyType != RigidbodyType2D.Static) rb.transform.position += (Vector3)(rb.velocity * dt);
 					if (c is Collider2D col && col.enabled) colliders.Add(col);
 				}
 			}
@@ -101,7 +96,6 @@ namespace UnityEngine {
 					if (a.destroyed || b.destroyed || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) continue;
 					Rigidbody2D ra = Body(a), rb = Body(b);
 					if (ra == rb || Ignored(a.gameObject.layer, b.gameObject.layer)) continue;
-					if ((ra != null && !ra.simulated) || (rb != null && !rb.simulated)) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
 					if (trigger ? ra == null && rb == null : !Dynamic(ra) && !Dynamic(rb)) continue;
 					if (!Overlap(a, b, out Vector2 normal, out Vector2 point, out float depth)) continue;
@@ -134,8 +128,8 @@ namespace UnityEngine {
 				if (Vector2.Dot(vb, normal) > 0) rb.velocity = Vector2.Reflect(vb, normal);
 			}
 			Vector2 pointOnA = point - normal * depth;
-			Send(a, "OnCollisionEnter2D", new Collision2D { collider = b, otherCollider = a, relativeVelocity = va - vb, contacts = new[] { new ContactPoint2D { point = point, normal = normal } } });
-			Send(b, "OnCollisionEnter2D", new Collision2D { collider = a, otherCollider = b, relativeVelocity = vb - va, contacts = new[] { new ContactPoint2D { point = pointOnA, normal = -normal } } });
+			Send(a, "OnCollisionEnter2D", new Collision2D { collider = b, contacts = new[] { new ContactPoint2D { point = point, normal = normal } } });
+			Send(b, "OnCollisionEnter2D", new Collision2D { collider = a, contacts = new[] { new ContactPoint2D { point = pointOnA, normal = -normal } } });
 		}
 
 		// The engine sends collision messages to every script on the object, enabled or not.

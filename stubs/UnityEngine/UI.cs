@@ -112,7 +112,7 @@ namespace UnityEngine.UI {
 
 namespace UnityEngine.SceneManagement {
 	// Only imported by the code; it loads no scene.
-	public static class SceneManager { }
+	internal static class Imported { }
 }
 
 namespace UnityEngine.Assertions {

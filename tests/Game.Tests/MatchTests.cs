@@ -251,7 +251,6 @@ public class MatchTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// A row of the HUD's power-ups, which the scene holds under the PowerUpManager.
 	// A new process has no tutorial tickets; World.Fresh leaves those of earlier tests.
 	static void NoTicket(string name)
 	{

@@ -27,7 +27,7 @@ public class ScreenTests
 		Engine.Step(120);
 	}
 
-	// A new process: the engine's world and the localization plug-in's state start again.
+	// The app started again: a new world over the same saved data.
 	static void Restart()
 	{
 		Engine.Reset();

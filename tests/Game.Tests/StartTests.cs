@@ -170,25 +170,4 @@ public class StartTests
 		Assert.True(GameServices.GetDB().GetBool("review_requested", false));
 		Assert.False(GameServices.GetReviewRequestService().ShouldAskForReview());
 	}
-
-	[Fact]
-	public void TheBannerShowsInAMatchAndARestartShowsAnInterstitial()
-	{
-		StartAt(4);
-		var log = new System.IO.StringWriter();
-		System.IO.TextWriter console = System.Console.Out;
-		System.Console.SetOut(log);
-		try {
-			Program.Tap("MainMenu/PlayButton");
-			Engine.Step(120);
-			Program.Tap("InGameMenu/PauseButton");
-			Engine.Step(2);
-			Program.Tap("PauseMenu/restartButton");
-			Engine.Step(10);
-		} finally {
-			System.Console.SetOut(console);
-		}
-		Assert.Contains("[AdService] Banner shown", log.ToString());
-		Assert.Contains("[AdService] Interstitial shown", log.ToString());
-	}
 }

@@ -4,8 +4,8 @@ using Entitas;
 namespace BrataRen.Bounzy
 {
     /// <summary>
-    /// Copies an entity's position to its view when both components are present; it runs again
-    /// when the position is replaced.
+    /// Copies an entity's position to its view when both components are present; it only runs on
+    /// add, not on later changes.
     /// </summary>
     public class PositionSystem : IReactiveSystem, IReactiveExecuteSystem
     {

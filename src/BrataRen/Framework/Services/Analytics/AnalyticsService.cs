@@ -8,7 +8,7 @@ namespace BrataRen.Framework.Services.Analytics
 	// Events are kept in memory and logged; nothing is sent anywhere.
 	public class AnalyticsService : IAnalytics, IService
 	{
-		public readonly List<Event> events = new List<Event>();
+		private readonly List<Event> events = new List<Event>();
 
 		public void Awake() { }
 		public void Start() { }
