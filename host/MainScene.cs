@@ -49,6 +49,15 @@ public static class MainScene
 			if (menu.menuType == MenuType.Main) {
 				SetField(menuManager, "_rootMenu", component);
 			}
+			if (component is InGameMenu inGame) {
+				// The HUD's spell rows, in the power-up container that shows from their unlock stage on.
+				inGame.PowerUpContainer = new GameObject("PowerUpContainer");
+				inGame.PowerUpContainer.transform.SetParent(go.transform);
+				inGame.PowerUpContainer.SetActive(false);
+				inGame.powerUpManager = inGame.PowerUpContainer.AddComponent<PowerUpManager>();
+				AddPowerUpRow(inGame.powerUpManager, 0, "meteor");
+				AddPowerUpRow(inGame.powerUpManager, 1, "lightning");
+			}
 		}
 		// What Main reaches while it wakes up is awake before it.
 		new GameObject("CloudsController").AddComponent<CloudsController>();
@@ -82,10 +91,6 @@ public static class MainScene
 		store.TransactionInProgress.gameObject.SetActive(false);
 		store.AccessingStore.gameObject.SetActive(false);
 		menuManager.gameObject.GetComponentInChildren<LimitedTimeOfferPopup>(true).ConnectionErrorPopUp.SetActive(false);
-		// The HUD's spell rows, which the power-up manager holds.
-		PowerUpManager powerUps = menuManager.gameObject.GetComponentInChildren<InGameMenu>(true).powerUpManager;
-		AddPowerUpRow(powerUps, 0, "meteor");
-		AddPowerUpRow(powerUps, 1, "lightning");
 		LanguagePopUp language = menuManager.gameObject.GetComponentInChildren<LanguagePopUp>(true);
 		language.languageList = I2.Loc.LocalizationManager.GetAllLanguages().ToArray();
 		foreach (string name in language.languageList) {

@@ -261,7 +261,7 @@ public class MatchTests
 
 	static void Cast(string name)
 	{
-		Assert.True(Program.Tap("InGameMenu/powerUpManager/" + name + "/buy"));
+		Assert.True(Program.Tap("InGameMenu/PowerUpContainer/" + name + "/buy"));
 		StepUntil(() => Status == GameStatus.POWERUP, 5);
 		NextTurn();
 	}
@@ -286,7 +286,7 @@ public class MatchTests
 		Assert.Equal(0, PlayerUtils.GetCurrency(Currency.Hard));
 		Assert.All(health, e => Assert.Equal(e.Value - StageUtils.GetLightningStrikeDamage(), e.Key.health.value));
 
-		Assert.True(Program.Tap("InGameMenu/powerUpManager/meteor/buy"));
+		Assert.True(Program.Tap("InGameMenu/PowerUpContainer/meteor/buy"));
 		Engine.Step(5);
 		Assert.IsType<StoreMenu>(main.menuManager.activeMenu);
 		Assert.Equal(1, StageUtils.GetUsedPowerUps()["meteor"]);
