@@ -66,10 +66,11 @@ public static class MainScene
 		GameObject mage = new GameObject("Mage");
 		mage.tag = "Hero";
 		mage.AddComponent<MageController>().animator = mage.AddComponent<Animator>();
-		// The playfield's walls, which the balls bounce off.
-		AddWall("LeftWall", new Vector2(-6.5f, 0f), new Vector2(1f, 30f));
-		AddWall("RightWall", new Vector2(6.5f, 0f), new Vector2(1f, 30f));
-		AddWall("TopWall", new Vector2(0f, 13f), new Vector2(14f, 1f));
+		// The playfield's walls, which the balls bounce off: inner edges at x = -6, x = 6 and y = 12.5, thick
+		// enough that no ball crosses one in a frame.
+		AddWall("LeftWall", new Vector2(-10f, 0f), new Vector2(8f, 40f));
+		AddWall("RightWall", new Vector2(10f, 0f), new Vector2(8f, 40f));
+		AddWall("TopWall", new Vector2(0f, 16.5f), new Vector2(28f, 8f));
 		Main main = new GameObject("Main").AddComponent<Main>();
 		main.menuManager = menuManager;
 		main.inputController = new GameObject("InputController").AddComponent<InputController>();

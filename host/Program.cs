@@ -29,6 +29,11 @@ public static class Program
 				Engine.Step(FramesPerAction);
 				break;
 			case "drag":
+				// A finger on a screen that covers the field lands on that screen, not in the match.
+				if (!(main.menuManager.activeMenu is InGameMenu)) {
+					Console.WriteLine("the finger lands on " + main.menuManager.activeMenu.name);
+					break;
+				}
 				float[] p = new float[4];
 				for (int i = 0; i < 4; i++) {
 					p[i] = float.Parse(words[i + 1], CultureInfo.InvariantCulture);
@@ -47,13 +52,20 @@ public static class Program
 				PrintMenu(main.menuManager);
 				break;
 			case "quit":
-				PlayerPrefs.Save();
+				Quit();
 				return;
 			default:
 				Console.WriteLine("commands: tap <path>, drag <x1> <y1> <x2> <y2>, back, frames <n>, menu, quit");
 				break;
 			}
 		}
+		Quit();
+	}
+
+	// A player closing the app sends it to the background first.
+	static void Quit()
+	{
+		Engine.SendApplicationPause(true);
 		PlayerPrefs.Save();
 	}
 

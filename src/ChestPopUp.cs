@@ -1,9 +1,30 @@
 using BrataRen.Bounzy;
+using MenuSystem;
+using UnityEngine.UI;
 
 // The treasury: the player's chests and the unlock timer of the first one, both shown through the
 // "ui" context (player.chests, chest.timeLeft, chest.none), which UiUtils and ChestService fill.
 public class ChestPopUp : PopupMenu
 {
+	public Button OpenButton;
+
+	protected override void Start()
+	{
+		base.Start();
+		OpenButton.onClick.AddListener(OnOpenButtonClicked);
+	}
+
+	// An unlocked chest opens on the chest screen, as a won stage's chest does; the next one's timer
+	// starts then.
+	void OnOpenButtonClicked()
+	{
+		if (!GameServices.GetChestService().IsChestUnlocked()) {
+			return;
+		}
+		GameServices.GetDB().SetBool(Constants.HAS_ACTIVE_CHEST_KEY, false);
+		_menuManager.PresentMenu(MenuType.StageCompleted);
+	}
+
 	internal override void OnMenuWillAppear()
 	{
 		base.OnMenuWillAppear();

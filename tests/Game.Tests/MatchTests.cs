@@ -266,6 +266,16 @@ public class MatchTests
 		NextTurn();
 	}
 
+	// Each enemy has lost the damage it was dealt, or is gone when that was all its health.
+	static void AssertDamage(Dictionary<Entity, int> health, Func<Entity, int> damage)
+	{
+		Assert.All(health, e => {
+			int left = e.Value - damage(e.Key);
+			Assert.Equal(left > 0, e.Key.hasHealth);
+			if (left > 0) Assert.Equal(left, e.Key.health.value);
+		});
+	}
+
 	[Fact]
 	public void SpellsBoughtWithDiamondsStrikeTheEnemiesAndWithoutThemTheStoreOpens()
 	{
@@ -279,12 +289,12 @@ public class MatchTests
 
 		Cast("meteor");
 		Assert.Equal(15, PlayerUtils.GetCurrency(Currency.Hard));
-		Assert.All(health, e => Assert.Equal(e.Value - (first.Contains(e.Key) ? StageUtils.GetMeteorStrikeDamage() : 0), e.Key.health.value));
+		AssertDamage(health, e => first.Contains(e) ? StageUtils.GetMeteorStrikeDamage() : 0);
 
 		health = Enemies.ToDictionary(e => e, e => e.health.value);
 		Cast("lightning");
 		Assert.Equal(0, PlayerUtils.GetCurrency(Currency.Hard));
-		Assert.All(health, e => Assert.Equal(e.Value - StageUtils.GetLightningStrikeDamage(), e.Key.health.value));
+		AssertDamage(health, e => StageUtils.GetLightningStrikeDamage());
 
 		Assert.True(Program.Tap("InGameMenu/PowerUpContainer/meteor/buy"));
 		Engine.Step(5);

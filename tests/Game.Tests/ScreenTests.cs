@@ -165,7 +165,7 @@ public class ScreenTests
 	}
 
 	[Fact]
-	public void ALossWithAChestKeepsItAndTheTreasuryShowsItsTimer()
+	public void ALossWithAChestKeepsItAndTheTreasuryOpensItWhenItsTimerEnds()
 	{
 		Main main = StartTests.StartMatchAt(4);
 		EndStage(true, false);
@@ -180,9 +180,24 @@ public class ScreenTests
 		Assert.Equal(1, Ui("player.chests"));
 		Assert.Equal(false, Ui("chest.none"));
 		Assert.Matches("^(03:00:00|02:59:5[0-9])$", (string)Ui("chest.timeLeft"));
+		Assert.True(Program.Tap("ChestPopUp/OpenButton"));
+		Engine.Step(10);
+		AssertOn<ChestPopUp>(main);
 		Assert.True(Program.Tap("ChestPopUp/CloseButton"));
 		Engine.Step(10);
 		AssertOn<MainMenu>(main);
+
+		// Three hours later the chest opens from the treasury, on the chest screen.
+		long started = long.Parse(GameServices.GetDB().GetString(Constants.CHEST_UNLOCK_START_KEY, "0"));
+		GameServices.GetDB().SetString(Constants.CHEST_UNLOCK_START_KEY, (started - Constants.CHEST_DURATION).ToString());
+		int gold = Gold;
+		Assert.True(Program.Tap("MainMenu/TreasuryButton"));
+		Engine.Step(10);
+		Assert.True(Program.Tap("ChestPopUp/OpenButton"));
+		Engine.Step(10);
+		AssertOn<StageCompletedMenu>(main);
+		Assert.Equal(0, PlayerUtils.GetChestCount());
+		Assert.True(Gold > gold);
 		Assert.Empty(Engine.Exceptions);
 	}
 

@@ -39,13 +39,23 @@ namespace BrataRen.Bounzy
 			timer++;
 		}
 
-		private IEnumerator Countdown(int id)
+		public bool IsChestUnlocked()
+		{
+			return GameServices.GetDB().GetBool(Constants.HAS_ACTIVE_CHEST_KEY, false) && TimeLeft() == 0;
+		}
+
+		private long TimeLeft()
 		{
 			long end = long.Parse(GameServices.GetDB().GetString(Constants.CHEST_UNLOCK_START_KEY, "0")) + Constants.CHEST_DURATION;
+			return Math.Max(0, end - GameServices.GetServerTime().GetTimestamp());
+		}
+
+		private IEnumerator Countdown(int id)
+		{
 			BrataRen.DataBinding.Core.Context ui = ContextManager.Inst["ui"];
 			while (id == timer)
 			{
-				long left = Math.Max(0, end - GameServices.GetServerTime().GetTimestamp());
+				long left = TimeLeft();
 				ui.SetValue("chest.timeLeft", string.Format("{0:00}:{1:00}:{2:00}", left / 3600, left / 60 % 60, left % 60));
 				ui.SetValue("chest.unlocked", left == 0);
 				if (left == 0)

@@ -255,9 +255,10 @@ namespace BrataRen.Bounzy
 			return GetGame().player.commander.units.Sum(u => u.damage);
 		}
 
+		// At the player's current stage.
 		public static int GetEnemyTypeHealth(string enemyType)
 		{
-			return EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)[enemyType].health;
+			return EnemyFactory.CreateForStage(GetCurrentStage(), enemyType).health;
 		}
 		#endregion
 

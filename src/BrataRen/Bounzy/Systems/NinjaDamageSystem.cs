@@ -17,10 +17,11 @@ namespace BrataRen.Bounzy
         }
 
         // The layer matrix lets the heroes of the HeroUnit layer (Ninja, Juggernaut) pass through
-        // enemies, while they bounce off the walls like any ball.
+        // enemies and the army's balls, while they bounce off the walls like any ball.
         public void Initialize()
         {
             Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("HeroUnit"), LayerMask.NameToLayer("EnemySoft"));
+            Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("HeroUnit"), LayerMask.NameToLayer("Unit"));
         }
 
         public void Execute()
