@@ -14,15 +14,12 @@ public class ChestPopUp : PopupMenu
 		OpenButton.onClick.AddListener(OnOpenButtonClicked);
 	}
 
-	// An unlocked chest opens on the chest screen, as a won stage's chest does; the next one's timer
-	// starts then.
+	// An unlocked chest opens on the chest screen, as a won stage's chest does.
 	void OnOpenButtonClicked()
 	{
-		if (!GameServices.GetChestService().IsChestUnlocked()) {
-			return;
+		if (GameServices.GetChestService().ClaimUnlockedChest()) {
+			_menuManager.PresentMenu(MenuType.StageCompleted);
 		}
-		GameServices.GetDB().SetBool(Constants.HAS_ACTIVE_CHEST_KEY, false);
-		_menuManager.PresentMenu(MenuType.StageCompleted);
 	}
 
 	internal override void OnMenuWillAppear()

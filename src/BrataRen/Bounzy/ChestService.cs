@@ -39,9 +39,16 @@ namespace BrataRen.Bounzy
 			timer++;
 		}
 
-		public bool IsChestUnlocked()
+		// Takes the chest whose time is up, if there is one; the next chest's time starts at the next check.
+		public bool ClaimUnlockedChest()
 		{
-			return GameServices.GetDB().GetBool(Constants.HAS_ACTIVE_CHEST_KEY, false) && TimeLeft() == 0;
+			IPersistencyService db = GameServices.GetDB();
+			if (!db.GetBool(Constants.HAS_ACTIVE_CHEST_KEY, false) || TimeLeft() > 0)
+			{
+				return false;
+			}
+			db.SetBool(Constants.HAS_ACTIVE_CHEST_KEY, false);
+			return true;
 		}
 
 		private long TimeLeft()
@@ -56,7 +63,7 @@ namespace BrataRen.Bounzy
 			while (id == timer)
 			{
 				long left = TimeLeft();
-				ui.SetValue("chest.timeLeft", string.Format("{0:00}:{1:00}:{2:00}", left / 3600, left / 60 % 60, left % 60));
+				ui.SetValue("chest.timeLeft", UiUtils.TimeText(left));
 				ui.SetValue("chest.unlocked", left == 0);
 				if (left == 0)
 				{

@@ -127,7 +127,13 @@ namespace BrataRen.Bounzy
 		{
 			OfferStatus offer = GameServices.GetOffers().GetOfferStatus(OfferProvider.OFFER_STARTER_PACK, false);
 			long left = Math.Max(0, offer.endTime - GameServices.GetServerTime().GetTimestamp());
-			ui.SetValue("limitedTimeOffer.time", string.Format("{0:00}:{1:00}:{2:00}", left / 3600, left / 60 % 60, left % 60));
+			ui.SetValue("limitedTimeOffer.time", TimeText(left));
+		}
+
+		// A countdown as the screens show it, hh:mm:ss.
+		public static string TimeText(long seconds)
+		{
+			return string.Format("{0:00}:{1:00}:{2:00}", seconds / 3600, seconds / 60 % 60, seconds % 60);
 		}
 
 		public static void UpdateLimitedTimeOfferPriceText(string priceText)
