@@ -29,11 +29,6 @@ public static class Program
 				Engine.Step(FramesPerAction);
 				break;
 			case "drag":
-				// A finger on a screen that covers the field lands on that screen, not in the match.
-				if (!(main.menuManager.activeMenu is InGameMenu)) {
-					Console.WriteLine("the finger lands on " + main.menuManager.activeMenu.name);
-					break;
-				}
 				float[] p = new float[4];
 				for (int i = 0; i < 4; i++) {
 					p[i] = float.Parse(words[i + 1], CultureInfo.InvariantCulture);
@@ -83,6 +78,12 @@ public static class Program
 
 	public static void Drag(Vector2 from, Vector2 to)
 	{
+		// A finger on a screen that covers the field lands on that screen, not in the match.
+		Menu menu = global::Main.GetInstance().menuManager.activeMenu;
+		if (!(menu is InGameMenu)) {
+			Console.WriteLine("the finger lands on " + menu.name);
+			return;
+		}
 		// The finger goes down, moves over a quarter of a second and is lifted.
 		Lean.LeanTouch.SimulateFingerDown(from);
 		for (int i = 1; i <= 15; i++) {
