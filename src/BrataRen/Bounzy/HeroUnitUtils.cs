@@ -31,7 +31,7 @@ namespace BrataRen.Bounzy
 			{
 				return false;
 			}
-			PlayerUtils.SpendCurency(hero.price + hero.level * hero.priceGainPerLevel, Currency.Soft);
+			PlayerUtils.SpendCurency(UpgradePrice(hero), Currency.Soft);
 			hero.level++;
 			PlayerUtils.Save();
 			return true;
@@ -39,7 +39,12 @@ namespace BrataRen.Bounzy
 
 		internal static bool CanUpgrade(HeroUnitData hero)
 		{
-			return hero.level < PlayerUtils.GetMagicWellLevel() && PlayerUtils.GetCurrency(Currency.Soft) >= hero.price + hero.level * hero.priceGainPerLevel;
+			return hero.level < PlayerUtils.GetMagicWellLevel() && PlayerUtils.GetCurrency(Currency.Soft) >= UpgradePrice(hero);
+		}
+
+		static int UpgradePrice(HeroUnitData hero)
+		{
+			return hero.price + hero.level * hero.priceGainPerLevel;
 		}
 
 		// Onboarding at start-up gives every locked hero level 1.
