@@ -17,22 +17,7 @@ namespace BrataRen.Bounzy
 
         public void Execute()
         {
-            HashSet<Entity> inside = new HashSet<Entity>();
-            foreach (Entity hero in pool.GetGroup(Matcher.AllOf(GameMatcher.HeroUnit, GameMatcher.View, GameMatcher.Damage)).GetEntities())
-            {
-                if (hero.heroUnit.data.heroType != HeroType.Juggernaut)
-                {
-                    continue;
-                }
-                foreach (Entity enemy in pool.GetGroup(Matcher.AllOf(GameMatcher.Enemy, GameMatcher.Health, GameMatcher.View)).GetEntities())
-                {
-                    if (NinjaDamageSystem.Overlaps(hero, enemy) && inside.Add(enemy) && !touched.Contains(enemy))
-                    {
-                        NinjaDamageSystem.Hit(hero, enemy, "juggernaut_hit", "JuggernautDestroy");
-                    }
-                }
-            }
-            touched = inside;
+            touched = NinjaDamageSystem.PassThrough(pool, HeroType.Juggernaut, touched, "juggernaut_hit", "JuggernautDestroy");
         }
     }
 }

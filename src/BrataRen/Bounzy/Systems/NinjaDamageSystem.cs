@@ -26,10 +26,17 @@ namespace BrataRen.Bounzy
 
         public void Execute()
         {
+            touched = PassThrough(pool, HeroType.Ninja, touched, "ninja_hit", "NinjaDamage");
+        }
+
+        // Hits each enemy that a hero of the type has entered and was not inside last frame; returns
+        // the enemies it is inside now.
+        public static HashSet<Entity> PassThrough(Pool pool, HeroType type, HashSet<Entity> touched, string sound, string particleKey)
+        {
             HashSet<Entity> inside = new HashSet<Entity>();
             foreach (Entity hero in pool.GetGroup(Matcher.AllOf(GameMatcher.HeroUnit, GameMatcher.View, GameMatcher.Damage)).GetEntities())
             {
-                if (hero.heroUnit.data.heroType != HeroType.Ninja)
+                if (hero.heroUnit.data.heroType != type)
                 {
                     continue;
                 }
@@ -37,23 +44,23 @@ namespace BrataRen.Bounzy
                 {
                     if (Overlaps(hero, enemy) && inside.Add(enemy) && !touched.Contains(enemy))
                     {
-                        Hit(hero, enemy, "ninja_hit", "NinjaDamage");
+                        Hit(hero, enemy, sound, particleKey);
                     }
                 }
             }
-            touched = inside;
+            return inside;
         }
 
         // Cells are 2 units wide, so an enemy of size w x h reaches w and h units from its centre;
         // the hero counts as a ball of radius 0.5.
-        public static bool Overlaps(Entity hero, Entity enemy)
+        static bool Overlaps(Entity hero, Entity enemy)
         {
             Vector3 d = hero.view.controller.position - enemy.view.controller.position;
             Size size = enemy.enemy.data.size;
             return Mathf.Abs(d.x) < size.width + 0.5f && Mathf.Abs(d.y) < size.height + 0.5f;
         }
 
-        public static void Hit(Entity hero, Entity enemy, string sound, string particleKey)
+        static void Hit(Entity hero, Entity enemy, string sound, string particleKey)
         {
             enemy.health.ApplyDamage(new Damage(hero.damage.value));
             StageUtils.GiveDamageWithHeroUnit(hero.heroUnit.data.id, hero.heroUnit.data.level, hero.damage.value);
