@@ -4,7 +4,9 @@ using System.Linq;
 using System.Reflection;
 using BrataRen.Bounzy;
 using MenuSystem;
+using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class MainScene
 {
@@ -51,12 +53,12 @@ public static class MainScene
 			}
 			if (component is InGameMenu inGame) {
 				// The HUD's spell rows, in the power-up container that shows from their unlock stage on.
-				inGame.PowerUpContainer = new GameObject("PowerUpContainer");
-				inGame.PowerUpContainer.transform.SetParent(go.transform);
+				inGame.PowerUpContainer = AddChild(go.transform, "PowerUpContainer");
 				inGame.PowerUpContainer.SetActive(false);
 				inGame.powerUpManager = inGame.PowerUpContainer.AddComponent<PowerUpManager>();
 				AddPowerUpRow(inGame.powerUpManager, 0, "meteor");
 				AddPowerUpRow(inGame.powerUpManager, 1, "lightning");
+				AddHeroPanel(go.transform);
 			}
 		}
 		// What Main reaches while it wakes up is awake before it.
@@ -102,11 +104,38 @@ public static class MainScene
 
 	static void AddPowerUpRow(PowerUpManager manager, int id, string name)
 	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(manager.transform);
-		OptimizedPowerUpRow row = go.AddComponent<OptimizedPowerUpRow>();
+		OptimizedPowerUpRow row = AddChild(manager.transform, name).AddComponent<OptimizedPowerUpRow>();
 		row.powerUpIdInt = id;
 		row.powerUp = name;
+	}
+
+	// The HUD's hero panel: a button for the volley's frontline and one for its backside hero, hidden until a hero of
+	// that type is unlocked, each with the hero's power; and the popup that tells what a hero does, closed.
+	static void AddHeroPanel(Transform hud)
+	{
+		HeroManager heroes = AddChild(hud, "HeroManager").AddComponent<HeroManager>();
+		foreach (string side in new[] { "frontline", "backside" }) {
+			GameObject button = AddChild(heroes.transform, side + "Button");
+			button.SetActive(false);
+			SetField(heroes, side + "Button", button.AddComponent<Button>());
+			string power = "power" + char.ToUpper(side[0]) + side.Substring(1);
+			GameObject powerLabel = AddChild(button.transform, power);
+			SetField(heroes, power, powerLabel);
+			SetField(heroes, side + "Power", AddChild(powerLabel.transform, side + "Power").AddComponent<TextMeshProUGUI>());
+		}
+		HeroInfoPopup popup = AddChild(hud, "HeroInfoPopup").AddComponent<HeroInfoPopup>();
+		popup.container = AddChild(popup.transform, "container");
+		popup.container.SetActive(false);
+		popup.heroName = AddChild(popup.container.transform, "heroName").AddComponent<TextMeshProUGUI>();
+		popup.heroInfo = AddChild(popup.container.transform, "heroInfo").AddComponent<TextMeshProUGUI>();
+		popup.closeButton = AddChild(popup.container.transform, "closeButton").AddComponent<Button>();
+	}
+
+	static GameObject AddChild(Transform parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent);
+		return go;
 	}
 
 	static void AddWall(string name, Vector2 position, Vector2 size)

@@ -75,6 +75,8 @@ public class MatchTests
 		Engine.Step(120);
 
 		Assert.Equal(new[] { GameStatus.ENEMIES_SPAWNING, GameStatus.WAITING_INPUT }, seen);
+		// No hero is unlocked, so the HUD shows no hero button.
+		Assert.Null(GameObject.Find("InGameMenu/HeroManager/frontlineButton"));
 		Assert.Equal(1, Stage.currentWaveIndex);
 		Assert.Equal(Enumerable.Range(0, 6).Count(x => Stage.waves[0, x] > 0), Enemies.Length);
 		foreach (Entity e in Enemies) {
@@ -240,6 +242,13 @@ public class MatchTests
 		Assert.False(Game.hasFrontlineHeroUnit);
 		CancelledTurn(main);
 		Assert.Same(hero, Game.frontlineHeroUnit.value);
+		// The HUD's hero button shows the hero's power and opens what it does, until closed.
+		Engine.Step(30);
+		Assert.Equal(hero.Damage.ToString(), GameObject.Find("HeroManager/frontlineButton/powerFrontline/frontlinePower").GetComponent<TMPro.TMP_Text>().text);
+		Assert.True(Program.Tap("HeroManager/frontlineButton"));
+		Assert.Equal(hero.name, GameObject.Find("HeroInfoPopup/container/heroName").GetComponent<TMPro.TMP_Text>().text);
+		Assert.True(Program.Tap("HeroInfoPopup/container/closeButton"));
+		Assert.Null(GameObject.Find("HeroInfoPopup/container"));
 
 		Entity target = EnemyAt(4, 1);
 		int health = target.health.value;
