@@ -102,11 +102,17 @@ public static class MainScene
 		return main;
 	}
 
+	// A spell row: its tooltip button opens the tooltip, whose first child holds the buy and the watch-a-video buttons.
 	static void AddPowerUpRow(PowerUpManager manager, int id, string name)
 	{
 		OptimizedPowerUpRow row = AddChild(manager.transform, name).AddComponent<OptimizedPowerUpRow>();
 		row.powerUpIdInt = id;
 		row.powerUp = name;
+		GameObject toolTip = AddChild(AddChild(row.transform, "toolTipContainer").transform, "toolTip");
+		toolTip.SetActive(false);
+		SetField(row, "toolTipContainer", toolTip.transform.parent);
+		row.buy = AddChild(toolTip.transform, "buy").AddComponent<Button>();
+		row.WatchRewardedButton = AddChild(toolTip.transform, "WatchRewardedButton").AddComponent<Button>();
 	}
 
 	// The HUD's hero panel: a button for the volley's frontline and one for its backside hero, hidden until a hero of

@@ -72,7 +72,14 @@ public static class Program
 			Console.WriteLine("nothing to tap at " + path);
 			return false;
 		}
-		button.onClick.Invoke();
+		// A finger on a menu that another menu covers lands on the covering one; what is no menu's stays tappable.
+		Menu menu = button.GetComponentInParent<Menu>();
+		Menu active = global::Main.GetInstance().menuManager.activeMenu;
+		if (menu != null && menu != active) {
+			Console.WriteLine("the finger lands on " + active.name);
+			return false;
+		}
+		Engine.Click(button);
 		return true;
 	}
 

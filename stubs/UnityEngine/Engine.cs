@@ -88,6 +88,9 @@ namespace UnityEngine {
 			}
 		}
 
+		// The UI's event system: a tap on a button runs its click handlers; an exception in one is logged and kept, as in a message.
+		public static void Click(UI.Button button) { Guard(button.onClick.Invoke); }
+
 		internal static void Guard(Action action) {
 			try { action(); } catch (Exception e) { Report(e); }
 		}

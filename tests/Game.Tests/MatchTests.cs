@@ -268,9 +268,16 @@ public class MatchTests
 		}
 	}
 
+	// The spell row's buy button sits in its tooltip, which its tooltip button opens.
+	static bool Buy(string name)
+	{
+		string row = "InGameMenu/PowerUpContainer/" + name;
+		return Program.Tap(row + "/openToolTip") && Program.Tap(row + "/toolTipContainer/toolTip/buy");
+	}
+
 	static void Cast(string name)
 	{
-		Assert.True(Program.Tap("InGameMenu/PowerUpContainer/" + name + "/buy"));
+		Assert.True(Buy(name));
 		StepUntil(() => Status == GameStatus.POWERUP, 5);
 		NextTurn();
 	}
@@ -295,6 +302,7 @@ public class MatchTests
 		PlayerUtils.EarnCurrency(5, Currency.Hard);
 		Dictionary<Entity, int> health = Enemies.ToDictionary(e => e, e => e.health.value);
 		Entity[] first = Enumerable.Range(0, 6).Select(x => GridUtils.GetFirstEnemy(Game, x)).ToArray();
+		Assert.False(Program.Tap("InGameMenu/PowerUpContainer/meteor/toolTipContainer/toolTip/buy"));
 
 		Cast("meteor");
 		Assert.Equal(15, PlayerUtils.GetCurrency(Currency.Hard));
@@ -305,7 +313,7 @@ public class MatchTests
 		Assert.Equal(0, PlayerUtils.GetCurrency(Currency.Hard));
 		AssertDamage(health, e => StageUtils.GetLightningStrikeDamage());
 
-		Assert.True(Program.Tap("InGameMenu/PowerUpContainer/meteor/buy"));
+		Assert.True(Buy("meteor"));
 		Engine.Step(5);
 		Assert.IsType<StoreMenu>(main.menuManager.activeMenu);
 		Assert.Equal(1, StageUtils.GetUsedPowerUps()["meteor"]);

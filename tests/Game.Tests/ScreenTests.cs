@@ -130,6 +130,7 @@ public class ScreenTests
 		Engine.Step(10);
 		AssertOn<ShareMenu>(main);
 		Assert.Equal(MenuType.Share, main.menuManager.activeMenu.type);
+		Assert.Contains("stage 4!", GameObject.Find("ShareMenu/shareContent/shareText").GetComponent<TMP_Text>().text);
 		Assert.True(Program.Tap("ShareMenu/CloseButton"));
 		Engine.Step(10);
 		// Back from sharing, the chest is not opened a second time.
@@ -284,8 +285,8 @@ public class ScreenTests
 		Engine.Step(10);
 		AssertOn<MagicWellLockPopUp>(main);
 
-		// The commander reaches the well's level; back on the main menu the well unlocks.
-		PlayerUtils.EarnExperience(100000);
+		// The commander reaches the well's level, which is reported; back on the main menu the well unlocks.
+		Assert.Contains("\"name\":\"level_up\"", World.Log(() => PlayerUtils.EarnExperience(100000)));
 		Assert.True(Program.Tap("MagicWellLockPopUp/CancelButtonStage"));
 		Engine.Step(10);
 		AssertOn<MainMenu>(main);

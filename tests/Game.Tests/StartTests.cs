@@ -72,6 +72,8 @@ public class StartTests
 		Engine.Step(2);
 		Assert.IsType<PauseMenu>(main.menuManager.activeMenu);
 		Assert.Equal(GameStatus.PAUSED, Pools.sharedInstance.game.gameStatus.value);
+		// The pause menu covers the match: a tap on the match's buttons lands on it.
+		Assert.False(Program.Tap("InGameMenu/PauseButton"));
 
 		Assert.True(Program.Tap("PauseMenu/resumeButton"));
 		Engine.Step(2);

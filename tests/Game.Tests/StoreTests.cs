@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using BrataRen.Bounzy;
 using BrataRen.DataBinding.Core;
 using Entitas;
@@ -40,15 +39,7 @@ public class StoreTests : IDisposable
 	// What the ad stand-in writes while the action runs.
 	static string AdLog(Action action)
 	{
-		TextWriter console = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try {
-			action();
-		} finally {
-			Console.SetOut(console);
-		}
-		return string.Join("\n", Array.FindAll(log.ToString().Split('\n'), line => line.Contains("Banner shown") || line.Contains("Interstitial shown")));
+		return string.Join("\n", Array.FindAll(World.Log(action).Split('\n'), line => line.Contains("Banner shown") || line.Contains("Interstitial shown")));
 	}
 
 	static void PlayAndGoHome()

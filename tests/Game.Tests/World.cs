@@ -13,4 +13,18 @@ static class World
 		// What a new process starts without: the tutorial triggers of an earlier run.
 		TutorialController.context = new TutorialContext();
 	}
+
+	// What the program writes to the log while the action runs.
+	public static string Log(Action action)
+	{
+		TextWriter console = Console.Out;
+		var log = new StringWriter();
+		Console.SetOut(log);
+		try {
+			action();
+		} finally {
+			Console.SetOut(console);
+		}
+		return log.ToString();
+	}
 }

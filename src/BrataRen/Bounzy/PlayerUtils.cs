@@ -235,6 +235,7 @@ namespace BrataRen.Bounzy
 			if (game.player.commander.level > level)
 			{
 				GameServices.GetDB().SetBool(Constants.HAS_LEVELED_UP_KEY, true, true);
+				AnalyticsUtils.SendLevelUpEvent(game.player.commander.level);
 				if (OnPlayerLevelUp != null)
 				{
 					OnPlayerLevelUp();

@@ -1,8 +1,8 @@
+// Stand-in for the device-model check: the game runs on no iPhone here.
 namespace BrataRen.Framework.Core
 {
 	public static class GGDeviceInfo
 	{
-		// The game runs on no iPhone here.
 		public static bool IsPhoneX()
 		{
 			return false;

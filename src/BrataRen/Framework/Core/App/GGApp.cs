@@ -1,3 +1,4 @@
+// The A/B test server is stood in for: GGApp reads the registration answer from context "ctx/abservice" (RegisterABTest).
 using System;
 using System.Collections.Generic;
 using BrataRen.Framework.ConfigABTest;

@@ -1,3 +1,4 @@
+// Stand-in for the analytics SDK: events are kept in memory and logged; nothing is sent anywhere.
 using System.Collections.Generic;
 using GGAnalytics.SDK;
 using Newtonsoft.Json;
@@ -5,7 +6,6 @@ using UnityEngine;
 
 namespace BrataRen.Framework.Services.Analytics
 {
-	// Events are kept in memory and logged; nothing is sent anywhere.
 	public class AnalyticsService : IAnalytics, IService
 	{
 		private readonly List<Event> events = new List<Event>();

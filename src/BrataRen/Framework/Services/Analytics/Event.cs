@@ -1,3 +1,4 @@
+// Stand-in for the analytics SDK's event type.
 using System.Collections.Generic;
 using BrataRen.Framework.Services.Analytics;
 

@@ -1,11 +1,11 @@
+// Stand-in for the engine's sound output: picks the clips from AudioData and keeps what plays, but a clip goes nowhere. The mute
+// states are kept in the DB.
 using System.Collections.Generic;
 using BrataRen.Framework.Services.Database;
 using UnityEngine;
 
 namespace BrataRen.Framework.Services.AudioService
 {
-	// Picks the clips from AudioData and keeps what plays; there is no sound output, so a clip goes
-	// nowhere. The mute states are kept in the DB.
 	public class AudioProvider : IMusicAudio
 	{
 		private const string SOUND_MUTED_KEY = "sound_muted";

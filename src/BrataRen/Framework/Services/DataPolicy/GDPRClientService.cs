@@ -1,10 +1,10 @@
+// Stand-in for the consent (GDPR) SDK: no consent dialog is shown; the boot reports the consent given before, UNKNOWN if none.
 using System.Collections.Generic;
 using BrataRen.Framework.Core.EventSystem;
 using UnityEngine;
 
 namespace BrataRen.Framework.Services.DataPolicy
 {
-	// No consent popup is shown here: the boot reports the consent given before, UNKNOWN if none.
 	public class GDPRClientService : IGDPRClientService
 	{
 		public const string BOOT_COMPLETE_EVENT = "gdpr-boot-complete";

@@ -1,6 +1,6 @@
+// Stand-in for the instruments SDK: registered at boot; the code calls nothing on it.
 namespace BrataRen.Framework.Services.InstrumentsSDK
 {
-	// Registered at boot; the code calls nothing on it.
 	public class InstrumentsSDKService : IInstrumentsSDKService
 	{
 	}

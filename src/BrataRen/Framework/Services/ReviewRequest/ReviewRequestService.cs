@@ -1,9 +1,9 @@
+// Stand-in for the store's review dialog: the player is asked once, on reaching stage Constants.REVIEW_REQUEST_LEVEL, and the request is logged.
 using BrataRen.Bounzy;
 using BrataRen.Framework.Services;
 using BrataRen.Framework.Services.Database;
 using UnityEngine;
 
-// The player is asked once, on reaching stage Constants.REVIEW_REQUEST_LEVEL.
 public class ReviewRequestService : IReviewRequestService
 {
 	private const string ASKED_KEY = "review_requested";

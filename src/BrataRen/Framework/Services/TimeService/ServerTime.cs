@@ -1,8 +1,8 @@
+// Stand-in for the time server (ServerTimeConfig names one): no server is asked, the time is the device clock's.
 using System;
 
 namespace BrataRen.Framework.Services.TimeService
 {
-	// No time server is asked (ServerTimeConfig names one): the time is the device clock's.
 	public class ServerTime : IService
 	{
 		// Unix time in seconds.

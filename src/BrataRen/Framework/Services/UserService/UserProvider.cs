@@ -1,9 +1,9 @@
+// Stand-in for the device's advertising id (GetIDFA): there is none here. The user id is made on first request and kept in the DB.
 using System;
 using BrataRen.Framework.Services.Database;
 
 namespace BrataRen.Framework.Services.UserService
 {
-	// The user id is made on first request and kept in the DB.
 	public class UserProvider : IUserService, IService
 	{
 		private const string USER_ID_KEY = "userid";

@@ -1,4 +1,4 @@
-// Stand-in for the receipt verification server: every receipt is refused.
+// Stand-in for the receipt verification library and its server: every receipt is refused.
 using System;
 using System.Collections.Generic;
 

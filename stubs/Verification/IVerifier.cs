@@ -1,3 +1,4 @@
+// Stand-in for the receipt verification library's types that the store uses.
 using System;
 using System.Collections.Generic;
 

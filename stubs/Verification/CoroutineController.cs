@@ -1,3 +1,4 @@
+// Stand-in for the receipt verification library's coroutine runner, which the verifier is handed.
 namespace BrataRen.Framework.Services.Verification
 {
 	public static class CoroutineController
