@@ -9,10 +9,8 @@ public static class AimComponentGeneratedExtension {
 
 	extension(Entity entity) {
 		public AimComponent aim { get { return (AimComponent)entity.GetComponent(ComponentIndex<AimComponent>.value); } }
-		public bool hasAim { get { return entity.HasComponent(ComponentIndex<AimComponent>.value); } }
 		public Entity AddAim(Vector3 newValue) { return entity.AddComponent(ComponentIndex<AimComponent>.value, Create(newValue)); }
 		public Entity ReplaceAim(Vector3 newValue) { return entity.ReplaceComponent(ComponentIndex<AimComponent>.value, Create(newValue)); }
-		public Entity RemoveAim() { return entity.RemoveComponent(ComponentIndex<AimComponent>.value); }
 	}
 
 	extension(Pool pool) {

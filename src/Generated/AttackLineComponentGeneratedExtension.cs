@@ -8,10 +8,7 @@ public static class AttackLineComponentGeneratedExtension {
 
 	extension(Entity entity) {
 		public AttackLineComponent attackLine { get { return (AttackLineComponent)entity.GetComponent(ComponentIndex<AttackLineComponent>.value); } }
-		public bool hasAttackLine { get { return entity.HasComponent(ComponentIndex<AttackLineComponent>.value); } }
 		public Entity AddAttackLine(AttackLineController newController) { return entity.AddComponent(ComponentIndex<AttackLineComponent>.value, Create(newController)); }
-		public Entity ReplaceAttackLine(AttackLineController newController) { return entity.ReplaceComponent(ComponentIndex<AttackLineComponent>.value, Create(newController)); }
-		public Entity RemoveAttackLine() { return entity.RemoveComponent(ComponentIndex<AttackLineComponent>.value); }
 	}
 }
 

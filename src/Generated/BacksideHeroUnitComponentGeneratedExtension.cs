@@ -8,10 +8,8 @@ public static class BacksideHeroUnitComponentGeneratedExtension {
 
 	extension(Entity entity) {
 		public BacksideHeroUnit backsideHeroUnit { get { return (BacksideHeroUnit)entity.GetComponent(ComponentIndex<BacksideHeroUnit>.value); } }
-		public bool hasBacksideHeroUnit { get { return entity.HasComponent(ComponentIndex<BacksideHeroUnit>.value); } }
 		public Entity AddBacksideHeroUnit(HeroUnitData newValue) { return entity.AddComponent(ComponentIndex<BacksideHeroUnit>.value, Create(newValue)); }
 		public Entity ReplaceBacksideHeroUnit(HeroUnitData newValue) { return entity.ReplaceComponent(ComponentIndex<BacksideHeroUnit>.value, Create(newValue)); }
-		public Entity RemoveBacksideHeroUnit() { return entity.RemoveComponent(ComponentIndex<BacksideHeroUnit>.value); }
 	}
 
 	extension(Pool pool) {
@@ -20,7 +18,6 @@ public static class BacksideHeroUnitComponentGeneratedExtension {
 		public bool hasBacksideHeroUnit { get { return pool.backsideHeroUnitEntity != null; } }
 		public Entity SetBacksideHeroUnit(HeroUnitData newValue) { return pool.CreateEntity().AddBacksideHeroUnit(newValue); }
 		public Entity ReplaceBacksideHeroUnit(HeroUnitData newValue) { var e = pool.backsideHeroUnitEntity; return e == null ? pool.SetBacksideHeroUnit(newValue) : e.ReplaceBacksideHeroUnit(newValue); }
-		public void RemoveBacksideHeroUnit() { pool.DestroyEntity(pool.backsideHeroUnitEntity); }
 	}
 }
 

@@ -11,8 +11,6 @@ public static class BringDownBallsComponentGeneratedExtension {
 		public BringDownBallsComponent bringDownBalls { get { return (BringDownBallsComponent)entity.GetComponent(ComponentIndex<BringDownBallsComponent>.value); } }
 		public bool hasBringDownBalls { get { return entity.HasComponent(ComponentIndex<BringDownBallsComponent>.value); } }
 		public Entity AddBringDownBalls(Vector2 newValue) { return entity.AddComponent(ComponentIndex<BringDownBallsComponent>.value, Create(newValue)); }
-		public Entity ReplaceBringDownBalls(Vector2 newValue) { return entity.ReplaceComponent(ComponentIndex<BringDownBallsComponent>.value, Create(newValue)); }
-		public Entity RemoveBringDownBalls() { return entity.RemoveComponent(ComponentIndex<BringDownBallsComponent>.value); }
 	}
 }
 

@@ -10,8 +10,6 @@ public static class DamageComponentGeneratedExtension {
 		public DamageComponent damage { get { return (DamageComponent)entity.GetComponent(ComponentIndex<DamageComponent>.value); } }
 		public bool hasDamage { get { return entity.HasComponent(ComponentIndex<DamageComponent>.value); } }
 		public Entity AddDamage(int newValue) { return entity.AddComponent(ComponentIndex<DamageComponent>.value, Create(newValue)); }
-		public Entity ReplaceDamage(int newValue) { return entity.ReplaceComponent(ComponentIndex<DamageComponent>.value, Create(newValue)); }
-		public Entity RemoveDamage() { return entity.RemoveComponent(ComponentIndex<DamageComponent>.value); }
 	}
 }
 

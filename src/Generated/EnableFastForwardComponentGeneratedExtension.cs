@@ -11,7 +11,6 @@ public static class EnableFastForwardComponentGeneratedExtension {
 			get { return entity.HasComponent(ComponentIndex<EnableFastForwardComponent>.value); }
 			set { if (value != entity.isEnableFastForward) { if (value) entity.AddComponent(ComponentIndex<EnableFastForwardComponent>.value, enableFastForwardComponent); else entity.RemoveComponent(ComponentIndex<EnableFastForwardComponent>.value); } }
 		}
-		public Entity IsEnableFastForward(bool value) { entity.isEnableFastForward = value; return entity; }
 	}
 
 	extension(Pool pool) {

@@ -10,8 +10,6 @@ public static class EnemyComponentGeneratedExtension {
 		public EnemyComponent enemy { get { return (EnemyComponent)entity.GetComponent(ComponentIndex<EnemyComponent>.value); } }
 		public bool hasEnemy { get { return entity.HasComponent(ComponentIndex<EnemyComponent>.value); } }
 		public Entity AddEnemy(EnemyData newData) { return entity.AddComponent(ComponentIndex<EnemyComponent>.value, Create(newData)); }
-		public Entity ReplaceEnemy(EnemyData newData) { return entity.ReplaceComponent(ComponentIndex<EnemyComponent>.value, Create(newData)); }
-		public Entity RemoveEnemy() { return entity.RemoveComponent(ComponentIndex<EnemyComponent>.value); }
 	}
 }
 

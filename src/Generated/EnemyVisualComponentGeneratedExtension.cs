@@ -10,8 +10,6 @@ public static class EnemyVisualComponentGeneratedExtension {
 		public EnemyVisualComponent enemyVisual { get { return (EnemyVisualComponent)entity.GetComponent(ComponentIndex<EnemyVisualComponent>.value); } }
 		public bool hasEnemyVisual { get { return entity.HasComponent(ComponentIndex<EnemyVisualComponent>.value); } }
 		public Entity AddEnemyVisual(string newValue) { return entity.AddComponent(ComponentIndex<EnemyVisualComponent>.value, Create(newValue)); }
-		public Entity ReplaceEnemyVisual(string newValue) { return entity.ReplaceComponent(ComponentIndex<EnemyVisualComponent>.value, Create(newValue)); }
-		public Entity RemoveEnemyVisual() { return entity.RemoveComponent(ComponentIndex<EnemyVisualComponent>.value); }
 	}
 }
 

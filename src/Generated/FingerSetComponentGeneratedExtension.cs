@@ -9,10 +9,7 @@ public static class FingerSetComponentGeneratedExtension {
 
 	extension(Entity entity) {
 		public FingerSetComponent fingerSet { get { return (FingerSetComponent)entity.GetComponent(ComponentIndex<FingerSetComponent>.value); } }
-		public bool hasFingerSet { get { return entity.HasComponent(ComponentIndex<FingerSetComponent>.value); } }
 		public Entity AddFingerSet(Vector3 newPosition) { return entity.AddComponent(ComponentIndex<FingerSetComponent>.value, Create(newPosition)); }
-		public Entity ReplaceFingerSet(Vector3 newPosition) { return entity.ReplaceComponent(ComponentIndex<FingerSetComponent>.value, Create(newPosition)); }
-		public Entity RemoveFingerSet() { return entity.RemoveComponent(ComponentIndex<FingerSetComponent>.value); }
 	}
 }
 

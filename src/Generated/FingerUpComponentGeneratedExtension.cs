@@ -8,11 +8,7 @@ public static class FingerUpComponentGeneratedExtension {
 	static FingerUpComponent Create(Vector3 newPosition) { var c = new FingerUpComponent(); c.position = newPosition; return c; }
 
 	extension(Entity entity) {
-		public FingerUpComponent fingerUp { get { return (FingerUpComponent)entity.GetComponent(ComponentIndex<FingerUpComponent>.value); } }
-		public bool hasFingerUp { get { return entity.HasComponent(ComponentIndex<FingerUpComponent>.value); } }
 		public Entity AddFingerUp(Vector3 newPosition) { return entity.AddComponent(ComponentIndex<FingerUpComponent>.value, Create(newPosition)); }
-		public Entity ReplaceFingerUp(Vector3 newPosition) { return entity.ReplaceComponent(ComponentIndex<FingerUpComponent>.value, Create(newPosition)); }
-		public Entity RemoveFingerUp() { return entity.RemoveComponent(ComponentIndex<FingerUpComponent>.value); }
 	}
 }
 

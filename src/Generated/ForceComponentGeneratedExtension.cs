@@ -11,7 +11,6 @@ public static class ForceComponentGeneratedExtension {
 		public ForceComponent force { get { return (ForceComponent)entity.GetComponent(ComponentIndex<ForceComponent>.value); } }
 		public bool hasForce { get { return entity.HasComponent(ComponentIndex<ForceComponent>.value); } }
 		public Entity AddForce(Vector2 newValue, float newDelay) { return entity.AddComponent(ComponentIndex<ForceComponent>.value, Create(newValue, newDelay)); }
-		public Entity ReplaceForce(Vector2 newValue, float newDelay) { return entity.ReplaceComponent(ComponentIndex<ForceComponent>.value, Create(newValue, newDelay)); }
 		public Entity RemoveForce() { return entity.RemoveComponent(ComponentIndex<ForceComponent>.value); }
 	}
 }

@@ -8,10 +8,8 @@ public static class FrontlineHeroUnitComponentGeneratedExtension {
 
 	extension(Entity entity) {
 		public FrontlineHeroUnit frontlineHeroUnit { get { return (FrontlineHeroUnit)entity.GetComponent(ComponentIndex<FrontlineHeroUnit>.value); } }
-		public bool hasFrontlineHeroUnit { get { return entity.HasComponent(ComponentIndex<FrontlineHeroUnit>.value); } }
 		public Entity AddFrontlineHeroUnit(HeroUnitData newValue) { return entity.AddComponent(ComponentIndex<FrontlineHeroUnit>.value, Create(newValue)); }
 		public Entity ReplaceFrontlineHeroUnit(HeroUnitData newValue) { return entity.ReplaceComponent(ComponentIndex<FrontlineHeroUnit>.value, Create(newValue)); }
-		public Entity RemoveFrontlineHeroUnit() { return entity.RemoveComponent(ComponentIndex<FrontlineHeroUnit>.value); }
 	}
 
 	extension(Pool pool) {
@@ -20,7 +18,6 @@ public static class FrontlineHeroUnitComponentGeneratedExtension {
 		public bool hasFrontlineHeroUnit { get { return pool.frontlineHeroUnitEntity != null; } }
 		public Entity SetFrontlineHeroUnit(HeroUnitData newValue) { return pool.CreateEntity().AddFrontlineHeroUnit(newValue); }
 		public Entity ReplaceFrontlineHeroUnit(HeroUnitData newValue) { var e = pool.frontlineHeroUnitEntity; return e == null ? pool.SetFrontlineHeroUnit(newValue) : e.ReplaceFrontlineHeroUnit(newValue); }
-		public void RemoveFrontlineHeroUnit() { pool.DestroyEntity(pool.frontlineHeroUnitEntity); }
 	}
 }
 

@@ -11,7 +11,6 @@ public static class GameStatusComponentGeneratedExtension {
 		public bool hasGameStatus { get { return entity.HasComponent(ComponentIndex<GameStatusComponent>.value); } }
 		public Entity AddGameStatus(GameStatus newValue) { return entity.AddComponent(ComponentIndex<GameStatusComponent>.value, Create(newValue)); }
 		public Entity ReplaceGameStatus(GameStatus newValue) { return entity.ReplaceComponent(ComponentIndex<GameStatusComponent>.value, Create(newValue)); }
-		public Entity RemoveGameStatus() { return entity.RemoveComponent(ComponentIndex<GameStatusComponent>.value); }
 	}
 
 	extension(Pool pool) {
@@ -20,7 +19,6 @@ public static class GameStatusComponentGeneratedExtension {
 		public bool hasGameStatus { get { return pool.gameStatusEntity != null; } }
 		public Entity SetGameStatus(GameStatus newValue) { return pool.CreateEntity().AddGameStatus(newValue); }
 		public Entity ReplaceGameStatus(GameStatus newValue) { var e = pool.gameStatusEntity; return e == null ? pool.SetGameStatus(newValue) : e.ReplaceGameStatus(newValue); }
-		public void RemoveGameStatus() { pool.DestroyEntity(pool.gameStatusEntity); }
 	}
 }
 

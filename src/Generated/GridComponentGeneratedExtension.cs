@@ -8,19 +8,12 @@ public static class GridComponentGeneratedExtension {
 
 	extension(Entity entity) {
 		public GridComponent grid { get { return (GridComponent)entity.GetComponent(ComponentIndex<GridComponent>.value); } }
-		public bool hasGrid { get { return entity.HasComponent(ComponentIndex<GridComponent>.value); } }
 		public Entity AddGrid(Size newSize, Entity[,] newNodes) { return entity.AddComponent(ComponentIndex<GridComponent>.value, Create(newSize, newNodes)); }
-		public Entity ReplaceGrid(Size newSize, Entity[,] newNodes) { return entity.ReplaceComponent(ComponentIndex<GridComponent>.value, Create(newSize, newNodes)); }
-		public Entity RemoveGrid() { return entity.RemoveComponent(ComponentIndex<GridComponent>.value); }
 	}
 
 	extension(Pool pool) {
 		public Entity gridEntity { get { return pool.GetGroup(GameMatcher.Grid).GetSingleEntity(); } }
 		public GridComponent grid { get { var e = pool.gridEntity; return e == null ? null : e.grid; } }
-		public bool hasGrid { get { return pool.gridEntity != null; } }
-		public Entity SetGrid(Size newSize, Entity[,] newNodes) { return pool.CreateEntity().AddGrid(newSize, newNodes); }
-		public Entity ReplaceGrid(Size newSize, Entity[,] newNodes) { var e = pool.gridEntity; return e == null ? pool.SetGrid(newSize, newNodes) : e.ReplaceGrid(newSize, newNodes); }
-		public void RemoveGrid() { pool.DestroyEntity(pool.gridEntity); }
 	}
 }
 

@@ -12,7 +12,6 @@ public static class HealthComponentGeneratedExtension {
 		public bool hasHealth { get { return entity.HasComponent(ComponentIndex<HealthComponent>.value); } }
 		public Entity AddHealth(int newValue, List<Damage> newDamages) { return entity.AddComponent(ComponentIndex<HealthComponent>.value, Create(newValue, newDamages)); }
 		public Entity ReplaceHealth(int newValue, List<Damage> newDamages) { return entity.ReplaceComponent(ComponentIndex<HealthComponent>.value, Create(newValue, newDamages)); }
-		public Entity RemoveHealth() { return entity.RemoveComponent(ComponentIndex<HealthComponent>.value); }
 	}
 }
 

@@ -10,8 +10,6 @@ public static class HeroUnitComponentGeneratedExtension {
 		public HeroUnitComponent heroUnit { get { return (HeroUnitComponent)entity.GetComponent(ComponentIndex<HeroUnitComponent>.value); } }
 		public bool hasHeroUnit { get { return entity.HasComponent(ComponentIndex<HeroUnitComponent>.value); } }
 		public Entity AddHeroUnit(HeroUnitData newData) { return entity.AddComponent(ComponentIndex<HeroUnitComponent>.value, Create(newData)); }
-		public Entity ReplaceHeroUnit(HeroUnitData newData) { return entity.ReplaceComponent(ComponentIndex<HeroUnitComponent>.value, Create(newData)); }
-		public Entity RemoveHeroUnit() { return entity.RemoveComponent(ComponentIndex<HeroUnitComponent>.value); }
 	}
 }
 

@@ -7,16 +7,7 @@ public static class HitWaveComponentGeneratedExtension {
 	static HitWaveComponent Create(int newValue) { var c = new HitWaveComponent(); c.value = newValue; return c; }
 
 	extension(Entity entity) {
-		public HitWaveComponent hitWave { get { return (HitWaveComponent)entity.GetComponent(ComponentIndex<HitWaveComponent>.value); } }
-		public bool hasHitWave { get { return entity.HasComponent(ComponentIndex<HitWaveComponent>.value); } }
 		public Entity AddHitWave(int newValue) { return entity.AddComponent(ComponentIndex<HitWaveComponent>.value, Create(newValue)); }
 		public Entity ReplaceHitWave(int newValue) { return entity.ReplaceComponent(ComponentIndex<HitWaveComponent>.value, Create(newValue)); }
-		public Entity RemoveHitWave() { return entity.RemoveComponent(ComponentIndex<HitWaveComponent>.value); }
 	}
-}
-
-public partial class GameMatcher {
-	static IMatcher _matcherHitWave;
-
-	public static IMatcher HitWave { get { return _matcherHitWave ?? (_matcherHitWave = Matcher.AllOf(ComponentIndex<HitWaveComponent>.value)); } }
 }

@@ -8,10 +8,7 @@ public static class MageAnimationComponentGeneratedExtension {
 
 	extension(Entity entity) {
 		public MageAnimationComponent mageAnimation { get { return (MageAnimationComponent)entity.GetComponent(ComponentIndex<MageAnimationComponent>.value); } }
-		public bool hasMageAnimation { get { return entity.HasComponent(ComponentIndex<MageAnimationComponent>.value); } }
 		public Entity AddMageAnimation(string newValue) { return entity.AddComponent(ComponentIndex<MageAnimationComponent>.value, Create(newValue)); }
-		public Entity ReplaceMageAnimation(string newValue) { return entity.ReplaceComponent(ComponentIndex<MageAnimationComponent>.value, Create(newValue)); }
-		public Entity RemoveMageAnimation() { return entity.RemoveComponent(ComponentIndex<MageAnimationComponent>.value); }
 	}
 }
 

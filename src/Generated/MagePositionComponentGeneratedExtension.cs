@@ -9,19 +9,15 @@ public static class MagePositionComponentGeneratedExtension {
 
 	extension(Entity entity) {
 		public MagePositionComponent magePosition { get { return (MagePositionComponent)entity.GetComponent(ComponentIndex<MagePositionComponent>.value); } }
-		public bool hasMagePosition { get { return entity.HasComponent(ComponentIndex<MagePositionComponent>.value); } }
 		public Entity AddMagePosition(Vector3 newPosition, float newDuration) { return entity.AddComponent(ComponentIndex<MagePositionComponent>.value, Create(newPosition, newDuration)); }
 		public Entity ReplaceMagePosition(Vector3 newPosition, float newDuration) { return entity.ReplaceComponent(ComponentIndex<MagePositionComponent>.value, Create(newPosition, newDuration)); }
-		public Entity RemoveMagePosition() { return entity.RemoveComponent(ComponentIndex<MagePositionComponent>.value); }
 	}
 
 	extension(Pool pool) {
 		public Entity magePositionEntity { get { return pool.GetGroup(CommonMatcher.MagePosition).GetSingleEntity(); } }
 		public MagePositionComponent magePosition { get { var e = pool.magePositionEntity; return e == null ? null : e.magePosition; } }
-		public bool hasMagePosition { get { return pool.magePositionEntity != null; } }
 		public Entity SetMagePosition(Vector3 newPosition, float newDuration) { return pool.CreateEntity().AddMagePosition(newPosition, newDuration); }
 		public Entity ReplaceMagePosition(Vector3 newPosition, float newDuration) { var e = pool.magePositionEntity; return e == null ? pool.SetMagePosition(newPosition, newDuration) : e.ReplaceMagePosition(newPosition, newDuration); }
-		public void RemoveMagePosition() { pool.DestroyEntity(pool.magePositionEntity); }
 	}
 }
 

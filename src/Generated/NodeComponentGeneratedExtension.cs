@@ -9,10 +9,8 @@ public static class NodeComponentGeneratedExtension {
 
 	extension(Entity entity) {
 		public NodeComponent node { get { return (NodeComponent)entity.GetComponent(ComponentIndex<NodeComponent>.value); } }
-		public bool hasNode { get { return entity.HasComponent(ComponentIndex<NodeComponent>.value); } }
 		public Entity AddNode(Vector2 newOrigin) { return entity.AddComponent(ComponentIndex<NodeComponent>.value, Create(newOrigin)); }
 		public Entity ReplaceNode(Vector2 newOrigin) { return entity.ReplaceComponent(ComponentIndex<NodeComponent>.value, Create(newOrigin)); }
-		public Entity RemoveNode() { return entity.RemoveComponent(ComponentIndex<NodeComponent>.value); }
 	}
 }
 

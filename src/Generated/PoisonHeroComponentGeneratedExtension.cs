@@ -10,8 +10,6 @@ public static class PoisonHeroComponentGeneratedExtension {
 		public PoisonHeroComponent poisonHero { get { return (PoisonHeroComponent)entity.GetComponent(ComponentIndex<PoisonHeroComponent>.value); } }
 		public bool hasPoisonHero { get { return entity.HasComponent(ComponentIndex<PoisonHeroComponent>.value); } }
 		public Entity AddPoisonHero(int newDamage) { return entity.AddComponent(ComponentIndex<PoisonHeroComponent>.value, Create(newDamage)); }
-		public Entity ReplacePoisonHero(int newDamage) { return entity.ReplaceComponent(ComponentIndex<PoisonHeroComponent>.value, Create(newDamage)); }
-		public Entity RemovePoisonHero() { return entity.RemoveComponent(ComponentIndex<PoisonHeroComponent>.value); }
 	}
 }
 

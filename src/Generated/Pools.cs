@@ -12,8 +12,7 @@ public static class PoolsGeneratedExtension {
 		public Pool input { get { return pools.allPools?[1]; } }
 		public Pool common { get { return pools.allPools?[2]; } }
 		public Pool meta { get { return pools.allPools?[3]; } }
-		public Pool ui { get { return pools.allPools?[4]; } }
 
-		public void SetAllPools() { pools.allPools = new[] { new Pool(), new Pool(), new Pool(), new Pool(), new Pool() }; }
+		public void SetAllPools() { pools.allPools = new[] { new Pool(), new Pool(), new Pool(), new Pool() }; }
 	}
 }

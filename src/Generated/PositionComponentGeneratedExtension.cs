@@ -9,7 +9,6 @@ public static class PositionComponentGeneratedExtension {
 
 	extension(Entity entity) {
 		public PositionComponent position { get { return (PositionComponent)entity.GetComponent(ComponentIndex<PositionComponent>.value); } }
-		public bool hasPosition { get { return entity.HasComponent(ComponentIndex<PositionComponent>.value); } }
 		public Entity AddPosition(Vector3 newValue) { return entity.AddComponent(ComponentIndex<PositionComponent>.value, Create(newValue)); }
 		public Entity ReplacePosition(Vector3 newValue) { return entity.ReplaceComponent(ComponentIndex<PositionComponent>.value, Create(newValue)); }
 		public Entity RemovePosition() { return entity.RemoveComponent(ComponentIndex<PositionComponent>.value); }

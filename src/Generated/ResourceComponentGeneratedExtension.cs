@@ -8,10 +8,7 @@ public static class ResourceComponentGeneratedExtension {
 
 	extension(Entity entity) {
 		public ResourceComponent resource { get { return (ResourceComponent)entity.GetComponent(ComponentIndex<ResourceComponent>.value); } }
-		public bool hasResource { get { return entity.HasComponent(ComponentIndex<ResourceComponent>.value); } }
 		public Entity AddResource(string newName) { return entity.AddComponent(ComponentIndex<ResourceComponent>.value, Create(newName)); }
-		public Entity ReplaceResource(string newName) { return entity.ReplaceComponent(ComponentIndex<ResourceComponent>.value, Create(newName)); }
-		public Entity RemoveResource() { return entity.RemoveComponent(ComponentIndex<ResourceComponent>.value); }
 	}
 }
 

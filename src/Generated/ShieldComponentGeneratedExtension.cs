@@ -14,9 +14,3 @@ public static class ShieldComponentGeneratedExtension {
 		public Entity IsShield(bool value) { entity.isShield = value; return entity; }
 	}
 }
-
-public partial class GameMatcher {
-	static IMatcher _matcherShield;
-
-	public static IMatcher Shield { get { return _matcherShield ?? (_matcherShield = Matcher.AllOf(ComponentIndex<ShieldComponent>.value)); } }
-}

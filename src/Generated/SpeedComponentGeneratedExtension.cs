@@ -8,10 +8,7 @@ public static class SpeedComponentGeneratedExtension {
 
 	extension(Entity entity) {
 		public SpeedComponent speed { get { return (SpeedComponent)entity.GetComponent(ComponentIndex<SpeedComponent>.value); } }
-		public bool hasSpeed { get { return entity.HasComponent(ComponentIndex<SpeedComponent>.value); } }
 		public Entity AddSpeed(int newValue) { return entity.AddComponent(ComponentIndex<SpeedComponent>.value, Create(newValue)); }
-		public Entity ReplaceSpeed(int newValue) { return entity.ReplaceComponent(ComponentIndex<SpeedComponent>.value, Create(newValue)); }
-		public Entity RemoveSpeed() { return entity.RemoveComponent(ComponentIndex<SpeedComponent>.value); }
 	}
 }
 

@@ -10,8 +10,6 @@ public static class UnitComponentGeneratedExtension {
 		public UnitComponent unit { get { return (UnitComponent)entity.GetComponent(ComponentIndex<UnitComponent>.value); } }
 		public bool hasUnit { get { return entity.HasComponent(ComponentIndex<UnitComponent>.value); } }
 		public Entity AddUnit(UnitData newData) { return entity.AddComponent(ComponentIndex<UnitComponent>.value, Create(newData)); }
-		public Entity ReplaceUnit(UnitData newData) { return entity.ReplaceComponent(ComponentIndex<UnitComponent>.value, Create(newData)); }
-		public Entity RemoveUnit() { return entity.RemoveComponent(ComponentIndex<UnitComponent>.value); }
 	}
 }
 

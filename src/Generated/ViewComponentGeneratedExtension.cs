@@ -10,8 +10,6 @@ public static class ViewComponentGeneratedExtension {
 		public ViewComponent view { get { return (ViewComponent)entity.GetComponent(ComponentIndex<ViewComponent>.value); } }
 		public bool hasView { get { return entity.HasComponent(ComponentIndex<ViewComponent>.value); } }
 		public Entity AddView(ViewController newController) { return entity.AddComponent(ComponentIndex<ViewComponent>.value, Create(newController)); }
-		public Entity ReplaceView(ViewController newController) { return entity.ReplaceComponent(ComponentIndex<ViewComponent>.value, Create(newController)); }
-		public Entity RemoveView() { return entity.RemoveComponent(ComponentIndex<ViewComponent>.value); }
 	}
 }
 

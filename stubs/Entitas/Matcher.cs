@@ -8,9 +8,6 @@ namespace Entitas {
 	}
 
 	public interface ICompoundMatcher : IMatcher {
-		int[] allOfIndices { get; }
-		int[] anyOfIndices { get; }
-		int[] noneOfIndices { get; }
 	}
 
 	public interface INoneOfMatcher : ICompoundMatcher {

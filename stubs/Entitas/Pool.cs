@@ -9,8 +9,6 @@ namespace Entitas {
 		Entity[] _entitiesCache;
 		int _creationIndex;
 
-		public int count { get { return _entities.Count; } }
-
 		public Entity CreateEntity() {
 			var entity = new Entity(this, _creationIndex++);
 			_entities.Add(entity);

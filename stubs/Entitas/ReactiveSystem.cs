@@ -66,14 +66,6 @@ namespace Entitas {
 			}
 		}
 
-		public void Deactivate() {
-			foreach (var group in _groups) {
-				group.OnEntityAdded -= CollectAdded;
-				group.OnEntityRemoved -= CollectRemoved;
-			}
-			Clear();
-		}
-
 		public void Clear() {
 			_collected.Clear();
 			_collectedSet.Clear();

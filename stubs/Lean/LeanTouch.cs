@@ -5,7 +5,6 @@ using UnityEngine;
 
 namespace Lean {
 	public class LeanFinger {
-		public int Index;
 		public float Age;
 		public bool Set;
 		public bool Held;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum LeanTweenType { notUsed, linear, easeInOutQuad, easeOutQuart, easeInOutBounce }
+public enum LeanTweenType { linear, easeInOutQuad, easeOutQuart, easeInOutBounce }
 
 public class LTRect { }
 

@@ -31,11 +31,8 @@ namespace UnityEngine {
 	}
 
 	public enum KeyCode {
-		None = 0,
 		Escape = 27,
-		Mouse0 = 323,
-		Mouse1 = 324,
-		Mouse2 = 325
+		Mouse0 = 323
 	}
 
 	public static class Input {
@@ -64,7 +61,6 @@ namespace UnityEngine {
 		public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "game-standin");
 		public static int targetFrameRate { get; set; } = -1;
 		public static string identifier { get; set; } = "local.game";
-		public static string productName { get; set; } = "Game";
 		public static string version { get; set; } = "1.0";
 	}
 
@@ -73,8 +69,6 @@ namespace UnityEngine {
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + (message ?? "Null")); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + (message ?? "Null")); }
 		public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
-		public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-		public static void Assert(bool condition, object message) { if (!condition) LogError("Assertion failed: " + message); }
 		public static void Break() { Log("Debug.Break"); }
 	}
 

@@ -21,19 +21,6 @@ namespace UnityEngine {
 			return loaded;
 		}
 
-		public static T[] LoadAll<T>(string path) where T : Object {
-			var found = new List<T>();
-			string dir = Path.Combine(Engine.ResourcesPath, path);
-			if (!Directory.Exists(dir)) return found.ToArray();
-			var names = new SortedSet<string>();
-			foreach (string file in Directory.GetFiles(dir)) names.Add(Path.GetFileNameWithoutExtension(file));
-			foreach (string name in names) {
-				T asset = Load<T>(path.TrimEnd('/') + "/" + name);
-				if (asset != null) found.Add(asset);
-			}
-			return found.ToArray();
-		}
-
 		static string FindText(string path) {
 			foreach (string ext in textExtensions) {
 				string file = Path.Combine(Engine.ResourcesPath, path + ext);
@@ -125,7 +112,6 @@ namespace UnityEngine {
 	public class TextAsset : Object {
 		readonly string _text;
 
-		public TextAsset() : this("") { }
 		public TextAsset(string text) { _text = text; }
 
 		public string text { get { return _text; } }
@@ -153,7 +139,6 @@ namespace UnityEngine {
 	public enum TextureFormat { RGB24 = 3 }
 
 	public class Texture2D : Texture {
-		internal Texture2D() { }
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) { _width = width; _height = height; }
 
 		// Nothing is drawn in the stand-in: the pixels stay blank.
@@ -167,15 +152,5 @@ namespace UnityEngine {
 		public static RenderTexture active { get; set; }
 
 		public bool Create() { return true; }
-	}
-
-	// No network in the stand-in: every request ends at once with an error.
-	public class WWW : IDisposable {
-		public WWW(string url) { }
-
-		public string error { get { return "no network in the engine stand-in"; } }
-		public Texture2D texture { get { return null; } }
-
-		public void Dispose() { }
 	}
 }

@@ -8,11 +8,6 @@ namespace UnityEngine {
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-	public sealed class WaitForSeconds : YieldInstruction {
-		internal readonly float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-
 	public class WaitForSecondsRealtime {
 		internal readonly float seconds;
 		public WaitForSecondsRealtime(float time) { seconds = time; }
@@ -63,8 +58,7 @@ namespace UnityEngine {
 				if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
 				co.wait = y;
 				co.resumeFrame = Time.frameCount + 1;
-				if (y is WaitForSeconds ws) co.due = Time.time + ws.seconds;
-				else if (y is WaitForSecondsRealtime wr) co.due = Time.unscaledTime + wr.seconds;
+				if (y is WaitForSecondsRealtime wr) co.due = Time.unscaledTime + wr.seconds;
 				return;
 			}
 		}
@@ -84,7 +78,6 @@ namespace UnityEngine {
 			object w = co.wait;
 			if (w is WaitForEndOfFrame) return endOfFrame;
 			if (endOfFrame) return false;
-			if (w is WaitForSeconds) return Time.time >= co.due;
 			if (w is WaitForSecondsRealtime) return Time.unscaledTime >= co.due;
 			if (w is Coroutine other) return other.done;
 			return Time.frameCount >= co.resumeFrame;

@@ -80,8 +80,6 @@ namespace UnityEngine {
 			Broadcast("OnApplicationPause", paused);
 		}
 
-		public static void SendApplicationFocus(bool focus) { Broadcast("OnApplicationFocus", focus); }
-
 		static void Broadcast(string message, bool value) {
 			foreach (MonoBehaviour b in behaviours.ToArray()) {
 				if (b.awoken && !b.destroyed && b.isActiveAndEnabled) Lifecycle.Send(b, message, value);

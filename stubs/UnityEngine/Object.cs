@@ -12,7 +12,6 @@ namespace UnityEngine {
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
-		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public static bool operator ==(Object a, Object b) {
 			bool an = IsNull(a), bn = IsNull(b);
 			return an || bn ? an && bn : ReferenceEquals(a, b);

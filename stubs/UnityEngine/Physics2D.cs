@@ -21,10 +21,8 @@ namespace UnityEngine {
 	public class Rigidbody2D : Component {
 		public Vector2 velocity { get; set; }
 		public RigidbodyType2D bodyType { get; set; }
-		public Vector2 position { get { return transform.position; } set { transform.position = new Vector3(value.x, value.y, transform.position.z); } }
 
 		// Mass 1: a force changes the velocity by force * time step.
-		public void AddForce(Vector2 force) { velocity += force * Time.deltaTime; }
 	}
 
 	public class Collider2D : Behaviour {

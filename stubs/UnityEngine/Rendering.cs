@@ -15,7 +15,7 @@ namespace UnityEngine {
 		public void Render() { }
 	}
 
-	public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+	public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1 }
 
 	public class Canvas : Behaviour {
 		public RenderMode renderMode { get; set; }

@@ -24,7 +24,6 @@ namespace UnityEngine.Events {
 
 	public abstract class UnityEvent<T0> : UnityEventBase {
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
 		public void Invoke(T0 arg0) {
 			foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0);
 		}
@@ -78,7 +77,7 @@ namespace UnityEngine.UI {
 	}
 
 	public class ScrollRect : UIBehaviour {
-		public enum MovementType { Unrestricted, Elastic, Clamped }
+		public enum MovementType { Elastic, Clamped }
 
 		public class ScrollRectEvent : UnityEvent<Vector2> { }
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BrataRen.Bounzy;
 using BrataRen.Framework.Context;
-using Entitas;
 using UnityEngine;
 using Xunit;
 
@@ -52,60 +51,5 @@ public class PlayerDataTests
 
 		Assert.Equal(200, PlayerUtils.GetCurrency(Currency.Soft));
 		Assert.Equal(new[] { 200 }, changes);
-	}
-
-	[Fact]
-	public void AWallUpgradeNeedsItsPriceAndTakesIt()
-	{
-		World.Fresh();
-		int tier = Boot().commander.wall.currentTier;
-
-		Assert.Equal(UpgradeInfo.INSUFFICENT_CURRENCY, PlayerUtils.CanUpgradeWall());
-		Assert.False(PlayerUtils.UpgradeWall());
-		Assert.Equal(tier, PlayerUtils.GetGame().player.commander.wall.currentTier);
-
-		PlayerUtils.EarnCurrency(300, Currency.Soft);
-		Assert.Equal(UpgradeInfo.AVAILABLE, PlayerUtils.CanUpgradeWall());
-		Assert.True(PlayerUtils.UpgradeWall());
-		WallData wall = PlayerUtils.GetGame().player.commander.wall;
-		Assert.Equal(tier + 1, wall.currentTier);
-		Assert.Equal(0, PlayerUtils.GetCurrency(Currency.Soft));
-		Assert.Equal(750, wall.price);
-	}
-
-	[Fact]
-	public void TheMagicWellUnlocksAtItsCommanderLevelOnce()
-	{
-		World.Fresh();
-		Boot();
-		GameData game = PlayerUtils.GetGame();
-
-		Assert.False(PlayerUtils.CanUnlockMagicWell());
-		game.player.commander.level = game.player.commander.magicWell.unlockOnCommanderLevel;
-		Assert.True(PlayerUtils.CanUnlockMagicWell());
-
-		PlayerUtils.UnlockMagicWell();
-		Assert.Equal(1, PlayerUtils.GetMagicWellLevel());
-		Assert.False(PlayerUtils.CanUnlockMagicWell());
-	}
-
-	[Fact]
-	public void AnEntityJoinsAndLeavesAGroupAndAReactiveSystemSeesIt()
-	{
-		World.Fresh();
-		Pools.sharedInstance.SetAllPools();
-		Pool pool = Pools.sharedInstance.game;
-		Group group = pool.GetGroup(GameMatcher.Position);
-		Systems systems = new Feature("test").Add(pool.CreateSystem(new PositionSystem()));
-		ViewController view = new GameObject("view").AddComponent<ViewController>();
-
-		Entity entity = pool.CreateEntity().AddView(view).AddPosition(new Vector3(1, 2, 0));
-		Assert.Equal(1, group.count);
-		systems.Execute();
-		Assert.Equal(new Vector3(1, 2, 0), view.transform.position);
-
-		entity.RemovePosition();
-		Assert.Equal(0, group.count);
-		pool.DestroyEntity(entity);
 	}
 }

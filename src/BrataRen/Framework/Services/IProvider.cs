@@ -5,6 +5,5 @@ namespace BrataRen.Framework.Services
 	{
 		void Awake();
 		void Start();
-		void Destroy();
 	}
 }

@@ -12,7 +12,6 @@ namespace BrataRen.Framework.Services.Analytics
 
 		public void Awake() { }
 		public void Start() { }
-		public void Destroy() { }
 
 		// A server revenue event is only built, for the store to sign; it is not tracked.
 		public object CreateServerRevenueEvent(string i_implementation, int i_amount, Dictionary<string, string> i_parameters = null)

@@ -31,10 +31,6 @@ namespace BrataRen.Framework.Services.GameBackend
 			Authenticate(null, null);
 		}
 
-		public void Destroy()
-		{
-		}
-
 		public void Authenticate(Action onSuccess, Action<GameBackendServiceException> onError)
 		{
 			IsAuthenticated = true;

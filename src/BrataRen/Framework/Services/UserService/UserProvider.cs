@@ -17,7 +17,6 @@ namespace BrataRen.Framework.Services.UserService
 
 		public void Awake() { }
 		public void Start() { }
-		public void Destroy() { }
 
 		public string GetUserID()
 		{
