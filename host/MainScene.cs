@@ -90,10 +90,11 @@ public static class MainScene
 		Engine.EndScene();
 
 		StoreMenu store = menuManager.gameObject.GetComponentInChildren<StoreMenu>(true);
-		store.ConnectionErrorPopUp.SetActive(false);
+		CloseErrorPopUp(store.ConnectionErrorPopUp, store.ConnectionErrorCloseButton, store.ConnectionErrorOkButton);
 		store.TransactionInProgress.gameObject.SetActive(false);
 		store.AccessingStore.gameObject.SetActive(false);
-		menuManager.gameObject.GetComponentInChildren<LimitedTimeOfferPopup>(true).ConnectionErrorPopUp.SetActive(false);
+		LimitedTimeOfferPopup offer = menuManager.gameObject.GetComponentInChildren<LimitedTimeOfferPopup>(true);
+		CloseErrorPopUp(offer.ConnectionErrorPopUp, offer.ConnectionErrorCloseButton, offer.ConnectionErrorOkButton);
 		LanguagePopUp language = menuManager.gameObject.GetComponentInChildren<LanguagePopUp>(true);
 		language.languageList = I2.Loc.LocalizationManager.GetAllLanguages().ToArray();
 		foreach (string name in language.languageList) {
@@ -135,6 +136,15 @@ public static class MainScene
 		popup.heroName = AddChild(popup.container.transform, "heroName").AddComponent<TextMeshProUGUI>();
 		popup.heroInfo = AddChild(popup.container.transform, "heroInfo").AddComponent<TextMeshProUGUI>();
 		popup.closeButton = AddChild(popup.container.transform, "closeButton").AddComponent<Button>();
+	}
+
+	// A connection error popup starts closed, with its buttons inside it.
+	static void CloseErrorPopUp(GameObject popUp, params Button[] buttons)
+	{
+		popUp.SetActive(false);
+		foreach (Button button in buttons) {
+			button.transform.SetParent(popUp.transform);
+		}
 	}
 
 	static GameObject AddChild(Transform parent, string name)

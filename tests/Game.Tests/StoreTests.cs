@@ -101,7 +101,7 @@ public class StoreTests : IDisposable
 		Assert.False(PlayerUtils.DidIAP());
 		Assert.Empty(GoogleIAB.ownedPurchases);
 
-		Assert.True(Program.Tap("StoreMenu/ConnectionErrorOkButton"));
+		Assert.True(Program.Tap("StoreMenu/ConnectionErrorPopUp/ConnectionErrorOkButton"));
 		Engine.Step(2);
 		Assert.False(Active("StoreMenu/ConnectionErrorPopUp"));
 		Assert.IsType<MainMenu>(main.menuManager.activeMenu);
@@ -198,7 +198,7 @@ public class StoreTests : IDisposable
 		Assert.True(Active("LimitedTimeOfferPopup/ConnectionErrorPopUp"));
 		Assert.False(PlayerUtils.HasStarterPack());
 		Assert.Equal(diamonds, Diamonds);
-		Assert.True(Program.Tap("LimitedTimeOfferPopup/ConnectionErrorOkButton"));
+		Assert.True(Program.Tap("LimitedTimeOfferPopup/ConnectionErrorPopUp/ConnectionErrorOkButton"));
 
 		GoogleIAB.testPays = true;
 		Assert.True(Program.Tap("LimitedTimeOfferPopup/_purchaseButton"));
