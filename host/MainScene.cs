@@ -89,6 +89,12 @@ public static class MainScene
 		main.iphoneXObjects.SetActive(false);
 		Engine.EndScene();
 
+		// The main menu's settings buttons, shrunk to nothing until the gear opens them; the well's lock button on its lock.
+		MainMenu mainMenu = menuManager.gameObject.GetComponentInChildren<MainMenu>(true);
+		Button[] settings = { mainMenu.MusicButton, mainMenu.SoundButton, mainMenu.AboutButton, mainMenu.SupportButton, mainMenu.PolicyButton, mainMenu.LanguageButton };
+		mainMenu.SettingsButtons = settings.Select(b => (RectTransform)b.transform).ToArray();
+		Array.ForEach(mainMenu.SettingsButtons, rect => rect.localScale = Vector3.zero);
+		mainMenu.MagicWellLockButton.transform.SetParent(mainMenu.magicWellLock);
 		StoreMenu store = menuManager.gameObject.GetComponentInChildren<StoreMenu>(true);
 		CloseErrorPopUp(store.ConnectionErrorPopUp, store.ConnectionErrorCloseButton, store.ConnectionErrorOkButton);
 		store.TransactionInProgress.gameObject.SetActive(false);

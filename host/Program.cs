@@ -68,7 +68,7 @@ public static class Program
 	{
 		GameObject go = GameObject.Find(path);
 		Button button = go != null ? go.GetComponent<Button>() : null;
-		if (button == null || !button.enabled || !button.interactable) {
+		if (button == null || !Reachable(button)) {
 			Console.WriteLine("nothing to tap at " + path);
 			return false;
 		}
@@ -142,8 +142,17 @@ public static class Program
 			if (!string.IsNullOrEmpty(text.text)) Console.WriteLine("  " + PathOf(text.transform) + ": " + text.text);
 		}
 		foreach (Button button in screen.GetComponentsInChildren<Button>()) {
-			if (button.enabled && button.interactable) Console.WriteLine("  [" + PathOf(button.transform) + "]");
+			if (Reachable(button)) Console.WriteLine("  [" + PathOf(button.transform) + "]");
 		}
+	}
+
+	// A button the finger can hit: enabled, interactable and not shrunk to nothing, itself or a parent.
+	static bool Reachable(Button button)
+	{
+		for (Transform t = button.transform; t != null; t = t.parent) {
+			if (t.localScale.x == 0f || t.localScale.y == 0f) return false;
+		}
+		return button.enabled && button.interactable;
 	}
 
 	static string PathOf(Transform t)

@@ -272,7 +272,9 @@ public class MatchTests
 	static bool Buy(string name)
 	{
 		string row = "InGameMenu/PowerUpContainer/" + name;
-		return Program.Tap(row + "/openToolTip") && Program.Tap(row + "/toolTipContainer/toolTip/buy");
+		Assert.True(Program.Tap(row + "/openToolTip"));
+		Engine.Step(15);
+		return Program.Tap(row + "/toolTipContainer/toolTip/buy");
 	}
 
 	static void Cast(string name)

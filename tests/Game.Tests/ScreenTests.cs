@@ -281,7 +281,7 @@ public class ScreenTests
 	public void TheMagicWellUnlocksAtItsLevelThenUpgradesForItsPrice()
 	{
 		Main main = StartTests.StartAt(3);
-		Assert.True(Program.Tap("MainMenu/MagicWellLockButton"));
+		Assert.True(Program.Tap("MainMenu/magicWellLock/MagicWellLockButton"));
 		Engine.Step(10);
 		AssertOn<MagicWellLockPopUp>(main);
 
