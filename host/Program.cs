@@ -72,23 +72,30 @@ public static class Program
 			Console.WriteLine("nothing to tap at " + path);
 			return false;
 		}
-		// A finger on a menu that another menu covers lands on the covering one; what is no menu's stays tappable.
+		// What is no menu's, such as a tutorial's panel, stays tappable.
 		Menu menu = button.GetComponentInParent<Menu>();
-		Menu active = global::Main.GetInstance().menuManager.activeMenu;
-		if (menu != null && menu != active) {
-			Console.WriteLine("the finger lands on " + active.name);
+		if (menu != null && Covered(menu)) {
 			return false;
 		}
 		Engine.Click(button);
 		return true;
 	}
 
+	// A finger on a menu that another menu covers lands on the covering one.
+	static bool Covered(Menu menu)
+	{
+		Menu active = global::Main.GetInstance().menuManager.activeMenu;
+		if (menu == active) {
+			return false;
+		}
+		Console.WriteLine("the finger lands on " + active.name);
+		return true;
+	}
+
 	public static void Drag(Vector2 from, Vector2 to)
 	{
 		// A finger on a screen that covers the field lands on that screen, not in the match.
-		Menu menu = global::Main.GetInstance().menuManager.activeMenu;
-		if (!(menu is InGameMenu)) {
-			Console.WriteLine("the finger lands on " + menu.name);
+		if (Covered(global::Main.GetInstance().menuManager.gameObject.GetComponentInChildren<InGameMenu>(true))) {
 			return;
 		}
 		// The finger goes down, moves over a quarter of a second and is lifted.
