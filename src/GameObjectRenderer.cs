@@ -119,7 +119,7 @@ public class GameObjectRenderer {
         camera.orthographic = true;
         camera.backgroundColor = DEFAULT_CAMERA_BG_COLOR;
         camera.orthographicSize = DEFAULT_CAMERA_ORTHO_SIZE;
-        camera.targetTexture = _renderTextures.Values.GetEnumerator().Current;
+        camera.targetTexture = GetOrGenRenderTexture(new Vector2(DEFAULT_RT_WIDTH, DEFAULT_RT_HEIGHT));
         cameraObj.transform.SetParent(_rootObj.transform, false);
         cameraObj.transform.localPosition = new Vector3(0,0,-1);
         camera.rect = new Rect(0, 0, 1, 1);
@@ -132,6 +132,8 @@ public class GameObjectRenderer {
         // Set bg color
         if (configuration.BackgroundColor != null) {
             cameraObj.backgroundColor = configuration.BackgroundColor.Value;
+        } else {
+            cameraObj.backgroundColor = DEFAULT_CAMERA_BG_COLOR;
         }
 
         // Do orthographic stuff
@@ -192,7 +194,9 @@ public class GameObjectRenderer {
         bool isUiObject = configuration.IsObjectUIElement;
         List<GameObject> rendering = new List<GameObject>();
         if (configuration.OverlayObjs != null) {
-            rendering.AddRange(configuration.OverlayObjs);
+            foreach (GameObject overlay in configuration.OverlayObjs) {
+                rendering.Add(configuration.CloneOverlayObjects ? GameObject.Instantiate(overlay) : overlay);
+            }
             AddObjectsToCanvas(_canvas, rendering.ToArray());
         }
 
@@ -228,10 +232,10 @@ public class GameObjectRenderer {
         }
 
         List<GameObject> toClean = new List<GameObject>();
-        // A clone is always destroyed after the render; the original object is destroyed only when
-        // CleanUpMainObject is set.
+        // A clone is always destroyed after the render; an original object is destroyed only when
+        // its CleanUp flag is set.
         if (configuration.CloneMainObject || configuration.CleanUpMainObject) { toClean.Add(rendered); }
-        if (configuration.CleanUpOverlayObjects) { toClean.AddRange(rendering); }
+        if (configuration.CloneOverlayObjects || configuration.CleanUpOverlayObjects) { toClean.AddRange(rendering); }
 
         _rootObj.GetComponent<MonoBehaviour>().StartCoroutine(RenderGameObjectRoutine(_camera, _rootObj, configuration.Width, configuration.Height, configuration.Outro, toClean));
         
@@ -357,7 +361,7 @@ public struct RenderConf {
 
 
     /// <summary>
-    /// Defaults clone the main object and leave the overlays in place after rendering.
+    /// Defaults clone the main object and the overlays, so the originals stay where they are.
     /// </summary>
     public RenderConf(GameObject toRender, int width, int height, Action<Texture2D> outro) : this() {
         ToRender = toRender;

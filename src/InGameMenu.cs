@@ -200,6 +200,8 @@ public class InGameMenu : Menu {
 	private void OnDestroy()
 	{
 		PauseButton.onClick.RemoveListener(onPauseButtonClicked);
+		UiUtils.OnOpenAttackContainerStatus -= OpenAttackContainer;
+		UiUtils.OnCloseAttackContainerStatus -= CloseAttackContainer;
 		Pools.sharedInstance.game.GetGroup(GameMatcher.GameStatus).OnEntityAdded -= OnGameStatusChange;
 	}
 

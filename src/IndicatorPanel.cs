@@ -14,7 +14,7 @@ public class IndicatorPanel : MonoBehaviour
     [SerializeField] Sprite indicatorSprite;
     [SerializeField] Color activeColor;
     [SerializeField] Color deactiveColor;
-    Image[] indicatorImages;
+    Image[] indicatorImages = new Image[0];
 
     GameObject indicator;
 
@@ -26,7 +26,7 @@ public class IndicatorPanel : MonoBehaviour
     void OnDisable()
     {
         // Dots are destroyed on disable, so Init must run again after each re-enable; before the
-        // first Init the array is null.
+        // first Init there are none.
         for (int i = 0; i < indicatorImages.Length; i++)
         {
             Destroy(indicatorImages[i].gameObject);

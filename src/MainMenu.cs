@@ -424,8 +424,8 @@ public class MainMenu : Menu
 
         BarracksBadge.gameObject.SetActive(PlayerUtils.CanUpgradeBarracks());
 		WallBadge.gameObject.SetActive(PlayerUtils.CanUpgradeWall() == UpgradeInfo.AVAILABLE);
-		// The well badge lights when the well reports MAXED or when any hero can be upgraded.
-		MagicWellBadge.gameObject.SetActive(PlayerUtils.CanUpgradeMagicWell() == UpgradeInfo.MAXED || UnitUtils.CanUpgradeHeroes());
+		// The well badge lights when the well can be upgraded or when any hero can be upgraded.
+		MagicWellBadge.gameObject.SetActive(PlayerUtils.CanUpgradeMagicWell() == UpgradeInfo.AVAILABLE || UnitUtils.CanUpgradeHeroes());
 		liveEventButtonContainer.SetActive(false);
 
         // Child 0 of each toggle button holds the icon and the button's own Image holds the
@@ -560,7 +560,7 @@ public class MainMenu : Menu
                     PlayerUtils.EarnCurrency(item.gold, Currency.Soft, true);
 
                     AnalyticsUtils.SendEconEarnEvent("iap", 0, Currency.Hard, item.diamonds);
-					AnalyticsUtils.SendStoreFunnelEvent("success", "store_menu", item.gold.ToString());
+					AnalyticsUtils.SendStoreFunnelEvent("success", "store_menu", item.id);
 
 					break;
 				}
@@ -710,9 +710,11 @@ public class MainMenu : Menu
     {
         // Back on the main menu sends the Android activity to the background instead of quitting.
         // Returning true marks the press as handled.
-        AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        bool success = jo.Call<bool>("moveTaskToBack", true);
+        using (AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        {
+            bool success = jo.Call<bool>("moveTaskToBack", true);
+        }
 
         return true;
     }
@@ -720,9 +722,11 @@ public class MainMenu : Menu
     internal override void OnBackButtonClicked()
     {
         base.OnBackButtonClicked();
-        AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        bool success = jo.Call<bool>("moveTaskToBack", true);
+        using (AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        {
+            bool success = jo.Call<bool>("moveTaskToBack", true);
+        }
     }
 
     private void OnDestroy()

@@ -58,8 +58,9 @@ public class MapGateAnimator : MonoBehaviour
 		}
 
 		gateImage.color = Color.white;
-		// Toggling enabled off and on refreshes the Image after a CrossFadeAlpha fade so the reset
-		// white color shows again.
+		// Undoes a CrossFadeAlpha fade at once, which the color does not reset, then toggling
+		// enabled off and on refreshes the Image.
+		gateImage.CrossFadeAlpha(1f, 0f, true);
 		gateImage.enabled = false;
 		gateImage.enabled = true;
 		gateParticle.Play();

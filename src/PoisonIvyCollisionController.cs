@@ -69,9 +69,10 @@ public class PoisonIvyCollisionController : MonoBehaviour
         float angleLeft = Vector3.Angle(Vector3.left, rb.velocity);
         if (angleRight <= 4.5f || angleLeft <= 4.5f)
         {
-            // Example: velocity (10, 0.5) gives xSpeed sqrt(100 - 1 - 1) ≈ 9.9 and y 1.5.
-            // Mathf.Sign(0) is 1, so a y of 0 becomes 1.
-            var xSpeed = Mathf.Sqrt(Mathf.Pow(rb.velocity.x, 2) - 2 * rb.velocity.y - 1);
+            // Speed is kept while y gains one unit away from 0: velocity (10, 0.5) gives xSpeed
+            // sqrt(100 - 1 - 1) ≈ 9.9 and y 1.5. Mathf.Sign(0) is 1, so a y of 0 becomes 1; a ball
+            // too slow to keep its speed goes straight up or down.
+            var xSpeed = Mathf.Sqrt(Mathf.Max(0f, Mathf.Pow(rb.velocity.x, 2) - 2 * Mathf.Abs(rb.velocity.y) - 1));
 
             rb.velocity = new Vector2(xSpeed * Mathf.Sign(rb.velocity.x), rb.velocity.y + Mathf.Sign(rb.velocity.y) * 1f);
         }

@@ -57,10 +57,10 @@ public class UnitCollisionController : MonoBehaviour
         // after every collision, whatever layer was hit.
         if (angleRight <= 4.5f || angleLeft <= 4.5f)
         {
-            // When vertical speed is zero or upward, total speed stays the same while vertical
-            // speed gains one unit. For example, (10, 0) becomes about (9.95, 1). Mathf.Sign(0) is
-            // 1, so a flat ball turns upward.
-            float combinedInverse = Mathf.Sqrt(Mathf.Pow(rb.velocity.x, 2) - (2 * rb.velocity.y) - 1f);
+            // Total speed stays the same while vertical speed gains one unit away from 0. For
+            // example, (10, 0) becomes about (9.95, 1). Mathf.Sign(0) is 1, so a flat ball turns
+            // upward; a ball too slow to keep its speed goes straight up or down.
+            float combinedInverse = Mathf.Sqrt(Mathf.Max(0f, Mathf.Pow(rb.velocity.x, 2) - (2 * Mathf.Abs(rb.velocity.y)) - 1f));
             rb.velocity = new Vector2(combinedInverse * Mathf.Sign(rb.velocity.x),
                                 rb.velocity.y + Mathf.Sign(rb.velocity.y) * 1f);
         }

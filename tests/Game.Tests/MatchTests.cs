@@ -240,6 +240,9 @@ public class MatchTests
 		Assert.True(Program.Tap("MainMenu/PlayButton"));
 		Engine.Step(120);
 		Assert.False(Game.hasFrontlineHeroUnit);
+		// Until a hero is picked its button opens nothing.
+		Assert.True(Program.Tap("HeroManager/frontlineButton"));
+		Assert.Null(GameObject.Find("HeroInfoPopup/container"));
 		CancelledTurn(main);
 		Assert.Same(hero, Game.frontlineHeroUnit.value);
 		// The HUD's hero button shows the hero's power and opens what it does, until closed.
@@ -257,6 +260,47 @@ public class MatchTests
 		StepUntil(() => target.health.value != health, 60);
 		Assert.Equal(health - hero.Damage, target.health.value);
 		Assert.Equal(hero.Damage, StageUtils.GetUsedHeroes()[hero.id].damage);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TwoStormcallerHitsInOneFrameEachChainOnlyFromTheirOwnEnemy()
+	{
+		StartTests.StartAt(4);
+		HeroUnitUtils.GetHeroUnitOfType(HeroType.Stormcaller).level = 1;
+		Assert.True(Program.Tap("MainMenu/PlayButton"));
+		Engine.Step(120);
+		Entity[] row = Enemies.OrderBy(e => e.node.origin.x).ToArray();
+		Dictionary<Entity, int> health = Enemies.ToDictionary(e => e, e => e.health.value);
+		row.First().IsStormcallerHero(true);
+		row.Last().IsStormcallerHero(true);
+		Engine.Step(5);
+		// The struck enemies are the chains' heads: the bolts hurt only the enemies they go on to.
+		Assert.Equal(health[row.First()], row.First().health.value);
+		Assert.Equal(health[row.Last()], row.Last().health.value);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Balls that the walls send back nearly flat, fast or slow, from each kind of ball's own collision script.
+	[Fact]
+	public void ABallBouncingNearlyFlatKeepsItsSpeedAndASlowOneGoesOnUp()
+	{
+		StartTests.StartMatchAt(4);
+		var balls = new List<Rigidbody2D>();
+		foreach (string prefab in new[] { "Heroes/Hotshot", "Heroes/PoisonIvy", "Heroes/Stormcaller" }) {
+			foreach (Vector2 velocity in new[] { new Vector2(-10f, -0.5f), new Vector2(-0.5f, 0f) }) {
+				Rigidbody2D ball = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(prefab)).GetComponent<Rigidbody2D>();
+				ball.transform.position = new Vector2(-5.55f, -8f + 2f * balls.Count);
+				ball.velocity = velocity;
+				balls.Add(ball);
+			}
+		}
+		Engine.Step();
+		for (int i = 0; i < balls.Count; i += 2) {
+			Assert.True(balls[i].velocity.x > 0f);
+			Assert.Equal(new Vector2(-10f, -0.5f).magnitude, balls[i].velocity.magnitude, 3);
+			Assert.Equal(new Vector2(0f, 1f), balls[i + 1].velocity);
+		}
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -345,6 +389,8 @@ public class MatchTests
 		Assert.Equal(5, PlayerUtils.GetCurrentStage());
 		// The StageCompleted menu opens the stage's chest at once.
 		Assert.Equal(gold + chestGold, PlayerUtils.GetCurrency(Currency.Soft));
+		// The carrier's chest light went back to the pool once, though its view served another enemy after it.
+		Assert.NotSame(ObjectPool.GetInstance().GetObject("EnemyChestFX"), ObjectPool.GetInstance().GetObject("EnemyChestFX"));
 		Assert.Empty(Engine.Exceptions);
 	}
 

@@ -145,7 +145,40 @@ public class TournamentTests
 
 		Assert.True(Program.Tap("TournamentSummaryPopup/_okButton"));
 		Assert.IsType<MainMenu>(main.menuManager.activeMenu);
+		// Opened again, over the tournament, its OK closes just the popup.
+		Engine.Step(2);
+		main.menuManager.PresentMenu(Tournament);
+		Engine.Step(2);
+		main.menuManager.PresentMenu(Summary);
+		Engine.Step(2);
+		Assert.True(Program.Tap("TournamentSummaryPopup/_okButton"));
+		Assert.IsType<TournamentPopup>(main.menuManager.activeMenu);
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ABoardThatShowsThePlayerWithoutABadgeLeavesTheHighestBadge()
+	{
+		OpenScene();
+		ITournamentService service = GameServices.GetTournamentService();
+		service.PrepareLeaderBoards();
+		// 10 stars earn no badge, so the player is on the board without one.
+		service.AddScore(10);
+		PlayerUtils.GetGame().player.highestBadge = 54;
+		service.PrepareLeaderBoards();
+		Assert.Equal(54, PlayerUtils.GetGame().player.highestBadge);
+	}
+
+	[Fact]
+	public void AScoreTheServerRefusesIsFollowedByOneFetchOfTheBoards()
+	{
+		OpenScene();
+		((LocalGameBackend)GameServices.GetBackendService()).scoreRefusal = new GameBackendServiceException("refused");
+		int fetches = 0;
+		GameEvents.OnLeaderboardLoading += () => Assert.True(++fetches < 4, "the boards are fetched again and again");
+		// The first fetch sends the score, which is refused.
+		GameServices.GetTournamentService().PrepareLeaderBoards();
+		Assert.Equal(2, fetches);
 	}
 
 	[Fact]

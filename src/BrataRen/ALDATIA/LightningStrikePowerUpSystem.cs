@@ -220,6 +220,7 @@ namespace BrataRen.Bounzy
                     ObjectPool.GetInstance().ReturnObject(lightnings[i]);
                 }
                 lightnings.Clear();
+                particles.Clear();
             }
         }
 

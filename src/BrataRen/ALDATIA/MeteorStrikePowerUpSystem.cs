@@ -113,6 +113,7 @@ namespace BrataRen.Bounzy
                         this.pool.ReplaceGameStatus(GameStatus.WAITING_INPUT);
                     }
                     UiUtils.EnablePowerUpButtons();
+                    ReturnParticles();
                 }));
             }
         }
@@ -135,12 +136,12 @@ namespace BrataRen.Bounzy
             GameObject particle = ObjectPool.GetInstance().GetObject("Meteor4");
             particle.transform.localScale = new Vector3(1.4f, 
                 1.4f, 1.4f);
-            // The target may have lost its view by landing time; then no flash is shown or pooled.
+            particles.Add(particle);
+            // The target may have lost its view by landing time; then no flash is shown.
             if (enemy != null && enemy.hasView)
             {
                 particle.transform.position = enemy.view.controller.position;
                 particle.gameObject.SetActive(true);
-                particles.Add(particle);
 
                 EnemyViewController controller = enemy.view.controller.gameObject.GetComponent<EnemyViewController>();
                 controller.AnimateDamage();

@@ -37,7 +37,8 @@ namespace BrataRen.ALDATIA
         internal override void Present(Action onComplete)
         {
             onComplete();
-            // The spinner tween repeats 999 times and runs even while _loading is hidden.
+            // The spinner tween repeats 999 times and runs even while _loading is hidden, until the
+            // popup has gone.
             LeanTween.rotateAround(_loading, Vector3.forward, -360, 1.5f).setRepeat(999);
         }
 
@@ -56,6 +57,7 @@ namespace BrataRen.ALDATIA
         internal override void OnMenuDidDisappear()
         {
             base.OnMenuDidDisappear();
+            LeanTween.cancel(_loading);
             GameEvents.OnSetNameSuccess -= OnSetNameSuccess;
             GameEvents.OnSetNameFailed -= OnSetNameFailed;
         }

@@ -78,12 +78,16 @@ namespace BrataRen.ALDATIA
             green = Resources.Load<Sprite>("Sprites/UI-Button-Green-M");
             grey = Resources.Load<Sprite>("Sprites/UI-Button-Grey-M");
 
-            // The subscription is never removed here, so the static event keeps a reference to
-            // this controller.
+            // OnDestroy removes the subscription.
             PlayerUtils.OnCurrencyChanged += OnCurrencyChanged;
             // Runs the handler once with the current balance so the first state is correct without
             // waiting for a change.
             OnCurrencyChanged(itemCurrency, PlayerUtils.GetCurrency(itemCurrency));
+        }
+
+        private void OnDestroy()
+        {
+            PlayerUtils.OnCurrencyChanged -= OnCurrencyChanged;
         }
 
         private void OnCurrencyChanged(Currency currency, int value)

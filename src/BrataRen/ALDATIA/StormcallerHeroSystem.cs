@@ -144,8 +144,7 @@ namespace BrataRen.Bounzy
             if (enemy2.hasHealth)
             {
                 enemy2.health.ApplyDamage(new Damage(Mathf.CeilToInt(this.heroUnit.Damage*multiplier)));
-                // Reports the full hero damage, not the halved amount dealt.
-                StageUtils.GiveDamageWithHeroUnit(heroUnit.id, heroUnit.level, heroUnit.Damage);
+                StageUtils.GiveDamageWithHeroUnit(heroUnit.id, heroUnit.level, Mathf.CeilToInt(this.heroUnit.Damage*multiplier));
                 StartStormcallerAnimation(enemy1, enemy2);
                 PerformStormcallerDamageAnimation(enemy2);
                 GameEvents.RaiseHitEnemyEvent();

@@ -47,6 +47,7 @@ namespace BrataRen.ALDATIA
         private bool _firstTime = true;
 
         private bool _timeOutCall = false;
+        private LTDescr _timeOut;
 
         private void Start()
         {
@@ -266,10 +267,10 @@ namespace BrataRen.ALDATIA
             }
 
 
-            // Every call schedules another delayed call. An older call can still fire while a
-            // newer load is in progress and the flag is set.
+            // A newer load cancels the timeout of the older one, so only its own can fire.
             _timeOutCall = true;
-            LeanTween.delayedCall(8f, OnTimeOut);
+            if (_timeOut != null) LeanTween.cancel(_timeOut.id);
+            _timeOut = LeanTween.delayedCall(8f, OnTimeOut);
         }
 
         /// <summary>

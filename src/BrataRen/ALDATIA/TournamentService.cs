@@ -321,7 +321,7 @@ namespace BrataRen.ALDATIA
 
         /// <summary>
         /// A prohibited display name resets the local name, and the boards are refetched either
-        /// way.
+        /// way. A refused first submit also ends the first fetch, so the refetch does not submit again.
         /// </summary>
         void OnSetScoreError(GameBackendServiceException exception)
         {
@@ -333,6 +333,7 @@ namespace BrataRen.ALDATIA
             {
                 PlayerUtils.ResetPlayerName();
             }
+            _firstFetch = false;
             PrepareLeaderBoards();
         }
 
@@ -417,13 +418,12 @@ namespace BrataRen.ALDATIA
         }
 
         /// <summary>
-        /// Keeps the lowest nonzero id seen as the highest badge, but an incoming 0 also replaces
-        /// it.
+        /// Keeps the lowest nonzero id seen as the highest badge; an incoming 0 (no badge) leaves it.
         /// </summary>
         void CheckForHighestBadge(int badgeId = 0)
         {
             PlayerData player = PlayerUtils.GetGame().player;
-            if (badgeId < player.highestBadge || player.highestBadge == 0)
+            if (badgeId != 0 && (badgeId < player.highestBadge || player.highestBadge == 0))
             {
                 PlayerUtils.GetGame().player.highestBadge = badgeId;
             }

@@ -43,8 +43,7 @@ namespace BrataRen.ALDATIA
             // A Badge value of 0 counts as no badge, and the chest is shown in its place.
             _hasBadge = (_player != null && _player.Badge != 0);
 
-            // A listener is added on each appearance and never removed, so it collects across
-            // repeated openings.
+            // A listener is added on each appearance and removed when the popup has gone.
             _okButton.onClick.AddListener(OnClose);
             if (_player != null)
             {
@@ -80,6 +79,8 @@ namespace BrataRen.ALDATIA
         internal override void OnMenuDidDisappear()
         {
             LeanTween.cancel(_light);
+            _okButton.onClick.RemoveListener(OnClose);
+            Destroy(_badge);
             base.OnMenuDidDisappear();
             // Resumes the music that was paused in OnMenuWillAppear.
             GameServices.GetAudioService().PlayMusic(1f);

@@ -129,15 +129,18 @@ namespace BrataRen.Bounzy
 		}
 
 
+		// The buttons show on enable, before a hero of their type has come into play; a tap then
+		// opens nothing.
 		private void OnFrontlineButtonClicked()
 		{	
+			if (frontData == null) return;
 			AnalyticsUtils.SendUIEvent("hero_unit_info", "ingame_menu");
 			HeroInfoPopup.Instance.OpenPopup(frontData.name,frontData.info,  frontData.infoImage);
 		}
 
 		private void OnBacksideButtonClicked()
 		{
-			
+			if (backData == null) return;
 			AnalyticsUtils.SendUIEvent("hero_unit_info", "ingame_menu");
 			HeroInfoPopup.Instance.OpenPopup(backData.name,backData.info,  backData.infoImage);
 		}

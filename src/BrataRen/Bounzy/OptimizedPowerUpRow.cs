@@ -64,6 +64,7 @@ namespace BrataRen.Bounzy
         {
             buy.onClick.RemoveAllListeners();
             PlayerUtils.OnStageLevelUp -= OnStageLevelUp;
+            PauseMenu.OnBeforePauseMenuClosed -= OnBeforePauseMenuClosed;
         }
 
         void OnPowerUpClicked()
@@ -124,14 +125,14 @@ namespace BrataRen.Bounzy
                 }
                 AnalyticsUtils.SendRewardedFunnelEvent(powerUpName, "click");
                 // Buttons are disabled before the use; the Reduce helpers re-enable them after the
-                // count changes.
+                // count changes, and no video re-enables them at once. The use counts once granted.
                 UiUtils.DisablePowerUpButtons();
                 UpdateUI(PowerUpFactory.Instance.GetMaxPowerUpSize() - powerUpIdInt - 1);
-                StageUtils.UsePowerUp(PowerUpFactory.Instance.GetPowerUpId(powerUpIdInt));
                 // Players with the skip-ads perk get the power-up at once without an ad.
                 if (PlayerUtils.HasSkipRV())
                 {
                     AnalyticsUtils.SendRewardedFunnelEvent(powerUpName, "rewarded_skip");
+                    StageUtils.UsePowerUp(PowerUpFactory.Instance.GetPowerUpId(powerUpIdInt));
                     ToggleSettings(false);
                     GameServices.GetAudioService().PlayEffect("uitap");
                     switch (powerUpIdInt)
@@ -164,6 +165,7 @@ namespace BrataRen.Bounzy
                     // ad grants nothing here.
                     GameServices.GetAdManager().ShowRewardedVideo(delegate () {
                         GameServices.GetDB().SetBool("can_show_shiny_button", true, true);
+                        StageUtils.UsePowerUp(PowerUpFactory.Instance.GetPowerUpId(powerUpIdInt));
                         AnalyticsUtils.SendRewardedFunnelEvent(powerUpName, "success");
                         AnalyticsUtils.SendUIEvent("rewarded", "ingame_menu");
                         GameServices.GetAudioService().PlayEffect("uitap");
@@ -185,6 +187,7 @@ namespace BrataRen.Bounzy
                 {
                     Debug.Log("no video available");
                     AnalyticsUtils.SendRewardedFunnelEvent(powerUpName, "fail_to_fill");
+                    UiUtils.EnablePowerUpButtons();
 
                 }
             }

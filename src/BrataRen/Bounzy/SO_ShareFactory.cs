@@ -236,18 +236,18 @@ namespace BrataRen.Bounzy
             List<UnitData> frontline = UnitUtils.GetUnits(UnitType.Frontline);
             List<UnitData> backside = UnitUtils.GetUnits(UnitType.Backside);
 
-            // Every shown slot takes the sprite of the first unit; there must be no more units
-            // than image slots.
+            // Each shown slot takes its unit's sprite; there must be no more units than image
+            // slots.
             for(int i = 0; i < frontline.Count; i++)
             {
                 frontlineUnits[i].gameObject.SetActive(true);
-                frontlineUnits[i].sprite = UnitVisualFactory.Instance.GetUnitVisual(frontline[0].powerLevel).visual;
+                frontlineUnits[i].sprite = UnitVisualFactory.Instance.GetUnitVisual(frontline[i].powerLevel).visual;
             }
 
             for(int i = 0; i < backside.Count; i++)
             {
                 backsideUnits[i].gameObject.SetActive(true);
-                backsideUnits[i].sprite = UnitVisualFactory.Instance.GetUnitVisual(backside[0].powerLevel).visual;
+                backsideUnits[i].sprite = UnitVisualFactory.Instance.GetUnitVisual(backside[i].powerLevel).visual;
             }
 
             // setup total attack power

@@ -267,6 +267,7 @@ namespace BrataRen.Bounzy
             LeanTween.cancel(gold);
             LeanTween.cancel(diamond);
             ObjectPool.GetInstance().ReturnObject(orb);
+            orb = null;
             gold.transform.position = new Vector3(-0.6f, -3.68f, gold.transform.position.z);
             diamond.transform.position = new Vector3(0.7f, -3.96f, diamond.transform.position.z);
 
@@ -447,7 +448,7 @@ namespace BrataRen.Bounzy
             tweens = new List<LTDescr>();
             // Slow spin of the light, 40 s per turn, repeated 999 times; cancelled by object in
             // OnMenuWillDisappear.
-            Tweens = LeanTween.rotateAround(endScreenlight, Vector3.forward, -360, 40f).setRepeat(999);
+            LeanTween.rotateAround(endScreenlight, Vector3.forward, -360, 40f).setRepeat(999);
             GameServices.GetDB().SetBool("has_new_spell", false, true);
             isFastForwarded = false;
             canEnableFastForward = true;

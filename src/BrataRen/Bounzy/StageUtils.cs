@@ -215,8 +215,8 @@ namespace BrataRen.Bounzy
 				if(game.world.stage.level > 10)
 				{
 					// For example, with waveCount 10 and currentWaveIndex 3, this gives 5 waves
-					// left.
-					int wavesLeft = game.world.stage.waveCount - game.world.stage.currentWaveIndex - 2;
+					// left, and none in the last two waves.
+					int wavesLeft = Mathf.Max(0, game.world.stage.waveCount - game.world.stage.currentWaveIndex - 2);
 					float enemyTypeWeight = (game.world.stage.enemyCounts["standard"].min + 
 						game.world.stage.enemyCounts["standard"].max) * 0.5f;
 					

@@ -80,6 +80,11 @@ namespace BrataRen.Bounzy
             OnCurrencyChanged(itemCurrency, PlayerUtils.GetCurrency(itemCurrency));
         }
 
+        private void OnDestroy()
+        {
+            PlayerUtils.OnCurrencyChanged -= OnCurrencyChanged;
+        }
+
         private void OnCurrencyChanged(Currency currency, int value)
         {
             // Changes to any other currency are ignored.

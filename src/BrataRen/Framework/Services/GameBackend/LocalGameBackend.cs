@@ -11,6 +11,8 @@ namespace BrataRen.Framework.Services.GameBackend
 	{
 		// Added to the device clock; a test moves it on to end the week.
 		public TimeSpan clockOffset;
+		// What the server answers a score with while a test has it refuse them.
+		public GameBackendServiceException scoreRefusal;
 
 		private string _displayName;
 		// The player's score and status per leaderboard and week.
@@ -165,6 +167,11 @@ namespace BrataRen.Framework.Services.GameBackend
 			// A score always goes to this week's board.
 			public void SetScore(int score, int statusID, string displayName, Action onSuccess, Action<GameBackendServiceException> onError)
 			{
+				if (_server.scoreRefusal != null)
+				{
+					onError?.Invoke(_server.scoreRefusal);
+					return;
+				}
 				_server._scores[_server.Key(Name, 0)] = new Ranking { score = score, statusID = statusID };
 				_server._displayName = displayName;
 				onSuccess?.Invoke();
