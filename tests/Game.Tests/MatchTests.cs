@@ -271,13 +271,13 @@ public class MatchTests
 		Assert.True(Program.Tap("MainMenu/PlayButton"));
 		Engine.Step(120);
 		Entity[] row = Enemies.OrderBy(e => e.node.origin.x).ToArray();
-		Dictionary<Entity, int> health = Enemies.ToDictionary(e => e, e => e.health.value);
+		int firstHealth = row.First().health.value, lastHealth = row.Last().health.value;
 		row.First().IsStormcallerHero(true);
 		row.Last().IsStormcallerHero(true);
 		Engine.Step(5);
 		// The struck enemies are the chains' heads: the bolts hurt only the enemies they go on to.
-		Assert.Equal(health[row.First()], row.First().health.value);
-		Assert.Equal(health[row.Last()], row.Last().health.value);
+		Assert.Equal(firstHealth, row.First().health.value);
+		Assert.Equal(lastHealth, row.Last().health.value);
 		Assert.Empty(Engine.Exceptions);
 	}
 
