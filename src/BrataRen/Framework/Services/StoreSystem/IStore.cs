@@ -53,13 +53,13 @@ namespace BrataRen.Framework.Services.StoreSystem
                 return null;
             }
 
-            var k = products.Where(st => st.type == type);
-            if (k.Count() == 0)
+            var matches = products.Where(st => st.type == type);
+            if (matches.Count() == 0)
             {
                 return null;
             }
 
-            return k.First();
+            return matches.First();
         }
 
         public Product? GetProductWithID(string id)
@@ -69,13 +69,13 @@ namespace BrataRen.Framework.Services.StoreSystem
                 return null;
             }
 
-            var k = products.Where(st => st.id == id);
-            if (k.Count() == 0)
+            var matches = products.Where(st => st.id == id);
+            if (matches.Count() == 0)
             {
                 return null;
             }
 
-            return k.First();
+            return matches.First();
         }
 
         /// <summary>
@@ -128,8 +128,7 @@ namespace BrataRen.Framework.Services.StoreSystem
             var stringList = GameServices.GetDB().GetString("pendingverification", string.Empty);
             if(!stringList.Equals(string.Empty))
             {
-                var pendingList = Newtonsoft.Json.JsonConvert.DeserializeObject<List<PendingVerification>>(stringList);
-                return pendingList;
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<List<PendingVerification>>(stringList);
             }
 
             return null;

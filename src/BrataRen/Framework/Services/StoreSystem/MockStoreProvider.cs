@@ -49,12 +49,12 @@ namespace BrataRen.Framework.Services.StoreSystem
         {
             // The type must exist in the config; otherwise .Value throws
             // InvalidOperationException.
-            var tProd = config.GetProductWithType(productType).Value;
+            var product = config.GetProductWithType(productType).Value;
 
             UnityEngine.Debug.Log("[StoreAdapter] Could not set didIAP because the player is not authenticated.");
             GameServices.GetDB().SetBool("trysyncdidiap", true, true);
-            UnityEngine.Debug.Log("MOCK PurchaseItem (" + productType + ") with price (" + tProd.priceText + ")");
-            confirmCallback(tProd);
+            UnityEngine.Debug.Log("MOCK PurchaseItem (" + productType + ") with price (" + product.priceText + ")");
+            confirmCallback(product);
         }
 
         public override void PurchaseProductWithID(string productID, Func<Product, bool> confirmCallback, Action<StoreError> failureCallback)

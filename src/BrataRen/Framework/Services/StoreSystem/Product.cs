@@ -69,9 +69,7 @@ namespace BrataRen.Framework.Services.StoreSystem
 
         public override string ToString()
         {
-            return string.Format(
-              "[Product] " + id + ", price text: " + priceText,
-              Array.Empty<object>());
+            return string.Format("[Product] " + id + ", price text: " + priceText);
         }
     }
 }
