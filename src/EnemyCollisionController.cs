@@ -53,7 +53,7 @@ public class EnemyCollisionController : MonoBehaviour
 	/// Borrows a pooled particle, scales it by enemy type and returns it to the pool after one
 	/// system duration.
 	/// </summary>
-	private void UnitAttackAnimation(Entitas.Entity entity, Entitas.Entity spellEntity, Vector3 pos)
+	private void UnitAttackAnimation(Entitas.Entity enemyEntity, Entitas.Entity unitEntity, Vector3 pos)
 	{
 		var particle = ObjectPool.GetInstance().GetObject("unit_attack_particle");
 		// An exhausted pool just skips the effect.
@@ -63,11 +63,11 @@ public class EnemyCollisionController : MonoBehaviour
 		}
 
 		// Scale 2.4 for superstrong, 1.8 for strong, 1.2 for everything else.
-		if (entity.enemy.data.type.Equals("superstrong"))
+		if (enemyEntity.enemy.data.type.Equals("superstrong"))
 		{
 			particle.transform.localScale = Vector3.one * 2.4f;
 		}
-		else if (entity.enemy.data.type.Equals("strong"))
+		else if (enemyEntity.enemy.data.type.Equals("strong"))
 		{
 			particle.transform.localScale = Vector3.one * 1.8f;
 		}
@@ -78,10 +78,10 @@ public class EnemyCollisionController : MonoBehaviour
 		var particleSystem = particle.GetComponent<ParticleSystem>();
 		var duration = particleSystem.main.duration;
 		var mod = particleSystem.colorOverLifetime;
-		if (spellEntity.hasUnit)
+		if (unitEntity.hasUnit)
 		{
 			mod.color = BrataRen.Bounzy.UnitVisualFactory.Instance.GetUnitColor(
-				spellEntity.unit.data.powerLevel);
+				unitEntity.unit.data.powerLevel);
 		}
 		particle.transform.position = pos;
 		particle.SetActive(true);

@@ -157,8 +157,7 @@ public class GameObjectRenderer {
 
     // Adds the given objects to the given canvas
     void AddObjectsToCanvas(GameObject canvasObj, GameObject[] objects) {
-        foreach (GameObject obj in objects) {
-            GameObject overlayObj = obj;
+        foreach (GameObject overlayObj in objects) {
             // Overlays are stretched to fill the canvas by zeroing their offsets; this assumes
             // each has a RectTransform.
             overlayObj.transform.SetParent(canvasObj.transform, false);

@@ -160,12 +160,12 @@ public class InGameMenu : Menu {
 	internal override void OnMenuDidAppear()
 	{
 		base.OnMenuDidAppear();
-		IsPowerUpAvailable();
+		EnablePowerUpButtonsIfWaitingInput();
 		Activate();
 		isVisible = true;
 	}
 
-	private void IsPowerUpAvailable()
+	private void EnablePowerUpButtonsIfWaitingInput()
 	{
 		if(Pools.sharedInstance.game.hasGameStatus && Pools.sharedInstance.game.gameStatus.value.Equals(GameStatus.WAITING_INPUT))
 		{

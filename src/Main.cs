@@ -211,13 +211,13 @@ public class Main : MonoBehaviour
     public void StartGame()
     {
         Debug.Log("&&& : startgame");
-        GameData tempData = PlayerUtils.GetGame();
+        GameData gameData = PlayerUtils.GetGame();
 
         // -1 marks an unset key, so the stage recorded here is the one seen on the first run only.
         if (GameServices.GetDB().GetInt("updatestage", -1) == -1)
         {
-            GameServices.GetDB().SetInt("updatestage", tempData.player.stageLevel, false);
-            Debug.Log("[Main] Update stage key is set to: " + tempData.player.stageLevel);
+            GameServices.GetDB().SetInt("updatestage", gameData.player.stageLevel, false);
+            Debug.Log("[Main] Update stage key is set to: " + gameData.player.stageLevel);
         }
 
         menuManager.PresentMenu(MenuType.Main);
@@ -225,7 +225,7 @@ public class Main : MonoBehaviour
 
         // Stage 1 skips the main menu and drops straight into play after two frames; stage 2 does
         // so only once the PlayEnd tutorial is done.
-        if (tempData.player.stageLevel == 1) {
+        if (gameData.player.stageLevel == 1) {
             SceneAttachment.AttachCoroutine(PerformAfter(2, () => {
                 GameServices.GetGDPRClientService().OverrideRollbackTimeScaleValue(0.0f);
             
@@ -236,10 +236,10 @@ public class Main : MonoBehaviour
                 });
             }));
         }
-        else if (tempData.player.stageLevel == 2)
+        else if (gameData.player.stageLevel == 2)
         {
             // Indexing [0] throws if the player has no PlayEnd tutorial entry.
-            TutorialData firstTutorial = tempData.player.tutorials.Where(t =>
+            TutorialData firstTutorial = gameData.player.tutorials.Where(t =>
                 t.id.Equals("PlayEnd")).ToArray()[0];
             if (firstTutorial.isCompleted)
             {

@@ -713,7 +713,7 @@ public class MainMenu : Menu
         using (AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
         using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
         {
-            bool success = jo.Call<bool>("moveTaskToBack", true);
+            jo.Call<bool>("moveTaskToBack", true);
         }
 
         return true;
@@ -725,7 +725,7 @@ public class MainMenu : Menu
         using (AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
         using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
         {
-            bool success = jo.Call<bool>("moveTaskToBack", true);
+            jo.Call<bool>("moveTaskToBack", true);
         }
     }
 

@@ -187,7 +187,7 @@ public class OptimizedPowerUpRow : MonoBehaviour
 	public void Buy()
 	{
 		// Clicks within 0.1 seconds of the last one are ignored, which stops double spending.
-		if (lastClick > Time.time - 0.1f)
+		if (lastClick > Time.time - Constants.BUTTON_TIMEOUT)
 		{
 			return;
 		}

@@ -67,7 +67,7 @@ public class PoisonIvyCollisionController : MonoBehaviour
 
         float angleRight = Vector3.Angle(Vector3.right, rb.velocity);
         float angleLeft = Vector3.Angle(Vector3.left, rb.velocity);
-        if (angleRight <= 4.5f || angleLeft <= 4.5f)
+        if (angleRight <= Constants.MIN_BOUNCE_ANGLE || angleLeft <= Constants.MIN_BOUNCE_ANGLE)
         {
             // Speed is kept while y gains one unit away from 0: velocity (10, 0.5) gives xSpeed
             // sqrt(100 - 1 - 1) ≈ 9.9 and y 1.5. Mathf.Sign(0) is 1, so a y of 0 becomes 1; a ball

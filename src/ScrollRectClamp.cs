@@ -8,10 +8,6 @@ public class ScrollRectClamp : MonoBehaviour
     public bool clampBottom;
     public bool clampTop;
 
-    public ScrollRectClamp()
-    {
-    }
-
     private void Awake()
     {
         // scrollRect must be assigned before Awake; RequireComponent does not fill it.

@@ -54,7 +54,7 @@ public class StormcallerCollisionController : MonoBehaviour
 
         float angleRight = Vector3.Angle(Vector3.right, rb.velocity);
         float angleLeft = Vector3.Angle(Vector3.left, rb.velocity);
-        if (angleRight <= 4.5f || angleLeft <= 4.5f)
+        if (angleRight <= Constants.MIN_BOUNCE_ANGLE || angleLeft <= Constants.MIN_BOUNCE_ANGLE)
         {
             // Speed is kept while y gains one unit away from 0: velocity (-10, -0.5) gives xSpeed
             // sqrt(100 - 1 - 1) ≈ 9.9, so velocity becomes (-9.9, -1.5); a ball too slow to keep its

@@ -55,13 +55,13 @@ public class UnitCollisionController : MonoBehaviour
 
         // This catches velocity within 4.5 degrees of either horizontal direction, and it runs
         // after every collision, whatever layer was hit.
-        if (angleRight <= 4.5f || angleLeft <= 4.5f)
+        if (angleRight <= Constants.MIN_BOUNCE_ANGLE || angleLeft <= Constants.MIN_BOUNCE_ANGLE)
         {
             // Total speed stays the same while vertical speed gains one unit away from 0. For
             // example, (10, 0) becomes about (9.95, 1). Mathf.Sign(0) is 1, so a flat ball turns
             // upward; a ball too slow to keep its speed goes straight up or down.
-            float combinedInverse = Mathf.Sqrt(Mathf.Max(0f, Mathf.Pow(rb.velocity.x, 2) - (2 * Mathf.Abs(rb.velocity.y)) - 1f));
-            rb.velocity = new Vector2(combinedInverse * Mathf.Sign(rb.velocity.x),
+            float xSpeed = Mathf.Sqrt(Mathf.Max(0f, Mathf.Pow(rb.velocity.x, 2) - (2 * Mathf.Abs(rb.velocity.y)) - 1f));
+            rb.velocity = new Vector2(xSpeed * Mathf.Sign(rb.velocity.x),
                                 rb.velocity.y + Mathf.Sign(rb.velocity.y) * 1f);
         }
     }

@@ -31,7 +31,7 @@ namespace BrataRen.Bounzy
         private void OnBuy(string unitId)
         {
             // Example: a click at 5.00 s blocks any action up to 5.10 s.
-            if(lastClick > Time.time - 0.1f)
+            if(lastClick > Time.time - Constants.BUTTON_TIMEOUT)
                 return;             
             lastClick = Time.time;
             
@@ -40,7 +40,7 @@ namespace BrataRen.Bounzy
         
         private void OnSell(string unitId)
         {
-            if(lastClick > Time.time - 0.1f)
+            if(lastClick > Time.time - Constants.BUTTON_TIMEOUT)
                 return;            
             lastClick = Time.time;
             
@@ -49,7 +49,7 @@ namespace BrataRen.Bounzy
         
         private void OnUpgrade(string unitId)
         {
-            if(lastClick > Time.time - 0.1f)
+            if(lastClick > Time.time - Constants.BUTTON_TIMEOUT)
                 return;            
             lastClick = Time.time;
             

@@ -256,7 +256,7 @@ namespace BrataRen.Bounzy
         public void Buy()
         {
 			// Ignores taps within 0.1 seconds of the previous one to avoid double purchases.
-			if(lastClick>Time.time-0.1f){
+			if(lastClick>Time.time-Constants.BUTTON_TIMEOUT){
 				return;
 			}
 			lastClick = Time.time;
