@@ -123,7 +123,6 @@ namespace BrataRen.Bounzy
 
         public static EnemyData[] Load(EnemyDataType enemyDataType)
         {
-            EnemyData[] enemies = null;
             TextAsset dataFile = null;
             switch(enemyDataType)
             {
@@ -143,7 +142,7 @@ namespace BrataRen.Bounzy
                     dataFile = Resources.Load<TextAsset>("Data/enemies");
                     break;
             }
-            enemies = JsonConvert.DeserializeObject<EnemyData[]>(dataFile.text);
+            EnemyData[] enemies = JsonConvert.DeserializeObject<EnemyData[]>(dataFile.text);
 
             foreach (EnemyData enemy in enemies)
             {

@@ -42,9 +42,9 @@ namespace BrataRen.Bounzy
             return enemyVisuals;
         }
 
-        public EnemyVisualData GetEnemyVisual( int type )
+        public EnemyVisualData GetEnemyVisual( int index )
         {
-            return enemyVisuals[type];
+            return enemyVisuals[index];
         }
 
         /// <summary>

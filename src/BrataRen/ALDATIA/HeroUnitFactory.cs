@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Newtonsoft.Json;
 
@@ -8,9 +9,7 @@ namespace BrataRen.Bounzy {
 		public static HeroUnitData[] CreateDefault()
 		{
 			TextAsset heroUnitAsset = Resources.Load<TextAsset>("Data/herounits");
-			HeroUnitData[] data = JsonConvert.DeserializeObject<HeroUnitData[]>(heroUnitAsset.text);
-			
-			return data;
+			return JsonConvert.DeserializeObject<HeroUnitData[]>(heroUnitAsset.text);
 			
 		}
 		/// <summary>
@@ -23,7 +22,7 @@ namespace BrataRen.Bounzy {
 			HeroUnitData[] savedHeroUnits = JsonConvert.DeserializeObject<HeroUnitData[]>(json);
 			
 			for (int i = 0 ; i < defaultHeroUnits.Length ; i ++) {
-				defaultHeroUnits [i].level =  System.Linq.Enumerable.Single<HeroUnitData>(savedHeroUnits, hu => hu.id == defaultHeroUnits [i].id).level;
+				defaultHeroUnits [i].level =  savedHeroUnits.Single(hu => hu.id == defaultHeroUnits [i].id).level;
 			}
 			
 			

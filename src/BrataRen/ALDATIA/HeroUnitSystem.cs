@@ -41,10 +41,10 @@ namespace BrataRen.Bounzy
                 // is published for it.
                 if (backsideHeroUnits.Length > 0)
                 {
-                    Entity entity2 = pool.ReplaceBacksideHeroUnit(backsideHeroUnits[UnityEngine.Random.Range(0, backsideHeroUnits.Length)]);
+                    Entity entity = pool.ReplaceBacksideHeroUnit(backsideHeroUnits[UnityEngine.Random.Range(0, backsideHeroUnits.Length)]);
 
                     //Publish event
-                    EventBridge.PublishEvent(HeroEvent.AddedBackside, new Dictionary<string, object>() { { "entity", entity2 } });
+                    EventBridge.PublishEvent(HeroEvent.AddedBackside, new Dictionary<string, object>() { { "entity", entity } });
                 }
             }
         }

@@ -80,14 +80,14 @@ namespace BrataRen.Bounzy
                 if (StageUtils.GetStage() >= 5 && StageUtils.GetStage() < 10)
                 {
                     Entity[] enemyList = pool.GetEntities(GameMatcher.Enemy).Where(e => (GridUtils.GetBottomIndexY(e) > (grid.size.height - 1) - 3)).ToArray();
-                    if (enemyList.Length >= 3)
+                    if (enemyList.Length >= Constants.MIN_ENEMY_COUNT_FOR_METEOR_REMINDER)
                     {
                         TutorialController.context.AddTrigger("meteor_barrage_reminder");
                     }
                 }else if (StageUtils.GetStage() >= 10)
                 {
                     Entity[] enemyList = pool.GetEntities(GameMatcher.Enemy);
-                    if (enemyList.Length >= 22)
+                    if (enemyList.Length >= Constants.MIN_ENEMY_COUNT_FOR_LIGHTNING_REMINDER)
                     {
                         TutorialController.context.AddTrigger("lightning_strike_reminder");
                     }

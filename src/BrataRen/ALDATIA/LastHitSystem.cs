@@ -41,7 +41,7 @@ namespace BrataRen.Bounzy
             }else if (this.pool.gameStatus.value == GameStatus.ENEMIES_SPAWNING)
             {
                 // Every spawning phase resets the window to 4 seconds.
-                this.pool.lastHit.time = 4f;
+                this.pool.lastHit.time = Constants.LAST_HIT_TIME;
                 this.showEndAttack = false;
             }
             this.timer = 0f;

@@ -179,7 +179,7 @@ namespace BrataRen.Bounzy
                 if (firstEnemy != null && firstEnemy.hasView)
                 {
                     Vector3 enemyGridPosition = GridUtils.GetFirstEnemyPosition(this.pool, i);
-                    GameObject meteor = GameObject.Instantiate(meteorPrefab) as GameObject;
+                    GameObject meteor = GameObject.Instantiate(meteorPrefab);
                     meteors.Add(meteor);
                     // Columns start at x=-5 and are 2 apart, so column 5 starts at x=5, 5 units
                     // below the commander.
@@ -204,7 +204,7 @@ namespace BrataRen.Bounzy
                 }else
                 {
                     //Spawn but drop in the blank area
-                    GameObject meteor = GameObject.Instantiate(meteorPrefab) as GameObject;
+                    GameObject meteor = GameObject.Instantiate(meteorPrefab);
                     meteors.Add(meteor);
                     Vector3 startPos = new Vector3(-5f
                         + 2f * i,

@@ -118,8 +118,7 @@ namespace BrataRen.Bounzy {
 				playerSaveData.chests = new ChestSaveData[0];
 			}
 			for (int i = 0 ; i < playerSaveData.chests.Length ; i ++) {
-				ChestData chest;
-				chest = new ChestData ();
+				ChestData chest = new ChestData ();
 				chest.softCurrency = playerSaveData.chests [i].softCurrency;
 				chest.hardCurrency = playerSaveData.chests [i].hardCurrency;
 				chest.earnedStage = playerSaveData.chests [i].earnedStage;

@@ -13,8 +13,7 @@ namespace BrataRen.ALDATIA
             var textAsset = Resources.Load<TextAsset>("Data/store");
 
             // A missing resource makes textAsset null, and reading its text then throws.
-            var items = Newtonsoft.Json.JsonConvert.DeserializeObject<StoreItem[]>(textAsset.text);
-            return items;
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<StoreItem[]>(textAsset.text);
             
         }
     }

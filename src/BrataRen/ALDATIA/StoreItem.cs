@@ -26,8 +26,7 @@ namespace BrataRen.ALDATIA
         public override string ToString()
         {
             // The amount field is labelled Name in this text.
-            string st = "ID: " + id + "\nName: " + amount + "\nType: " + type + "\nPrice Text: " + priceText;
-            return st;
+            return "ID: " + id + "\nName: " + amount + "\nType: " + type + "\nPrice Text: " + priceText;
         }
     }
 

@@ -44,12 +44,12 @@ namespace BrataRen.Bounzy
             HitList.Clear();
 
             // Each chain starts again from half the hero's damage and from its own struck enemy.
-            float multiplier = 0.5f;
+            float multiplier = Constants.STORMCALLER_HIT_MULTIPLIER;
 
             //From hit enemy to consecutive neighbors
             foreach (Entity entity in entities)
             {
-                multiplier = 0.5f;
+                multiplier = Constants.STORMCALLER_HIT_MULTIPLIER;
                 HitList.Clear();
                 // The struck enemy goes first so the neighbour search starts from it and never
                 // picks it again.
@@ -61,7 +61,7 @@ namespace BrataRen.Bounzy
                 entity.IsStormcallerHero(false);
 
                 //Find number of neighbors the consecutive hits will hit
-                for (int i = 0; i < 2; ++i)
+                for (int i = 0; i < Constants.STORMCALLER_HIT_SIZE; ++i)
                 {
                     // Searches around the most recently added enemy, so the chain walks outward
                     // rather than fanning from the first hit.
@@ -79,7 +79,7 @@ namespace BrataRen.Bounzy
                 for (int i = 1; i < HitList.Count;++i)
                 {
                     AnimateStormcaller(HitList[i-1], HitList[i], multiplier);
-                    multiplier *= 0.5f;    //divide damage by half
+                    multiplier *= Constants.STORMCALLER_HIT_MULTIPLIER;    //divide damage by half
                 }
             }
         }

@@ -188,9 +188,7 @@ namespace BrataRen.ALDATIA
         }
         private void CreateTournamentUserRow(TournamentUserData data, Transform parent)
         {
-            GameObject tournamentUserRow;
-
-            tournamentUserRow = ObjectPool.GetInstance().GetObject("TournamentUserInfo");
+            GameObject tournamentUserRow = ObjectPool.GetInstance().GetObject("TournamentUserInfo");
             tournamentUserRow.SetActive(true);
             tournamentUserRow.transform.SetParent(parent, false);
 

@@ -110,8 +110,7 @@ namespace BrataRen.ALDATIA
         /// </summary>
         public int GetRemainingDayCount()
         {
-            int value = 8 - (int)DateTime.UtcNow.DayOfWeek;
-            int result = value % 7;
+            int result = (8 - (int)DateTime.UtcNow.DayOfWeek) % 7;
             return result == 0 ? 7 : result;
         }
 
@@ -291,7 +290,7 @@ namespace BrataRen.ALDATIA
             }
             if (!PlayerUtils.HaveEnoughStarForTournament())
             {
-                Debug.Log("You need " + 0 + " stars to join to tournament. You have " + PlayerUtils.GetGame().player.stars);
+                Debug.Log("You need " + Constants.TOURNAMENT_STAR_LIMIT + " stars to join to tournament. You have " + PlayerUtils.GetGame().player.stars);
                 return;
             }
 
