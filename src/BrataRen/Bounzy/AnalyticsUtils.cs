@@ -121,7 +121,7 @@ namespace BrataRen.Bounzy
             foreach (KeyValuePair<string, int> pair in StageUtils.GetEnemyDamages())
             {
                 // Keys are prefixed, e.g. an enemy key "orc" becomes "damage_orc".
-                data.Add("damage" + "_" + pair.Key, pair.Value.ToString());
+                data.Add("damage_" + pair.Key, pair.Value.ToString());
             }
 
             foreach (KeyValuePair<string, HeroUsageData> pair in StageUtils.GetUsedHeroes())

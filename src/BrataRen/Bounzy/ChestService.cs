@@ -12,8 +12,8 @@ namespace BrataRen.Bounzy
 	// unlocking starts. The start is kept in the DB, so the time runs on while the app is closed.
 	public class ChestService : IService
 	{
-		// A new timer or a kill makes the running one stop at its next tick.
-		private int timer;
+		// A new countdown or a kill makes the running one stop at its next tick.
+		private int countdownId;
 
 		public void CheckChestState()
 		{
@@ -31,12 +31,12 @@ namespace BrataRen.Bounzy
 				db.SetBool(Constants.HAS_ACTIVE_CHEST_KEY, true);
 				db.SetString(Constants.CHEST_UNLOCK_START_KEY, GameServices.GetServerTime().GetTimestamp().ToString());
 			}
-			SceneAttachment.AttachCoroutine(Countdown(timer));
+			SceneAttachment.AttachCoroutine(Countdown(countdownId));
 		}
 
 		public void KillCoroutine()
 		{
-			timer++;
+			countdownId++;
 		}
 
 		// Takes the chest whose time is up, if there is one; the next chest's time starts at the next check.
@@ -60,7 +60,7 @@ namespace BrataRen.Bounzy
 		private IEnumerator Countdown(int id)
 		{
 			BrataRen.DataBinding.Core.Context ui = ContextManager.Inst["ui"];
-			while (id == timer)
+			while (id == countdownId)
 			{
 				long left = TimeLeft();
 				ui.SetValue("chest.timeLeft", UiUtils.TimeText(left));

@@ -122,9 +122,9 @@ namespace BrataRen.Bounzy
         }
 
         
-        public void AddParticleToList(GameObject obj)
+        public void AddParticleToList(GameObject particle)
         {
-            particles.Add(obj);
+            particles.Add(particle);
         }
 
         public void ReturnParticles()

@@ -22,15 +22,14 @@ public static class GameServices
     public static void Initialize(System.Action i_callback)
     {
         callback = i_callback;
-        string testKey = "YOUR_APP_ID";
+        string appKey = "YOUR_APP_ID";
 
         // The listener is added before Init so the completion event cannot be raised before anyone
         // is subscribed.
         Framework.Core.EventSystem.EventDispatcher
-            .AddEventListener("ggapp-init-complete", (Framework.Core.EventSystem.EventDispatcher.
-                EventDispatchAction) InitGGAppCallback, true);
+            .AddEventListener("ggapp-init-complete", InitGGAppCallback, true);
         Framework.Core.App.GGApp.Init(
-            new Framework.Core.App.GGAppConfig(testKey, OnABRegisterSuccess, OnABRegisterFail,
+            new Framework.Core.App.GGAppConfig(appKey, OnABRegisterSuccess, OnABRegisterFail,
                 OnABExitTest,
                 OnABTestBootFlowCompleted, DeleteDataFromDevice),
             null);
@@ -216,9 +215,9 @@ public static class GameServices
     private static Framework.Services.Advertising.IAdvertising InitAdProvider()
     {
         String log = "Ad Ids\n";
-        foreach (var i in MoPubAdConfig.IDs)
+        foreach (var adUnit in MoPubAdConfig.IDs)
         {
-            log += String.Format("{0} - {1} - {2} - {3}\n", i.deviceType, i.infoId, i.adUnitId, i.adType);
+            log += String.Format("{0} - {1} - {2} - {3}\n", adUnit.deviceType, adUnit.infoId, adUnit.adUnitId, adUnit.adType);
         }
 
         Debug.Log(log);
@@ -404,7 +403,7 @@ namespace BrataRen.Bounzy
         /// </summary>
         Systems CreateSystems(Pools pools)
         {
-            var systems = new Feature("Systems")
+            return new Feature("Systems")
                 .Add(pools.game.CreateSystem(new InitializeGameSystem()))
                 .Add(pools.input.CreateSystem(new FingerDownSystem()))
                 .Add(pools.input.CreateSystem(new FingerDragSystem()))
@@ -467,8 +466,6 @@ namespace BrataRen.Bounzy
                 .Add(pools.game.CreateSystem(new GameStatusSystem()))
                 .Add(pools.game.CreateSystem(new TutorialTriggerSystem()))
                 .Add(pools.input.CreateSystem(new InputDestroySystem()));
-
-            return systems;
         }
 
         private void DebugFunctionForTesting()

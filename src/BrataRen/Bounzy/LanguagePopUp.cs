@@ -37,12 +37,12 @@ namespace BrataRen.Bounzy
 		{
 			base.OnMenuWillAppear();
 			// Falls back to the first page when the current language is not in the list.
-			int state = LocalizationManager.GetAllLanguages().IndexOf(LocalizationManager.CurrentLanguage);
-			if (state < 0)
+			int page = LocalizationManager.GetAllLanguages().IndexOf(LocalizationManager.CurrentLanguage);
+			if (page < 0)
 			{
-				state = 0;
+				page = 0;
 			}
-			scrollSnap.startingPage = state;
+			scrollSnap.startingPage = page;
 
 		}
 		internal override void OnMenuDidDisappear()

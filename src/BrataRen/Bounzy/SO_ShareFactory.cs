@@ -36,7 +36,7 @@ namespace BrataRen.Bounzy
         {
             // The exact type must match, so subclasses of T are not returned, and only templates
             // whose conditions hold now are included.
-            return shareImages.FindAll(obj => obj.GetType() == typeof(T) && obj.MeetsRequirements());
+            return shareImages.FindAll(image => image.GetType() == typeof(T) && image.MeetsRequirements());
         }
     }
 
@@ -99,8 +99,7 @@ namespace BrataRen.Bounzy
 
         public override string GetShareText()
         {
-            string text = base.GetShareText();
-            return text;
+            return base.GetShareText();
         }
 
         public override bool MeetsRequirements()
@@ -148,8 +147,7 @@ namespace BrataRen.Bounzy
 
         public override string GetShareText()
         {
-            string text = base.GetShareText();
-            return text;
+            return base.GetShareText();
         }
 
         public override bool MeetsRequirements()
@@ -193,8 +191,7 @@ namespace BrataRen.Bounzy
 
         public override string GetShareText()
         {
-            string text = base.GetShareText();
-            return text;
+            return base.GetShareText();
         }
 
         public override bool MeetsRequirements()

@@ -45,7 +45,7 @@ namespace BrataRen.Bounzy
         /// Nullable; set by OpenChest and read with .Value by the reward and particle code, which
         /// assumes a chest was found.
         /// </summary>
-        private ChestData? c;
+        private ChestData? chest;
         private int softCurrencyAmount;
         /// <summary>
         /// Set by the first tap once fast-forward is allowed; never reset here except in
@@ -91,9 +91,9 @@ namespace BrataRen.Bounzy
             if(PlayerUtils.HasSkipRV()){
                 AnalyticsUtils.SendRewardedFunnelEvent("reward_double", "rewarded_skip");
                 // Bonus is half the chest's coins, truncated: 250 coins gives 125, 1 coin gives 0.
-                int newSoftCurrencyValue = (int)(softCurrencyAmount * 0.5f);
-                PlayerUtils.EarnCurrency(newSoftCurrencyValue, Currency.Soft, false);
-                AnalyticsUtils.SendEconEarnEvent("rewarded", c.Value.earnedStage, Currency.Soft, newSoftCurrencyValue);
+                int bonus = (int)(softCurrencyAmount * Constants.CHEST_REWARDED_MULTIPLIER);
+                PlayerUtils.EarnCurrency(bonus, Currency.Soft, false);
+                AnalyticsUtils.SendEconEarnEvent("rewarded", chest.Value.earnedStage, Currency.Soft, bonus);
                 GameServices.GetAudioService().PlayEffect("uitap");
                 Main.GetInstance().ToggleVillage(true);
                 shareButtonShown = false;
@@ -112,9 +112,9 @@ namespace BrataRen.Bounzy
                     GameServices.GetDB().SetBool("can_show_shiny_button", true, true);
                     AnalyticsUtils.SendRewardedFunnelEvent("reward_double", "success");
                     AnalyticsUtils.SendUIEvent("rewarded", "stage_completed");
-                    int newSoftCurrencyValue = (int)(softCurrencyAmount * 0.5f);
-                    PlayerUtils.EarnCurrency(newSoftCurrencyValue, Currency.Soft, false);
-                    AnalyticsUtils.SendEconEarnEvent("rewarded", c.Value.earnedStage, Currency.Soft, newSoftCurrencyValue);
+                    int bonus = (int)(softCurrencyAmount * Constants.CHEST_REWARDED_MULTIPLIER);
+                    PlayerUtils.EarnCurrency(bonus, Currency.Soft, false);
+                    AnalyticsUtils.SendEconEarnEvent("rewarded", chest.Value.earnedStage, Currency.Soft, bonus);
                     GameServices.GetAudioService().PlayEffect("uitap");
                     Main.GetInstance().ToggleVillage(true);
                     shareButtonShown = false;
@@ -170,33 +170,33 @@ namespace BrataRen.Bounzy
         /// </summary>
         public void OpenChest()
         {
-            c = PlayerUtils.GetLastChest();
+            chest = PlayerUtils.GetLastChest();
 
-            if(c != null)
+            if(chest != null)
             {
-                softCurrencyAmount = c.Value.softCurrency;
+                softCurrencyAmount = chest.Value.softCurrency;
                 
-                PlayerUtils.EarnCurrency(c.Value.hardCurrency, Currency.Hard, false);
-                PlayerUtils.EarnCurrency(c.Value.softCurrency, Currency.Soft, false);
-                AnalyticsUtils.SendEconEarnEvent("chest", c.Value.earnedStage, Currency.Hard, c.Value.hardCurrency);
-                AnalyticsUtils.SendEconEarnEvent("chest", c.Value.earnedStage, Currency.Soft, c.Value.softCurrency);
+                PlayerUtils.EarnCurrency(chest.Value.hardCurrency, Currency.Hard, false);
+                PlayerUtils.EarnCurrency(chest.Value.softCurrency, Currency.Soft, false);
+                AnalyticsUtils.SendEconEarnEvent("chest", chest.Value.earnedStage, Currency.Hard, chest.Value.hardCurrency);
+                AnalyticsUtils.SendEconEarnEvent("chest", chest.Value.earnedStage, Currency.Soft, chest.Value.softCurrency);
 
-                PlayerUtils.OpenChest(c.Value, true);
+                PlayerUtils.OpenChest(chest.Value, true);
 
                 // A unit is added only when a slot is free; otherwise the event reports level 0
                 // and Frontline as placeholders.
                 if(UnitUtils.IsUnitSlotAvailable()){
                     UnitType type = UnitUtils.GetAvailableSlot();
-                    AnalyticsUtils.SendChestOpenEvent("end", c.Value.softCurrency, c.Value.hardCurrency, CalcUtils.CalculateTP(c.Value.earnedStage), UnitUtils.GetUnitLevel(type), type);
+                    AnalyticsUtils.SendChestOpenEvent("end", chest.Value.softCurrency, chest.Value.hardCurrency, CalcUtils.CalculateTP(chest.Value.earnedStage), UnitUtils.GetUnitLevel(type), type);
                     this.unit = UnitUtils.AddNewUnit(type);
                     chestHasOrb = true;
                     GameServices.GetDB().SetBool("has_new_spell", true, true);
                     TutorialController.context.AddTrigger("orb_gained");
                 } else {
-                    AnalyticsUtils.SendChestOpenEvent("end", c.Value.softCurrency, c.Value.hardCurrency, CalcUtils.CalculateTP(c.Value.earnedStage), 0, UnitType.Frontline);
+                    AnalyticsUtils.SendChestOpenEvent("end", chest.Value.softCurrency, chest.Value.hardCurrency, CalcUtils.CalculateTP(chest.Value.earnedStage), 0, UnitType.Frontline);
                 }
 
-                UiUtils.UpdateChestOpenPopupContext(c.Value.softCurrency, c.Value.hardCurrency, CalcUtils.CalculateTP(c.Value.earnedStage));
+                UiUtils.UpdateChestOpenPopupContext(chest.Value.softCurrency, chest.Value.hardCurrency, CalcUtils.CalculateTP(chest.Value.earnedStage));
                 UiUtils.UpdateContext();
 
                 // With no chests left the empty state is shown; otherwise the chest service
@@ -231,7 +231,7 @@ namespace BrataRen.Bounzy
                         orb = ObjectPool.GetInstance().GetObject("Orb");
                         orb.GetComponentInChildren<SpriteRenderer>().sprite = UnitVisualFactory.Instance.GetUnitVisual(unit.powerLevel).visual;
                         orb.SetActive(true);
-                        orb.transform.position = new Vector3(0f, 0f, -4.25f);
+                        orb.transform.position = new Vector3(0f, 0f, Constants.CHEST_ITEMS_Z);
                         // Normalized time 1 shows the unit reveal already finished.
                         orb.GetComponentInChildren<Animator>().Play("ChestOpenUnit", -1, 1);
                     }
@@ -249,11 +249,11 @@ namespace BrataRen.Bounzy
                     {
                         orb = ObjectPool.GetInstance().GetObject("Orb");
                         orb.GetComponentInChildren<SpriteRenderer>().sprite = UnitVisualFactory.Instance.GetUnitVisual(unit.powerLevel).visual;
-                        orb.transform.position = new Vector3(0f, 0f, -4.25f);
+                        orb.transform.position = new Vector3(0f, 0f, Constants.CHEST_ITEMS_Z);
                         orb.SetActive(true);
                     }
-                    Tweens = LeanTween.move(gold, new Vector3(-2.1f, 3.87f, gold.transform.position.z), 0.5f);
-                    Tweens = LeanTween.move(diamond, new Vector3(2.31f, 3.87f, diamond.transform.position.z), 0.5f).setOnComplete(EnableCurrencyContainers);
+                    Tweens = LeanTween.move(gold, new Vector3(-2.1f, 3.87f, gold.transform.position.z), Constants.CHESTANIM_TIME1);
+                    Tweens = LeanTween.move(diamond, new Vector3(2.31f, 3.87f, diamond.transform.position.z), Constants.CHESTANIM_TIME1).setOnComplete(EnableCurrencyContainers);
                 }
             }
         }
@@ -295,7 +295,7 @@ namespace BrataRen.Bounzy
                 goldAnimCount++;
                 var goldObject = ObjectPool.GetInstance().GetObject("Coin");
                 particles.Add(goldObject);
-                goldObject.transform.position = new Vector3(-2.1f, 3.87f, -4.25f);
+                goldObject.transform.position = new Vector3(-2.1f, 3.87f, Constants.CHEST_ITEMS_Z);
                 goldObject.transform.localScale = new Vector3(1.37f, 1.7f, 1.7f);
                 goldObject.SetActive(true);
                 float ran_x = UnityEngine.Random.Range(-1.5f, 1.5f);
@@ -303,18 +303,18 @@ namespace BrataRen.Bounzy
 
                 Tweens = LeanTween.rotateAround(goldObject, new Vector3(0,1,0), 1000f, 0.8f);
 
-                Tweens = LeanTween.move(goldObject, new Vector3(ran_x, ran_y, -4.25f), 0.325f).setOnComplete(() =>
+                Tweens = LeanTween.move(goldObject, new Vector3(ran_x, ran_y, Constants.CHEST_ITEMS_Z), Constants.CHESTANIM_TIME2).setOnComplete(() =>
                 {
                     StartSecondGoldAnimation(goldObject);
                 });
 
                 // Comparison is in floats, so 250 coins gives 3 spawns (counts 1, 2, 3 against
                 // 2.5).
-                if(goldAnimCount < c.Value.softCurrency / 100f)
+                if(goldAnimCount < chest.Value.softCurrency / 100f)
                 {
                     // Divides by softCurrency/100; with zero soft currency this is a float
                     // division giving infinity, never a thrown exception.
-                    Tweens = LeanTween.delayedCall(0.75f / (c.Value.softCurrency / 100f), StartFirstGoldAnimation);
+                    Tweens = LeanTween.delayedCall(Constants.CHESTANIM_TIME4 / (chest.Value.softCurrency / 100f), StartFirstGoldAnimation);
                 }
 
             }
@@ -328,7 +328,7 @@ namespace BrataRen.Bounzy
                 {
                     TutorialController.context.AddTrigger("first_stage_completed");
                 }
-                Tweens = LeanTween.move(goldObject, goldIcon.transform.position, 0.425f).setOnComplete(() =>
+                Tweens = LeanTween.move(goldObject, goldIcon.transform.position, Constants.CHESTANIM_TIME3).setOnComplete(() =>
                 {
                     DestroyGold(goldObject);
                 });
@@ -353,12 +353,12 @@ namespace BrataRen.Bounzy
             StartUiAnimation(diamondIcon);
         }
 
-        private void StartUiAnimation(GameObject obj)
+        private void StartUiAnimation(GameObject icon)
         {
             GameServices.GetAudioService().PlayEffect("prizecount");
-            obj.transform.localScale = Vector3.one;
+            icon.transform.localScale = Vector3.one;
             // One ping-pong loop scales the icon to 1.2 and back in 0.1 s.
-            Tweens = LeanTween.scale(obj, Vector3.one * 1.2f, 0.05f).setLoopPingPong(1);
+            Tweens = LeanTween.scale(icon, Vector3.one * 1.2f, 0.05f).setLoopPingPong(1);
             
         }
 
@@ -373,7 +373,7 @@ namespace BrataRen.Bounzy
                 diamondAnimCount++;
                 var diamondObject = ObjectPool.GetInstance().GetObject("Diamond");
                 particles.Add(diamondObject);
-                diamondObject.transform.position = new Vector3(2.31f, 3.87f, -4.25f);
+                diamondObject.transform.position = new Vector3(2.31f, 3.87f, Constants.CHEST_ITEMS_Z);
                 diamondObject.transform.localScale = new Vector3(1.13f, 1.13f, 1.13f);
                 diamondObject.SetActive(true);
                 float ran_x = UnityEngine.Random.Range(2f, 5f);
@@ -381,14 +381,14 @@ namespace BrataRen.Bounzy
 
                 Tweens = LeanTween.rotateAround(diamondObject, new Vector3(0, 1, 0), 1000f, 0.8f);
 
-                Tweens = LeanTween.move(diamondObject, new Vector3(ran_x, ran_y, -4.25f), 0.325f).setOnComplete(() =>
+                Tweens = LeanTween.move(diamondObject, new Vector3(ran_x, ran_y, Constants.CHEST_ITEMS_Z), Constants.CHESTANIM_TIME2).setOnComplete(() =>
                 {
                     StartSecondDiamondAnimation(diamondObject);
                 });
 
-                if(diamondAnimCount < c.Value.hardCurrency)
+                if(diamondAnimCount < chest.Value.hardCurrency)
                 {
-                    Tweens = LeanTween.delayedCall(0.75f / c.Value.hardCurrency, StartFirstDiamondAnimation);
+                    Tweens = LeanTween.delayedCall(Constants.CHESTANIM_TIME4 / chest.Value.hardCurrency, StartFirstDiamondAnimation);
                 }
             }
         }
@@ -397,7 +397,7 @@ namespace BrataRen.Bounzy
         {
             if (appear)
             {
-                Tweens = LeanTween.move(diamondObject, diamondIcon.transform.position, 0.425f).setOnComplete(() =>
+                Tweens = LeanTween.move(diamondObject, diamondIcon.transform.position, Constants.CHESTANIM_TIME3).setOnComplete(() =>
                 {
                     DestroyDiamond(diamondObject);
                 });
@@ -460,7 +460,7 @@ namespace BrataRen.Bounzy
             chestHasOrb = false;
 
             // Must run after the counters and chestHasOrb are reset, since it sets chestHasOrb and
-            // c for the animation.
+            // chest for the animation.
             OpenChest();
 
             GameServices.GetAudioService().PlayEffect("chestunlocked");

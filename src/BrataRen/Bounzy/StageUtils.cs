@@ -212,7 +212,7 @@ namespace BrataRen.Bounzy
 			
 			if(GameServices.GetDB().GetString("sagamap", string.Empty).Equals("test"))
 			{
-				if(game.world.stage.level > 10)
+				if(game.world.stage.level > Constants.NUMBER_OF_FIXED_STAGES)
 				{
 					// For example, with waveCount 10 and currentWaveIndex 3, this gives 5 waves
 					// left, and none in the last two waves.
@@ -220,14 +220,14 @@ namespace BrataRen.Bounzy
 					float enemyTypeWeight = (game.world.stage.enemyCounts["standard"].min + 
 						game.world.stage.enemyCounts["standard"].max) * 0.5f;
 					
-					int reward1 = EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["standard"].currencyReward;
-					int reward2 = EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["shielded"].currencyReward;
-					int reward3 = EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["boss_shielded"].currencyReward;
+					int standardReward = EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["standard"].currencyReward;
+					int shieldedReward = EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["shielded"].currencyReward;
+					int bossShieldedReward = EnemyFactory.GetEnemiesByTypeMap(EnemyDataType.Default)["boss_shielded"].currencyReward;
 
 					// Each remaining wave is weighted as 75% standard and 25% shielded rewards,
 					// and one shielded boss reward is added once. For example, 5 waves × 4 enemies
 					// × (0.75×10 + 0.25×20) + 50 gives 300.
-					possibleGold = (wavesLeft * enemyTypeWeight * ((0.75f * reward1) + (0.25f * reward2))) + reward3;
+					possibleGold = (wavesLeft * enemyTypeWeight * ((0.75f * standardReward) + (0.25f * shieldedReward))) + bossShieldedReward;
 				}
 				else
 				{
@@ -258,7 +258,7 @@ namespace BrataRen.Bounzy
 			}
 			else
 			{
-				if(game.world.stage.level > 10)
+				if(game.world.stage.level > Constants.NUMBER_OF_FIXED_STAGES)
 				{
 					// Both ends are inclusive here, so the range runs from the wave after the
 					// current one up to waveCount.
@@ -592,9 +592,7 @@ namespace BrataRen.Bounzy
 
 
 			// One third of a standard enemy's health, rounded up. For example, 10 health gives 4.
-			int damageForLightning = Mathf.CeilToInt(standardEnemyHealth / 3f);
-
-			return damageForLightning;
+			return Mathf.CeilToInt(standardEnemyHealth / 3f);
 
 		}
 

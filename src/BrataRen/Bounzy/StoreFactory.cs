@@ -13,8 +13,7 @@ namespace BrataRen.Bounzy
         public static StoreItem[] LoadAll()
         {
             var storeDataFile = Resources.Load<TextAsset>("Data/store");
-            var storeData = JsonConvert.DeserializeObject<StoreItem[]>(storeDataFile.text);
-            return storeData;
+            return JsonConvert.DeserializeObject<StoreItem[]>(storeDataFile.text);
         }
     }
 }

@@ -26,11 +26,10 @@ namespace BrataRen.Bounzy
 
 		public override string ToString()
 		{
-			string full = "ID: " + this.id + "\n" +
+			return "ID: " + this.id + "\n" +
 				"Name: " + this.amount + "\n" +
 				"Type: " + this.type + "\n" +
 				"Price Text: " + this.priceText;
-			return full;
 		}
 	}
 }

@@ -17,13 +17,13 @@ namespace BrataRen.Bounzy
     {
       var badge = string.Empty;
 
-      if (badgeId > 0 && badgeId <= 50)
+      if (badgeId > 0 && badgeId <= Constants.TOURNAMENT_TOP_RANK_COUNT)
       {
         badge = "Rank_" + badgeId;
       }
-      else if (badgeId > 50 && badgeId <= 50 + 5)
+      else if (badgeId > Constants.TOURNAMENT_TOP_RANK_COUNT && badgeId <= Constants.TOURNAMENT_TOP_RANK_COUNT + _badgeNames.Length)
       {
-        badge = _badgeNames[(badgeId % 50) - 1];
+        badge = _badgeNames[(badgeId % Constants.TOURNAMENT_TOP_RANK_COUNT) - 1];
       }
 
       return badge;
@@ -50,11 +50,11 @@ namespace BrataRen.Bounzy
     {
       var id = 0;
 
-      for (var i = 0; i < 5; i++)
+      for (var i = 0; i < Constants.TOURNAMENT_BADGE_STAR_LIMITS.Length; i++)
       {
         if (stars >= Constants.TOURNAMENT_BADGE_STAR_LIMITS[i])
         {
-          id = (5 - i) + 50;
+          id = (Constants.TOURNAMENT_BADGE_STAR_LIMITS.Length - i) + Constants.TOURNAMENT_TOP_RANK_COUNT;
         }
       }
 
